@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AutoNameScreenShot : MonoBehaviour {
+
+	public CameraShot camerashot;
+	// Use this for initialization
+	public void  Start () {
+		camerashot._name = name;
+	}
+		
+}

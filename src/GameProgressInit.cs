@@ -1,0 +1,34 @@
+/*
+ * Switches between a progress panel and an alert panel. While the alert is up the canvas group
+ * stops taking input, and enabling the object always starts with the alert hidden.
+ */
+using UnityEngine;
+using Ixmefen.Utils;
+
+public class GameProgressInit : MonoBehaviour
+{
+
+	public GameObject AlertMenu;
+	public GameObject GameProgressMenu;
+	public CanvasGroup canvaGroup;
+
+	// Use this for initialization
+	void OnEnable ()
+	{
+		Tools.Enabled (AlertMenu, false);
+	}
+
+	public void ShowAlertMenu()
+	{
+		Tools.Enabled (AlertMenu, true);
+		Tools.Enabled (GameProgressMenu, false);
+		canvaGroup.interactable = false;
+	}
+
+	public void HideAlertMenu()
+	{
+		Tools.Enabled (AlertMenu, false);
+		Tools.Enabled (GameProgressMenu, true);
+		canvaGroup.interactable = true;
+	}
+}

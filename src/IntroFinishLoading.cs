@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class IntroFinishLoading : MonoBehaviour
+{
+	public LoadNextScene loadNextScene;
+
+	private void Finished()
+	{
+		loadNextScene.Finished();
+	}
+}

@@ -1,0 +1,12 @@
+/*
+ * Destroys its own GameObject on Start, in every case.
+ */
+using UnityEngine;
+
+public class RemoveIfNotAmazon : MonoBehaviour 
+{
+	void Start () 
+	{
+		Destroy (gameObject);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+
+public class hideIfUsePad : MonoBehaviour {
+
+	void OnEnable () {
+		Ixmefen.Utils.Tools.Enabled(gameObject, !SharedData.usePad);
+	}
+
+}
