@@ -37,16 +37,16 @@ public class AdsHandler : MonoBehaviour
         if (success)
         {
             SharedData.analytics.LogEvent("Undo", "Ad.Watched");
-            SharedData.analytics[AnalyticsData.AddedUndos] += 1;
-            SharedData.analytics[AnalyticsData.UndosXTimeCoinLevel] += 1;
+            SharedData.analytics[AnalyticsData.UndoReloadByAds] += 1;
+            SharedData.analytics[AnalyticsData.AdsViewed] += 1;
             SharedData.tabMenu.RemovePagesType(MenuType.Popup);
             Tools.Delay(1f, () => { SharedData.tabMenu.ShowPopup(PopupName.ReloadedUndos); });
         }
         else
         {
             SharedData.analytics.LogEvent("Undo", "Ad.Skip");
-            SharedData.analytics[AnalyticsData.UsedUndoCount] += 1;
-            SharedData.analytics[AnalyticsData.AutoUsedUndoCount] += 1;
+            SharedData.analytics[AnalyticsData.AdsSkiped] += 1;
+            SharedData.analytics[AnalyticsData.UndoReloadDismissed] += 1;
             SharedData.tabMenu.RemovePagesType(MenuType.Popup);
             SharedData.tabMenu.ShowAlert(AlertType.Error, LocalizationManager.GetTermTranslation("dynamic/Full Ad for TimeCoins"));
         }
@@ -54,8 +54,8 @@ public class AdsHandler : MonoBehaviour
 
     public void VideoAdError()
     {
-        SharedData.analytics[AnalyticsData.UsedUndoCount] += 1;
-        SharedData.analytics[AnalyticsData.AutoUsedUndoCount] += 1;
+        SharedData.analytics[AnalyticsData.AdsSkiped] += 1;
+        SharedData.analytics[AnalyticsData.UndoReloadDismissed] += 1;
     }
 
     public bool CanShowAds(AdsType adsType = AdsType.Rewarded)

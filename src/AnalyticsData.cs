@@ -1,6 +1,6 @@
 /// <summary>
 /// Keys for tracked player statistics, backed by uint and numbered in sequence from 0
-/// (TotalLevelsPlayed) to 45 (DayPlayed). The values are implicit, so inserting or reordering
+/// (TotalLevelsPlayed) to 46 (GameModesCompleted). The values are implicit, so inserting or reordering
 /// members shifts every later number. Any code that stores or sends these as integers would then
 /// read old data under the wrong key.
 /// </summary>
@@ -50,5 +50,6 @@ public enum AnalyticsData : uint {
     PremiumGains,
     DoorOpenedWithDLC,
     LastDayUpdate,
-    DayPlayed
+    DayPlayed,
+    GameModesCompleted
 }

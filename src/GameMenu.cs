@@ -55,7 +55,7 @@ public class GameMenu : MonoBehaviour {
         // then stats in over 0.5 s, so the stats appear at 4.5 s. Other modes start directly with
         // the stats fade.
         var sequence = DOTween.Sequence().SetId("GameMenuDisplay");
-        if (SharedData.gameMode == GameMode.None)
+        if (SharedData.gameMode == GameMode.Adventure)
         {
             int startCount = SharedData.tabMenu.GetStars (SharedData.worldManager.level.uid);
 
@@ -85,7 +85,7 @@ public class GameMenu : MonoBehaviour {
         }
         sequence.Append(statsCanvasGroup.DOFade(1, .5f));
 
-        if (SharedData.gameMode == GameMode.None)
+        if (SharedData.gameMode == GameMode.Adventure)
         {
             int startCount = SharedData.tabMenu.GetStars (SharedData.worldManager.level.uid);
 
@@ -108,7 +108,7 @@ public class GameMenu : MonoBehaviour {
         if (SharedData.savedCurrentLevel == null) return;
         if (SharedData.loading || !SharedData.isEnabled) return;
 
-        if (SharedData.gameMode == GameMode.None)
+        if (SharedData.gameMode == GameMode.Adventure)
         {
 
         }

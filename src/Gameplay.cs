@@ -1238,7 +1238,7 @@ public class Gameplay : MonoBehaviour
                 SharedData.tabMenu.data["Door"] = tile;
                 SharedData.tabMenu.data["DoorId"] = doorId;
                 SharedData.tabMenu.data["DoorKey"] = SharedData.worldManager.level.doorKeyCosts.Count > 0 ? SharedData.worldManager.level.doorKeyCosts[tile.tagId] : 1;
-                SharedData.tabMenu.ShowPopup((tile.type == 8776 && !SharedData.gameplay.isPremium()) ? PopupName.DoorDlc : PopupName.DoorHack, string.Empty);
+                SharedData.tabMenu.ShowPopup((tile.type == 8776 && !SharedData.gameplay.isPremium()) ? PopupName.PremiumDoorAlert : PopupName.DoorAlert, string.Empty);
                 return true;
             }
             if ((tile.type == 223))
@@ -1379,7 +1379,7 @@ public class Gameplay : MonoBehaviour
             if (isDLC)
             {
                 var analytics = SharedData.analytics;
-                var analyticsData = AnalyticsData.DoorOpenedDLCAfterHacking;
+                var analyticsData = AnalyticsData.DoorOpenedWithDLC;
                 long count = analytics[analyticsData];
                 analytics[analyticsData] = count + 1L;
             }

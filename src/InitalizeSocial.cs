@@ -39,7 +39,7 @@ public class InitalizeSocial : MonoBehaviour
             SharedData.tabMenu.ShowRecivedBits(300);
         }
 
-        if (network == SocialManager.SocialNetwork.Facebook)
+        if (network == SocialManager.SocialNetwork.FACEBOOK)
         {
             SharedData.analytics[AnalyticsData.InviteFriends]++;
         }
@@ -50,7 +50,7 @@ public class InitalizeSocial : MonoBehaviour
          long shareSocialCount = SharedData.analytics[AnalyticsData.ShareFacebook];
          long inviteSocialCount = SharedData.analytics[AnalyticsData.InviteFriends];
 
-        if (network == SocialManager.SocialNetwork.Facebook)
+        if (network == SocialManager.SocialNetwork.FACEBOOK)
         {
             SharedData.analytics[AnalyticsData.ShareFacebook]++;
         }

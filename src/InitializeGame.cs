@@ -171,7 +171,7 @@ public class InitializeGame : MonoBehaviour
             // Highlights, block action and receptors are recomputed for the restored position,
             // because only the position and undo list come from the save.
             gameplay.HighlightTheSurroundings();
-            gameplay.CheckCurrentBlockAction(SharedData.player.position);
+            gameplay.CheckCurrentBlockAction(SharedData.player.position, Vector2.zero, Directions.NONE, true);
             gameplay.CheckForReceptors();
             
             // Undo entries are appended in saved order, so the oldest stays first in the history
@@ -196,9 +196,9 @@ public class InitializeGame : MonoBehaviour
 
         StartCoroutine(worldManager.CoroutineLoadData());
         
-        // Einar levels other than the start level show the game menu and become the last level and
+        // Puzzle levels other than the start level show the game menu and become the last level and
         // zone; Corner levels never update lastZoneLoaded.
-        if (worldManager.level.uid != worldManager.startLevel && worldManager.level.type == LevelType.Einar)
+        if (worldManager.level.uid != worldManager.startLevel && worldManager.level.type == LevelType.Level)
         {
             gameplay.gameMenu.Show();
             SharedData.savedCurrentLevel.lastLevel = worldManager.level.uid;
@@ -319,7 +319,7 @@ public class InitializeGame : MonoBehaviour
         {
             SharedData.analytics[AnalyticsData.LastDayUpdate] = years;
             //Trigger update on day change 
-            SharedData.analytics[AnalyticsData.TotalLevelPlayed]++;
+            SharedData.analytics[AnalyticsData.DayPlayed]++;
         } else if (SharedData.analytics[AnalyticsData.LastDayUpdate] <= 0)
         {
             SharedData.analytics[AnalyticsData.LastDayUpdate] = years;

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Ixmefen.Inputs;
 using Ixmefen.Utils;
-using Ixmefen.World;
 using Rewired;
 using Google2u;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using DamienG.Security.Cryptography;
-using Ixmefen.World;
 using Ixmefen.Utils;
 using UnityEngine;
 
@@ -173,9 +172,9 @@ public class Level
         }
         Links( _links );
 
-        if ( type == LevelType.Default )
+        if ( type == LevelType.Level )
         {
-            if( SharedData.gameMode == GameMode.Normal )
+            if( SharedData.gameMode == GameMode.Adventure )
                 Collectible( _collectible );
             else if ( SharedData.gameMode == GameMode.TimeAttack )
             {

@@ -257,7 +257,7 @@ public class MainPlayer : MonoBehaviour
 
 	public void CannotMove()
 	{
-		if (SharedData.currentLevelType == LevelType.MapLevel)
+		if (SharedData.currentLevelType == LevelType.LevelSelector)
 		{
 			skin.InternalCannotMove();
 			MasterAudio.PlaySoundAndForget("PR8_Vox_No");
@@ -402,7 +402,7 @@ public class MainPlayer : MonoBehaviour
 		});
 	}
 
-	public void MoveCommand(Directions dir, bool push)
+	public void MoveCommand(Directions dir, bool push = false)
 	{
 		direction = dir;
 		isPushing = push;

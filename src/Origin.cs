@@ -114,7 +114,7 @@ public class Origin
 		return ToWorld((int)(SharedData.startX + X), (int)(SharedData.startY + Y));
 	}
 
-	public Vector2 StartPointCoords(double X, double Y)
+	public Vector2 StartPointCoords(double X = 0, double Y = 0)
 	{
 		return new Vector2((int)(SharedData.startX + X), (int)(SharedData.startY + Y));
 	}

@@ -49,7 +49,7 @@ public class RefillUndosHandler : MonoBehaviour
         MasterAudio.PlaySoundAndForget("SuccessMedium", 0.5f, null, 0f, null);
         MasterAudio.PlaySoundAndForget("Bits_Paid", 1f, null, 0f, null);
         SharedData.tabMenu.RemoveBits(ReloadPrice);
-        SharedData.analytics[AnalyticsData.UndoReloads] = SharedData.analytics[AnalyticsData.UndoReloads] + 1L;
+        SharedData.analytics[AnalyticsData.UndoReloadByBits] = SharedData.analytics[AnalyticsData.UndoReloadByBits] + 1L;
         SharedData.tabMenu.RefillUndo();
         SharedData.tabMenu.RefreshCurrency();
         SharedData.tabMenu.RemovePagesType(MenuType.Popup, true);

@@ -11,7 +11,6 @@ using Ixmefen.Utils;
 using Facebook.Unity;
 using System;
 using System.Collections.Generic;
-using Stores;
 using System.IO;
 
 //This manager holds methods to share content on known social networks

@@ -3,7 +3,6 @@ using  UnityEngine;
 using Ixmefen.Inputs;
 using Ixmefen.Utils;
 using DarkTonic.MasterAudio;
-using Ixmefen.World;
 
 public class TouchController : MonoBehaviour {
 

@@ -43,7 +43,7 @@ public class UiBumpers : MonoBehaviour, ISelectHandler
 			{
 				if (bumper == UiBumpers.Bumper.LEFT)
 				{
-					if (prevTabId - 1 < 0 || (prevTabId - 1 < 1 && SharedData.currentLevelType != LevelType.Normal && !Ixmefen.Utils.Tools.IsTvOS))
+					if (prevTabId - 1 < 0 || (prevTabId - 1 < 1 && SharedData.currentLevelType != LevelType.Level && !Ixmefen.Utils.Tools.IsTvOS))
 					{
 						this.toggle = SharedData.tabMenu.tabs[num - 1].GetComponent<UnityEngine.UI.Button>();
 					}
@@ -55,7 +55,7 @@ public class UiBumpers : MonoBehaviour, ISelectHandler
 			}
 			else if (prevTabId + 1 >= num)
 			{
-				if (SharedData.currentLevelType == LevelType.Normal || Ixmefen.Utils.Tools.IsTvOS)
+				if (SharedData.currentLevelType == LevelType.Level || Ixmefen.Utils.Tools.IsTvOS)
 				{
 					this.toggle = SharedData.tabMenu.tabs[0].GetComponent<UnityEngine.UI.Button>();
 				}

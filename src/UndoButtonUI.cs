@@ -234,10 +234,10 @@ public class UndoButtonUI : MonoBehaviour
 
 	public void Refresh()
 	{
-		if ((SharedData.savedSharedData != null) && (SharedData.currentLevelType == eLevelType.EASY)
+		if ((SharedData.savedSharedData != null) && (SharedData.currentLevelType == LevelType.Level)
 		    && SharedData.savedSharedData.undoMax != 0) {
 			if (SharedData.worldManager.level.uid != SharedData.worldManager.startLevel) {
-				if (SharedData.worldManager.level.type == eLevelType.EASY) {
+				if (SharedData.worldManager.level.type == LevelType.Level) {
 					Show();
 				} else {
 					Hide();

@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Rewired.Integration.UnityUI;
 using DG.Tweening;
-using Ixmefen.Pycari;
 
 namespace Ixmefen.Inputs
 {

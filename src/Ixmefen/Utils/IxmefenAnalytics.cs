@@ -43,7 +43,7 @@ namespace Ixmefen.Utils
         if (level == null)
             level = SharedData.worldManager.level;
 
-        if (level.type == LevelType.MAIN)
+        if (level.type == LevelType.Level)
             return level.pack + " " + level.uid;
         else
             return level.pack + " " + level.type;

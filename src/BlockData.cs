@@ -1,0 +1,234 @@
+/*
+ * One non-floor cell of a level map: its tile char, the group it is pushed with (-1 for tiles
+ * that never move), its grid cell and its scene object.
+ * The tile char decides the rest. Walls, raised receptor walls and pushable blocks cannot be
+ * walked on; every other tile can (obstacles too: Gameplay stops the player on an obstacle that
+ * is not yet cleared). A block can be pushed onto floor-like tiles (receptors, path and marker
+ * tiles, lowered receptor walls, cleared obstacles) but not onto walls, obstacles or action tiles
+ * (entry, exits, doors, links, arrows, shortcuts). Horizontal, vertical and one-way blocks only
+ * move along their axis or arrow, as in Gameplay.CanMoveBlock.
+ */
+using DG.Tweening;
+using UnityEngine;
+
+public class BlockData
+{
+	public char type;
+
+	public int group;
+
+	public int x;
+
+	public int y;
+
+	public bool walkable;
+
+	// Obstacle cleared, or receptor activator sitting on a receptor.
+	public bool activated;
+
+	public GameObject gameObject;
+
+	// Save key of the block; defaults to its starting cell, which is unique within a level.
+	public int id;
+
+	// Door tag: index into Level.doorKeyCosts and suffix of the door id "<uid>d<tagId>".
+	public int tagId;
+
+	public BlockData(char type, int group, int x, int y, GameObject go)
+	{
+		this.type = type;
+		this.group = group;
+		this.x = x;
+		this.y = y;
+		this.gameObject = go;
+		this.id = x + y * 1000;
+		this.walkable = !IsWall(type) && type != '\u25CF' && !IsPushable(type);
+	}
+
+	public Vector2 position
+	{
+		get { return new Vector2(x, y); }
+	}
+
+	public bool stopsBlocks
+	{
+		get
+		{
+			if (IsWall(type))
+			{
+				return true;
+			}
+			if (type == '\u25CF')
+			{
+				return !walkable;
+			}
+			if (IsPushable(type))
+			{
+				return false;
+			}
+			if (IsObstacle(type))
+			{
+				return !activated;
+			}
+			return !IsFloorLike(type);
+		}
+	}
+
+	// Sides the player can push from: right means standing at x+1 and pushing LEFT, up means
+	// standing at y-1 (above on the map) and pushing DOWN.
+	public bool right
+	{
+		get { return CanMove(Directions.LEFT); }
+	}
+
+	public bool left
+	{
+		get { return CanMove(Directions.RIGHT); }
+	}
+
+	public bool up
+	{
+		get { return CanMove(Directions.DOWN); }
+	}
+
+	public bool down
+	{
+		get { return CanMove(Directions.UP); }
+	}
+
+	public bool CanMove(Directions dir)
+	{
+		int dx;
+		int dy;
+		switch (dir)
+		{
+			case Directions.LEFT:
+				dx = -1;
+				dy = 0;
+				break;
+			case Directions.DOWN:
+				dx = 0;
+				dy = -1;
+				break;
+			case Directions.RIGHT:
+				dx = 1;
+				dy = 0;
+				break;
+			case Directions.UP:
+				dx = 0;
+				dy = 1;
+				break;
+			default:
+				return false;
+		}
+		switch ((int)type)
+		{
+			case 35:
+			case 165:
+			case 167:
+			case 8596:
+				if (dy != 0)
+				{
+					return false;
+				}
+				break;
+			case 36:
+			case 162:
+			case 163:
+			case 8597:
+				if (dx != 0)
+				{
+					return false;
+				}
+				break;
+			case 8592:
+				if (dx != -1)
+				{
+					return false;
+				}
+				break;
+			case 8593:
+				if (dy != 1)
+				{
+					return false;
+				}
+				break;
+			case 8594:
+				if (dx != 1)
+				{
+					return false;
+				}
+				break;
+			case 8595:
+				if (dy != -1)
+				{
+					return false;
+				}
+				break;
+		}
+		return !stopsBlocks;
+	}
+
+	// Nudges the block a tenth of a cell toward vec and back; the curve shapes the way out and back.
+	public void Shake(Vector2 vec, AnimationCurve curve)
+	{
+		if (gameObject == null)
+		{
+			return;
+		}
+		Vector3 offset = new Vector3(vec.x * 0.1f, 0f, vec.y * 0.1f);
+		if (curve != null)
+		{
+			gameObject.transform.DOMove(offset, 0.15f, false).SetRelative(true).SetEase(curve).SetId("blockShake");
+		}
+		else
+		{
+			gameObject.transform.DOMove(offset, 0.075f, false).SetRelative(true).SetLoops(2, LoopType.Yoyo).SetId("blockShake");
+		}
+	}
+
+	// '█' wall, '▒' door wall, '▪' and '□' wall variants.
+	private static bool IsWall(char c)
+	{
+		return c == '\u2588' || c == '\u2592' || c == '\u25AA' || c == '\u25A1';
+	}
+
+	// Block kinds of BlockType plus the receptor activator '◊'.
+	private static bool IsPushable(char c)
+	{
+		switch ((int)c)
+		{
+			case 35:
+			case 36:
+			case 37:
+			case 43:
+			case 162:
+			case 163:
+			case 165:
+			case 167:
+			case 177:
+			case 358:
+			case 8592:
+			case 8593:
+			case 8594:
+			case 8595:
+			case 8596:
+			case 8597:
+			case 9674:
+				return true;
+		}
+		return false;
+	}
+
+	// Fire, air, ice and stone obstacles.
+	private static bool IsObstacle(char c)
+	{
+		return c == '\u0192' || c == '\u00E2' || c == '\u00EE' || c == '\u015D';
+	}
+
+	// Receptor '©', save-robot marker '!', advance wall '¦', paths '…' and '†'.
+	private static bool IsFloorLike(char c)
+	{
+		return c == '\u00A9' || c == '!' || c == '\u00A6' || c == '\u2026' || c == '\u2020' || c == '.';
+	}
+}

@@ -1,0 +1,76 @@
+/*
+ * Holds the level-selector rows in one shared instance, built by the private constructor from
+ * literal cell text and returned by Instance. A row's position in Rows equals its rowIds value
+ * and its position in rowNames. In a selector map the n-th '♦' (from the top row, left to right)
+ * walks into the n-th level of levelList and the n-th '♠' shows that level's information.
+ * The enum, the name array and the order of the Rows.Add calls must stay in step.
+ */
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Google2u
+{
+	public sealed class LevelSelectorDatas : IGoogle2uDB
+	{
+		private class NestedLevelSelectorDatas
+		{
+			internal static readonly LevelSelectorDatas instance = new LevelSelectorDatas();
+		}
+
+		public enum rowIds
+		{
+			SID0
+		}
+
+		public string[] rowNames = {"SID0"
+};
+
+		public List<LevelSelectorDatasRow> Rows = new List<LevelSelectorDatasRow>();
+
+		public static LevelSelectorDatas Instance
+		{
+			get
+			{
+				return NestedLevelSelectorDatas.instance;
+			}
+		}
+
+		private LevelSelectorDatas()
+		{
+			// Arguments follow the row constructor: id, uid, pack, Comment, level, key, theme,
+			// prefab, links, levelList, savebot, progress, doors, Temple, Door, follow, persistent,
+			// padding.
+			Rows.Add(new LevelSelectorDatasRow("SID0", "0", "Tutorial", "First levels", "███████████\n█.♠♦...♠♦.█\n¤.........█\n███████████", "0", "TID0", string.Empty, string.Empty, "LID0|LID1", string.Empty, string.Empty, string.Empty, "FALSE", "0", "FALSE", "FALSE", string.Empty));
+		}
+
+		public LevelSelectorDatasRow GetRow(rowIds in_RowID)
+		{
+			LevelSelectorDatasRow row = null;
+			try
+			{
+				row = Rows[(int)in_RowID];
+			}
+			catch (ArgumentException ex)
+			{
+				Debug.LogError(in_RowID + " not found: " + ex.Message);
+			}
+			return row;
+		}
+
+		// An unknown name is logged and returns null.
+		public LevelSelectorDatasRow GetRow(string in_RowString)
+		{
+			LevelSelectorDatasRow row = null;
+			try
+			{
+				row = Rows[(int)System.Enum.Parse(typeof(rowIds), in_RowString)];
+			}
+			catch (System.ArgumentException)
+			{
+				Debug.LogError(in_RowString + " is not a member of the rowIds enumeration.");
+			}
+			return row;
+		}
+	}
+}

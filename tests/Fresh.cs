@@ -1,0 +1,28 @@
+// Test helper: every test starts on a fresh engine, a fresh data folder and cleared SharedData.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Fresh : IDisposable
+{
+	protected readonly string dataDir;
+
+	protected Fresh()
+	{
+		dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dataDir);
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		Engine.Reset();
+		SharedData.Reset();
+		SharedData.savedLevels = new System.Collections.Generic.Dictionary<string, _SavedLevelData>();
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		try { Directory.Delete(dataDir, true); } catch (IOException) { }
+	}
+}
