@@ -1,12 +1,9 @@
 // The host: does Unity's part for the game's scripts (builds the scenes, runs frames, takes typed commands).
-using System;
-using UnityEngine;
-
 public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Engine.Step();
-		Console.WriteLine("host ready");
+		Commands.Start();
+		Commands.Run(System.Console.In, System.Console.Out, System.Console.IsInputRedirected);
 	}
 }

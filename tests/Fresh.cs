@@ -16,6 +16,7 @@ public abstract class Fresh : IDisposable
 		Directory.CreateDirectory(dataDir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
 		Engine.Reset();
+		DG.Tweening.DOTween.Clear();
 		SharedData.Reset();
 		SharedData.savedLevels = new System.Collections.Generic.Dictionary<string, _SavedLevelData>();
 	}
@@ -23,6 +24,7 @@ public abstract class Fresh : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
+		DG.Tweening.DOTween.Clear();
 		try { Directory.Delete(dataDir, true); } catch (IOException) { }
 	}
 }

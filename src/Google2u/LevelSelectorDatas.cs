@@ -2,8 +2,11 @@
  * Holds the level-selector rows in one shared instance, built by the private constructor from
  * literal cell text and returned by Instance. A row's position in Rows equals its rowIds value
  * and its position in rowNames. In a selector map the n-th '♦' (from the top row, left to right)
- * walks into the n-th level of levelList and the n-th '♠' shows that level's information.
- * The enum, the name array and the order of the Rows.Add calls must stay in step.
+ * walks into the n-th level of levelList and the n-th '♠' shows that level's information. Each
+ * '♠' stands right above its '♦', a notch in the bottom wall, so a '♦' is only entered from its
+ * '♠' (stepping down), and a player coming back from a level lands on that '♠'. doors holds the
+ * key cost of each door ('=' key door, '≈' premium door) in map reading order, the order of
+ * their tag ids ("SID0d0" is the first door). The enum, the name array and the order of the Rows.Add calls must stay in step.
  */
 using System;
 using System.Collections.Generic;
@@ -41,7 +44,7 @@ namespace Google2u
 			// Arguments follow the row constructor: id, uid, pack, Comment, level, key, theme,
 			// prefab, links, levelList, savebot, progress, doors, Temple, Door, follow, persistent,
 			// padding.
-			Rows.Add(new LevelSelectorDatasRow("SID0", "0", "Tutorial", "First levels", "███████████\n█.♠♦...♠♦.█\n¤.........█\n███████████", "0", "TID0", string.Empty, string.Empty, "LID0|LID1", string.Empty, string.Empty, string.Empty, "FALSE", "0", "FALSE", "FALSE", string.Empty));
+			Rows.Add(new LevelSelectorDatasRow("SID0", "0", "Tutorial", "First levels", "███████████████\n█......█...█..█\n¤.♠.♠..=.♠.≈.♠█\n██♦█♦████♦███♦█", "0", "TID0", string.Empty, string.Empty, "LID0|LID6|LID7|LID8", string.Empty, string.Empty, "1,1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
 		}
 
 		public LevelSelectorDatasRow GetRow(rowIds in_RowID)

@@ -21,12 +21,14 @@ namespace Google2u
 		{
 			RID0,
 			RID1,
-			RID2
+			RID2,
+			RID3
 		}
 
 		public string[] rowNames = {"RID0"
 ,"RID1"
 ,"RID2"
+,"RID3"
 };
 
 		public List<RewardsDataRow> Rows = new List<RewardsDataRow>();
@@ -47,6 +49,8 @@ namespace Google2u
 			Rows.Add(new RewardsDataRow("RID1", "6", "1"));
 
 			Rows.Add(new RewardsDataRow("RID2", "9", "1"));
+
+			Rows.Add(new RewardsDataRow("RID3", "12", "2"));
 		}
 
 		// An unknown name is logged and returns null.

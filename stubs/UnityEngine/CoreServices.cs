@@ -54,6 +54,7 @@ namespace UnityEngine
 			}
 		}
 		public static string dataPath => Path.Combine(AppContext.BaseDirectory, "Data");
+		public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
 		public static int loadedLevel => Engine.sceneNames.IndexOf(Engine.currentScene);
 		public static string loadedLevelName => Engine.currentScene ?? "";

@@ -1,0 +1,314 @@
+// The host's typed commands: each runs the frames it needs (time does not pass between commands) and `show` prints the game state.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Area730.Notifications;
+using UnityEngine;
+
+public static class Commands
+{
+	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+
+	// Registers the scenes, loads the loader (focus arrives once it is up) and runs until the game scene has started, or 30 s.
+	// Gives the scenes seen on the way.
+	public static List<string> Start()
+	{
+		Scenes.Register();
+		Engine.LoadScene("Loader");
+		Engine.Focus(true);
+		List<string> scenes = new List<string> { Engine.currentScene };
+		for (int i = 0; i < 30 * 30 && !GameRunning; i++)
+		{
+			Engine.Step();
+			if (scenes[scenes.Count - 1] != Engine.currentScene) scenes.Add(Engine.currentScene);
+		}
+		return scenes;
+	}
+
+	public static bool GameRunning => Engine.currentScene == "Game" && SharedData.isEnabled;
+
+	// Reads commands one a line until `quit` or the end of the input; both deliver OnApplicationQuit.
+	public static void Run(TextReader input, TextWriter output, bool echo = false)
+	{
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			if (echo && line.Trim().Length > 0) output.WriteLine("> " + line.Trim());
+			if (!Execute(line, output)) return;
+		}
+		Engine.Quit();
+	}
+
+	// Runs one command; false once the program should end.
+	public static bool Execute(string line, TextWriter output)
+	{
+		string[] w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return true;
+		try
+		{
+			switch (w[0].ToLowerInvariant())
+			{
+				case "left": Move(KeyCode.LeftArrow); break;
+				case "right": Move(KeyCode.RightArrow); break;
+				case "up": Move(KeyCode.UpArrow); break;
+				case "down": Move(KeyCode.DownArrow); break;
+				case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w.Length > 2 ? Num(w[2]) : 0.2f); break;
+				case "tap": Tap(Cell(w[1], w[2])); break;
+				case "longpress": LongPress(Cell(w[1], w[2])); break;
+				case "swipe": Swipe(w[1]); break;
+				case "click": output.WriteLine(Click(w[1], w.Length > 2 ? string.Join(" ", w, 2, w.Length - 2) : null)); break;
+				case "wait": Engine.Run(Num(w[1])); break;
+				case "focus": Engine.Focus(OnOff(w[1])); Engine.Step(); break;
+				case "pause": Engine.Pause(OnOff(w[1])); Engine.Step(); break;
+				case "show": output.Write(Show()); break;
+				case "quit": Engine.Quit(); return false;
+				default: output.WriteLine("unknown command: " + w[0]); break;
+			}
+		}
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+		{
+			output.WriteLine("bad command: " + line.Trim() + " (" + e.Message + ")");
+		}
+		output.Flush();
+		return true;
+	}
+
+	static float Num(string s) => float.Parse(s, Inv);
+	static bool OnOff(string s) => s == "on" || s == "true" || s == "1" ? true : s == "off" || s == "false" || s == "0" ? false : throw new FormatException("on or off");
+
+	// ---- keys ----
+
+	// The arrow held until the move is taken (the player's cell changes, or a push or a refusal resets the input timer), at most 3 s.
+	public static void Move(KeyCode arrow)
+	{
+		MainPlayer player = SharedData.player;
+		if (player == null || SharedData.inputs == null) { Key(arrow, 0.2f); return; }
+		Vector2 from = player.position;
+		float timer = SharedData.inputs.inputTimer;
+		Engine.KeyDown(arrow);
+		for (int i = 0; i < 90; i++)
+		{
+			Engine.Step();
+			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f) break;
+			timer = SharedData.inputs.inputTimer;
+		}
+		Engine.KeyUp(arrow);
+		Settle(3f);
+	}
+
+	public static void Key(KeyCode key, float seconds)
+	{
+		Engine.KeyDown(key);
+		Engine.Run(seconds);
+		Engine.KeyUp(key);
+		Engine.Step();
+	}
+
+	// Frames until the player has stood still for a few frames (at most the given time).
+	static void Settle(float max)
+	{
+		int still = 0;
+		for (int i = 0; i < max * 30 && still < 5; i++)
+		{
+			Engine.Step();
+			bool moving = SharedData.player != null && (SharedData.player.isMoving || SharedData.player.sequencePlaying);
+			still = moving ? 0 : still + 1;
+		}
+	}
+
+	// ---- touches ----
+
+	static Vector2 Cell(string x, string y) => new Vector2(int.Parse(x, Inv), int.Parse(y, Inv));
+
+	public static Vector2 ScreenOf(Vector2 cell)
+	{
+		Vector3 s = Camera.main.WorldToScreenPoint(SharedData.origin.ToWorld(cell.x, cell.y));
+		return new Vector2(s.x, s.y);
+	}
+
+	static Gesture Finger(Vector2 start, Vector2 at, EasyTouch.SwipeDirection swipe = EasyTouch.SwipeDirection.None)
+		=> new Gesture { startPosition = start, position = at, swipe = swipe };
+
+	// A tap on a grid cell: the finger goes down and up within a few frames.
+	public static void Tap(Vector2 cell)
+	{
+		Engine.Step(3);
+		Vector2 s = ScreenOf(cell);
+		EasyTouch.RaiseTouchUp(Finger(s, s));
+		EasyTouch.RaiseSimpleTap(Finger(s, s));
+		Settle(10f);
+	}
+
+	// A finger held on a cell: the long tap starts after a second, the finger lifts half a second later.
+	public static void LongPress(Vector2 cell)
+	{
+		Engine.Run(1f);
+		Vector2 s = ScreenOf(cell);
+		EasyTouch.RaiseLongTapStart(Finger(s, s));
+		Engine.Run(0.5f);
+		EasyTouch.RaiseLongTapEnd(Finger(s, s));
+		EasyTouch.RaiseTouchUp(Finger(s, s));
+		Settle(10f);
+	}
+
+	// A swipe of about 1.5 cm from the player, held until the move is taken (as for keys), then the finger lifts.
+	public static void Swipe(string dir)
+	{
+		EasyTouch.SwipeDirection swipe = (EasyTouch.SwipeDirection)Enum.Parse(typeof(EasyTouch.SwipeDirection), dir, true);
+		Vector2 step = swipe == EasyTouch.SwipeDirection.Left ? Vector2.left : swipe == EasyTouch.SwipeDirection.Right ? Vector2.right
+			: swipe == EasyTouch.SwipeDirection.Up ? Vector2.up : swipe == EasyTouch.SwipeDirection.Down ? Vector2.down : throw new FormatException("left, right, up or down");
+		MainPlayer player = SharedData.player;
+		Engine.Step();
+		Vector2 s = player != null ? ScreenOf(player.position) : new Vector2(Screen.width / 2f, Screen.height / 2f);
+		Vector2 e = s + step * (1.5f * Screen.dpi / 2.54f);
+		EasyTouch.RaiseSwipeStart(Finger(s, s, swipe));
+		Engine.Step();
+		Vector2 from = player != null ? player.position : Vector2.zero;
+		float timer = SharedData.inputs != null ? SharedData.inputs.inputTimer : 0f;
+		EasyTouch.RaiseSwipe(Finger(s, e, swipe));
+		for (int i = 0; i < 90 && player != null; i++)
+		{
+			Engine.Step();
+			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f) break;
+			timer = SharedData.inputs.inputTimer;
+		}
+		EasyTouch.RaiseSwipeEnd(Finger(s, e, swipe));
+		EasyTouch.RaiseTouchUp(Finger(s, e, swipe));
+		Settle(3f);
+	}
+
+	// ---- buttons ----
+
+	// Calls Component.Method on the scene's component (active objects first), as a button's wiring does, then runs half a second.
+	public static string Click(string target, string arg)
+	{
+		int dot = target.LastIndexOf('.');
+		if (dot <= 0) return "click needs Component.Method";
+		string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+		Component c = FindComponent(typeName);
+		if (c == null) return "no " + typeName + " in the scene";
+		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+		MethodInfo m = c.GetType().GetMethods(flags).FirstOrDefault(x => x.Name == methodName && Fits(x, arg));
+		if (m == null) return "no " + typeName + "." + methodName + (arg == null ? "()" : "(arg)");
+		ParameterInfo[] ps = m.GetParameters();
+		object[] args = ps.Select((p, i) => i == 0 && arg != null ? Convert(arg, p.ParameterType) : p.DefaultValue).ToArray();
+		Engine.Step();
+		try
+		{
+			object result = m.Invoke(c, args);
+			if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+		}
+		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+		Engine.Run(0.5f);
+		return "clicked " + typeName + "." + methodName + (arg == null ? "" : " " + arg);
+	}
+
+	static bool Fits(MethodInfo m, string arg)
+	{
+		ParameterInfo[] ps = m.GetParameters();
+		return ps.Skip(arg == null ? 0 : 1).All(p => p.HasDefaultValue) && (arg == null || ps.Length >= 1);
+	}
+
+	static object Convert(string arg, Type t)
+	{
+		if (t == typeof(string)) return arg;
+		if (t.IsEnum) return int.TryParse(arg, out int n) ? Enum.ToObject(t, n) : Enum.Parse(t, arg, true);
+		if (t == typeof(bool)) return OnOff(arg.ToLowerInvariant());
+		return System.Convert.ChangeType(arg, t, Inv);
+	}
+
+	// The component of that type name on a live object, else on an inactive scene object (prefab assets left out).
+	public static Component FindComponent(string typeName)
+	{
+		Component inactive = null;
+		foreach (GameObject g in Engine.objects.ToArray())
+		{
+			if (g.destroyed || g.transform.root.gameObject.isPrefab) continue;
+			foreach (Component c in g.GetComponents<Component>())
+				if (c.GetType().Name == typeName || c.GetType().FullName == typeName)
+				{
+					if (g.IsLive) return c;
+					if (inactive == null) inactive = c;
+				}
+		}
+		return inactive;
+	}
+
+	// ---- show ----
+
+	public static string Show()
+	{
+		StringBuilder sb = new StringBuilder();
+		WorldManager world = SharedData.worldManager;
+		Level level = world != null ? world.level : null;
+		if (level == null || SharedData.savedSharedData == null) return "no level (scene " + Engine.currentScene + ")\n";
+		sb.AppendLine("level " + level.uid + " \"" + level.name + "\" type " + level.type + ", mode " + SharedData.gameMode + ", size " + level.width + "x" + level.height);
+		foreach (string row in Grid(level)) sb.AppendLine("  " + row);
+		_SavedSharedData save = SharedData.savedSharedData;
+		_SavedCurrentLevel current = SharedData.savedCurrentLevel;
+		uint state;
+		save.levels_states.TryGetValue(level.uid, out state);
+		sb.AppendLine("player " + Cell(SharedData.player != null ? SharedData.player.position : new Vector2(-1, -1)) + (current != null ? "  moves " + current.moveCount + "  block moves " + current.blockMoveCount + "  undo history " + SharedData.gameplay.history.Count : ""));
+		sb.AppendLine("undo " + save.undoCount + "/" + save.undoMax + "  bits " + save.bitsCount + "  keys " + save.keyCount + "  stars " + Stars(level.uid) + "/" + save.stars.Count + " total  level state " + state + " (" + States(state) + ")");
+		sb.Append(Menu());
+		sb.AppendLine("notifications " + AndroidNotifications.scheduled.Count + (AndroidNotifications.scheduled.Count == 0 ? "" : ": " + string.Join("; ", AndroidNotifications.scheduled.Select(n => n.Id + " \"" + n.Title + "\" in " + (n.Delay / 1000 / 60) + " min"))));
+		return sb.ToString();
+	}
+
+	static string Cell(Vector2 p) => "(" + (int)p.x + "," + (int)p.y + ")";
+
+	static int Stars(string uid)
+	{
+		try { return SharedData.tabMenu.GetStars(uid); }
+		catch (Exception) { return SharedData.savedSharedData.stars.Count(s => s.StartsWith(uid + "c", StringComparison.Ordinal)); }
+	}
+
+	static string States(uint s)
+	{
+		List<string> names = new List<string>();
+		string[] bits = { "finished", "time", "perfect", "collect", "seen", "", "", "played" };
+		for (int i = 0; i < bits.Length; i++) if ((s & (1u << i)) != 0 && bits[i] != "") names.Add(bits[i]);
+		return names.Count == 0 ? "none" : string.Join(",", names);
+	}
+
+	// The map's chars as they stand now: floor '.', blocks by their char, then collectibles (* star, o coin) and the player P.
+	static List<string> Grid(Level level)
+	{
+		char[,] g = new char[level.width, level.height];
+		for (int y = 0; y < level.height; y++) for (int x = 0; x < level.width; x++) g[x, y] = '.';
+		foreach (BlockData b in level.blocks)
+			if (In(level, b.x, b.y) && (g[b.x, b.y] == '.' || !b.walkable)) g[b.x, b.y] = b.type;
+		foreach (Collectible c in level.collectibles)
+			if (!c.pickedUp && In(level, (int)c.coords.x, (int)c.coords.y)) g[(int)c.coords.x, (int)c.coords.y] = '*';
+		foreach (Collectible c in level.collects)
+			if (!c.pickedUp && In(level, (int)c.coords.x, (int)c.coords.y)) g[(int)c.coords.x, (int)c.coords.y] = 'o';
+		if (SharedData.player != null && In(level, (int)SharedData.player.position.x, (int)SharedData.player.position.y))
+			g[(int)SharedData.player.position.x, (int)SharedData.player.position.y] = 'P';
+		List<string> rows = new List<string>();
+		for (int y = 0; y < level.height; y++)
+		{
+			StringBuilder r = new StringBuilder();
+			for (int x = 0; x < level.width; x++) r.Append(g[x, y]);
+			rows.Add(r.ToString());
+		}
+		if (level.endPoint.x >= 0) rows.Add("exit " + Cell(level.endPoint) + (SharedData.exitDoor != null ? (SharedData.exitDoor.isOpen ? " open" : " closed") : ""));
+		return rows;
+	}
+
+	static bool In(Level level, int x, int y) => x >= 0 && y >= 0 && x < level.width && y < level.height;
+
+	// The tab menu: open tab, open pages and popups (bottom to top), and the last alert.
+	static string Menu()
+	{
+		TabUIController tab = SharedData.tabMenu;
+		if (tab == null) return "";
+		List<string> pages = tab.OpenPageNames();
+		return "menu " + tab.menuStatus + ", tab " + tab.CurrentTab + ", pages " + (pages.Count == 0 ? "none" : string.Join(" > ", pages)) + "\n"
+			+ (string.IsNullOrEmpty(tab.lastAlertMessage) ? "" : "last alert " + tab.lastAlertType + ": " + tab.lastAlertMessage + "\n");
+	}
+}
