@@ -1,0 +1,131 @@
+// Moving jobs: one tile by arrow and swipe, walking to a tapped cell, pushing block groups.
+using System.IO;
+using System.Linq;
+using DarkTonic.MasterAudio;
+using UnityEngine;
+using Xunit;
+
+public class MoveTests : Fresh
+{
+	// Boots the game and, given a uid, plays that level from the level page as the menu's buttons do.
+	internal static void Boot(string uid = null)
+	{
+		Commands.Start();
+		Engine.Run(1f);
+		if (uid == null) return;
+		Do("click TabUIController.ShowLevel " + uid, "click TabUIController.PlayLevel 0");
+		Engine.Run(3f);
+		Assert.Equal(uid, SharedData.worldManager.level.uid);
+	}
+
+	internal static void Do(params string[] commands)
+	{
+		foreach (string c in commands) Commands.Execute(c, TextWriter.Null);
+	}
+
+	static Vector2 At => SharedData.player.position;
+	static int Moves => SharedData.savedCurrentLevel.moveCount;
+	static string Blocks() => string.Join(" ", SharedData.worldManager.level.blocks.Where(b => b.group != -1).Select(b => b.type + "@" + b.x + "," + b.y));
+	static BlockData Block(char type) => SharedData.worldManager.level.blocks.First(b => b.type == type);
+
+	[Fact]
+	public void ArrowsAndSwipesMoveOneTileAndAWallStopsTheMove()
+	{
+		Boot();
+		Vector2 start = At;
+		Do("up");
+		Assert.Equal(start, At);
+		Assert.Equal(0, Moves);
+		Do("right");
+		Assert.Equal(start + Vector2.right, At);
+		Do("swipe right");
+		Assert.Equal(start + 2 * Vector2.right, At);
+		Assert.Equal(2, Moves);
+		Do("swipe up");
+		Assert.Equal(start + 2 * Vector2.right, At);
+		Assert.Equal(2, Moves);
+	}
+
+	[Fact]
+	public void ATapWalksAroundWallsAndATapOnAnUnreachableCellDoesNotMove()
+	{
+		Boot("LID6");
+		Do("tap 6 3");
+		// Around the % block and the wall under (4,3): the shortest path has 9 steps.
+		Assert.Equal(new Vector2(6, 3), At);
+		Assert.Equal(9, Moves);
+		// (8,1) lies behind the ± block; no reachable cell is nearer to it than (6,3).
+		Do("tap 8 1");
+		Assert.Equal(new Vector2(6, 3), At);
+		Assert.Equal(9, Moves);
+	}
+
+	[Fact]
+	public void PathsLeadOnlyOverWalkableCells()
+	{
+		Boot("LID6");
+		Ixmefen.Inputs.InputsController inputs = SharedData.inputs;
+		Assert.True(inputs.IsValidPath(At, new Vector2(6, 3)));
+		Assert.False(inputs.IsValidPath(At, new Vector2(8, 1)));
+		Assert.False(inputs.IsValidPath(At, new Vector2(4, 3)));
+		// Without GoToEnd the path leads to the reachable cell nearest the target.
+		Assert.Equal(9, inputs.GetPath(At, new Vector2(8, 1)).Count);
+	}
+
+	[Fact]
+	public void APushMovesTheGroupAndAPushIntoAWallShakesAndMovesNothing()
+	{
+		Boot("LID1");
+		Do("right", "right", "right", "right");
+		Assert.Equal("#@5,2 #@6,2 $@7,2", Blocks());
+		Assert.Equal(3, SharedData.savedCurrentLevel.blockMoveCount);
+		// The ## group stands against the vertical-only $: the push is refused with the shake.
+		MasterAudio.played.Clear();
+		Do("right");
+		Assert.Equal(new Vector2(4, 2), At);
+		Assert.Equal("#@5,2 #@6,2 $@7,2", Blocks());
+		Assert.Contains("Bad_move", MasterAudio.played);
+		Do("down", "right", "right", "right", "up");
+		Assert.Equal("#@5,2 #@6,2 $@7,1", Blocks());
+		MasterAudio.played.Clear();
+		Do("up");
+		Assert.Equal(new Vector2(7, 2), At);
+		Assert.Equal("#@5,2 #@6,2 $@7,1", Blocks());
+		Assert.Contains("Bad_move", MasterAudio.played);
+		// The contact marker between $ and the wall.
+		Transform lo = SharedData.worldManager.LevelObject.transform;
+		Assert.Contains(Enumerable.Range(0, lo.childCount), i => lo.GetChild(i).gameObject.name.StartsWith("HitBox"));
+		Assert.Equal(4, SharedData.savedCurrentLevel.blockMoveCount);
+	}
+
+	[Fact]
+	public void TouchingGroupsMoveTogether()
+	{
+		Boot("LID2");
+		Do("right", "right");
+		Assert.Equal(new Vector2(2, 2), At);
+		Assert.Equal(new[] { 3, 4, 5 }, SharedData.worldManager.level.blocks.Where(b => b.y == 2 && b.group != -1 && b.x < 10).Select(b => b.x).OrderBy(x => x));
+	}
+
+	[Fact]
+	public void OneWayHorizontalAndVerticalBlocksMoveOnlyTheirWay()
+	{
+		Boot("LID3");
+		Do("right", "right", "right", "right");
+		// ← at (4,2) is refused to the right: no shake, the player stays.
+		Assert.Equal(new Vector2(3, 2), At);
+		Assert.Equal(new Vector2(4, 2), Block('←').position);
+		Gameplay g = SharedData.gameplay;
+		Vector2[] ways = { Vector2.left, Vector2.right, Vector2.up, Vector2.down };
+		string Allowed(char type) => string.Join("", ways.Select(v => g.CanMoveBlock(new BlockData(type, 0, 1, 1, null), v) ? "1" : "0"));
+		Assert.Equal("1100", Allowed('#'));
+		Assert.Equal("0011", Allowed('$'));
+		Assert.Equal("1000", Allowed('←'));
+		Assert.Equal("0100", Allowed('→'));
+		Assert.Equal("0010", Allowed('↑'));
+		Assert.Equal("0001", Allowed('↓'));
+		Assert.Equal("1100", Allowed('↔'));
+		Assert.Equal("0011", Allowed('↕'));
+		Assert.Equal("1111", Allowed('%'));
+	}
+}
