@@ -1033,6 +1033,15 @@ public class TabUIController : MonoBehaviour
 		}
 	}
 
+	// SolutionEnable popup button: turns the level's solution hints on; the restart shows the first step.
+	public void EnableSolution()
+	{
+		freeSolution = false;
+		SharedData.solutionsActive = true;
+		SharedData.solutionsCurrentStep = 0;
+		RestartLevel();
+	}
+
 	public void ShowLevel(string levelUid)
 	{
 		data["SelectedLevel"] = levelUid;

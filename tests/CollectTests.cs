@@ -1,0 +1,59 @@
+// Job 6: stars in Adventure count towards keys (RewardsData) and reserve bits, which the exit level then hands out.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CollectTests : Fresh
+{
+	static _SavedSharedData Save => SharedData.savedSharedData;
+
+	// LID6 "Blind Alley": % down out of the way, the stars at 1,3, 5,1 and 7,1 on the way, ± pushed right twice and down.
+	internal static readonly string[] SolveBlindAlley = { "right", "up", "right", "down", "left", "down", "up", "right", "right", "right", "right", "up", "down", "right", "right", "up", "right", "down" };
+
+	[Fact]
+	public void TheThirdStarGivesAKey()
+	{
+		UndoTests.Boot();
+		UndoTests.Do("right", "right");
+		Assert.Equal(new[] { "LID0c0" }, Save.stars);
+		Assert.Equal(1, Save.winCounter);
+		Assert.Equal(2, Save.reservedBits);
+		Assert.Equal(3, Save.winCounterMax);
+		Assert.Equal(0, Save.keyCount);
+		UndoTests.Do("right", "right", "right", "up", "right", "right", "right");
+		Assert.Equal(3, Save.stars.Count(s => s.StartsWith("LID0c")));
+		Assert.Equal(3, Save.winCounter);
+		Assert.Equal(1, Save.keyCount);
+		Assert.NotEqual(0L, Save.firstKeyDate);
+	}
+
+	[Fact]
+	public void BelowTheNextThresholdAStarShowsTheKeysProgress()
+	{
+		UndoTests.Boot("LID6");
+		CircleButtonUI keys = SharedData.gameplayMenu.notificationKeys.GetComponent<CircleButtonUI>();
+		UndoTests.Do("right", "up", "right", "down", "left", "down");
+		Assert.Equal(string.Empty, keys._value);    // before the first key there is no progress to show
+		Save.firstKeyDate = 1L;
+		UndoTests.Do("up", "right", "right", "right", "right", "up");
+		Assert.Equal(2, Save.winCounter);
+		Assert.Equal(0, Save.keyCount);
+		Assert.Equal("dynamic/Get X star for a key", keys._value);
+	}
+
+	[Fact]
+	public void TheExitLevelHandsOutTheReservedBits()
+	{
+		UndoTests.Boot("LID6");
+		int bits = Save.bitsCount;
+		UndoTests.Do(SolveBlindAlley);
+		Assert.Equal(6, Save.reservedBits);
+		UndoTests.Do("right", "wait 3");
+		Assert.Equal(LevelType.Exit, SharedData.worldManager.level.type);
+		Assert.Equal(3, SharedData.worldManager.level.collectibles.Count);
+		UndoTests.Do("right", "right");
+		Assert.Equal(bits + 2, Save.bitsCount);
+		Assert.Equal(4, Save.reservedBits);
+		Assert.Equal(3, Save.winCounter);
+	}
+}
