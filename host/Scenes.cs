@@ -126,6 +126,7 @@ public static class Scenes
 		LocalNotif notif = Make<LocalNotif>("LocalNotif", null);
 		IxmefenAnalytics analytics = Make<IxmefenAnalytics>("Analytics", null);
 		AdsHandler ads = Make<AdsHandler>("AdsHandler", null);
+		Make<InitalizeSocial>("Social", null);
 
 		gameplay.inputs = inputs;
 		gameplay.camHandler = camHandler;

@@ -50,15 +50,16 @@ public class StoreProduct {
         return Balance;
     }
 
+    // A store without price data for the product leaves the metadata empty: the catalogue price stands.
     public decimal GetPrice() {
-        if (Product != null) {
+        if (Product != null && Product.metadata.localizedPriceString != "") {
             return Product.metadata.localizedPrice;
         }
         return Price;
     }
 
     public string GetPriceString() {
-        if (Product != null) {
+        if (Product != null && Product.metadata.localizedPriceString != "") {
             return Product.metadata.localizedPriceString;
         }
         return this.Price + "$";

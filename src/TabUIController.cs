@@ -7,7 +7,7 @@
  * ToggleMenu, because the alert box answers onCancel with ToggleMenu.
  * It also keeps the shared page data, the currencies (bits, keys), the undo limit tiers, the
  * store set-up and the delivery of purchases, the shops' buy and apply actions, the door popup
- * actions and the social reports.
+ * actions, the share buttons, the cloud-save toggle and the social reports.
  * Undo tiers: the free ladder gives a limit of 3, then 5, then 10 (FreeUndoLimit, the rewards in
  * Gameplay ask for undoMax <= 3 and <= 5); "undo_limit" raises it to 20 and "undo_limit_2"
  * makes time coins infinite, shown as the full gauge of 30.
@@ -127,6 +127,8 @@ public class TabUIController : MonoBehaviour
 
 	public string appInviteUrl = "https://invite.example/app";
 
+	public string sharePictureUrl = "https://invite.example/share.jpg";
+
 	public string lastAlertMessage;
 
 	public AlertType lastAlertType;
@@ -218,6 +220,7 @@ public class TabUIController : MonoBehaviour
 		store.OnMarketPurchaseStart += OnMarketPurchaseStart;
 		store.OnMarketPurchaseCancelled += OnMarketPurchaseCancelled;
 		store.OnUnexpectedStoreError += OnUnexpectedStoreError;
+		store.OnRestoreTransactionsFinished += OnRestoreTransactionsFinished;
 		subscribedStore = store;
 		if (!store.IsInitalized())
 		{
@@ -231,6 +234,13 @@ public class TabUIController : MonoBehaviour
 		store.OnMarketPurchaseStart -= OnMarketPurchaseStart;
 		store.OnMarketPurchaseCancelled -= OnMarketPurchaseCancelled;
 		store.OnUnexpectedStoreError -= OnUnexpectedStoreError;
+		store.OnRestoreTransactionsFinished -= OnRestoreTransactionsFinished;
+	}
+
+	// Owned products come back through ProcessPurchase; this only reports the answer.
+	private void OnRestoreTransactionsFinished(bool success)
+	{
+		Debug.Log("[Store] restore purchases finished: " + success);
 	}
 
 	private void OnMarketPurchaseStart(StoreProduct product)
@@ -1375,6 +1385,47 @@ public class TabUIController : MonoBehaviour
 	{
 		RemovePagesType(MenuType.Popup, true);
 		Singleton<SocialManager>.Instance.FBAppInvite(appInviteUrl);
+	}
+
+	// Share buttons of a finished level: its screenshot and the share texts GameplayMenuController set.
+	public void ShareNative()
+	{
+		Debug.Log("[Share] native: " + shareText);
+		Singleton<SocialManager>.Instance.NativeShare(ShareScreenshot(), shareUid, shareText, appInviteUrl);
+	}
+
+	public void ShareTwitter()
+	{
+		Debug.Log("[Share] twitter: " + shareText);
+		Singleton<SocialManager>.Instance.TwitterShare(ShareScreenshot(), shareText, appInviteUrl);
+	}
+
+	public void ShareFacebook()
+	{
+		Debug.Log("[Share] facebook: " + shareTextFB);
+		Singleton<SocialManager>.Instance.FacebookShare(ShareScreenshot(), shareUid, appInviteUrl, shareUid, shareTextFB, sharePictureUrl);
+	}
+
+	private Texture2D ShareScreenshot()
+	{
+		Texture2D tex = new Texture2D(2, 2);
+		string path = System.IO.Path.Combine(Application.persistentDataPath, screenshotFileName);
+		if (System.IO.File.Exists(path))
+		{
+			tex.LoadImage(System.IO.File.ReadAllBytes(path));
+		}
+		return tex;
+	}
+
+	// Settings cloud-save toggle: on signs in with saved games, so every second save also goes to the cloud.
+	public void ToggleCloudSave(bool on)
+	{
+		ObscuredPrefs.SetBool("ActivateCloudSave", on);
+		if (on)
+		{
+			PlayerPrefs.SetString("CloudConnexion", "ask");
+			GoogleCloud.GooglePlaySignup(null, null, true);
+		}
 	}
 
 	public void ShowRecivedBits(int amount)
