@@ -50,6 +50,7 @@ public class SocialTests : Fresh
 	public void TheLoaderSignsInAndAchievementsAndTheScoreAreReported()
 	{
 		Social.Reports.Clear();
+		SharedData.isSocialConnected = false;
 		Commands.Start();
 		Assert.True(SharedData.isSocialConnected);
 		FinishFirstLevel();
