@@ -139,7 +139,7 @@ public class AutoLoadScene : MonoBehaviour
 
 						var newVersion = new System.Version((string)res["version"]);
 
-						if (targetParam.Contains("lock_version")) {
+						if (res.ContainsKey("lock_version")) {
 							var lockVersion = new System.Version((string)res["lock_version"]);
 
 							if (currentVersion < lockVersion) {

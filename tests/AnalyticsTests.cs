@@ -1,0 +1,65 @@
+// Analytics: progression, design and error events are sent to GameAnalytics, and the usage counters in the save rise.
+using System;
+using System.IO;
+using System.Linq;
+using GameAnalyticsSDK;
+using UnityEngine;
+using Xunit;
+
+public class AnalyticsTests : Fresh
+{
+	static void Launch()
+	{
+		GameAnalytics.events.Clear();
+		Commands.Start();
+	}
+
+	static void Relaunch()
+	{
+		Commands.Execute("quit", TextWriter.Null);
+		Engine.Reset();
+		DG.Tweening.DOTween.Clear();
+		SharedData.Reset();
+		Launch();
+	}
+
+	static void Sent(string prefix) => Assert.Contains(GameAnalytics.events, e => e.StartsWith(prefix, StringComparison.Ordinal));
+
+	[Fact]
+	public void FinishingALevelSendsProgressionAndRaisesTheSavedCounter()
+	{
+		Launch();
+		Sent("design:GameStart:");
+		foreach (string move in "right right right right right right up right right right".Split(' '))
+			Commands.Execute(move, TextWriter.Null);
+		Assert.Equal("LID1", SharedData.worldManager.level.uid);
+		Sent("progression:Complete:level:LID0:Adventure:");
+		Sent("progression:Start:level:LID1:Adventure:0");
+		Assert.Equal(1, SharedData.analytics[AnalyticsData.LevelsAdventurePlayed]);
+		Relaunch();
+		Assert.Equal(1, SharedData.analytics[AnalyticsData.LevelsAdventurePlayed]);
+	}
+
+	[Fact]
+	public void ALaunchOnANewDayRaisesTheDayCounter()
+	{
+		Launch();
+		Assert.Equal(0, SharedData.analytics[AnalyticsData.DayPlayed]);
+		SharedData.analytics[AnalyticsData.LastDayUpdate] = 2000001;
+		Relaunch();
+		Assert.Equal(1, SharedData.analytics[AnalyticsData.DayPlayed]);
+		Assert.Equal(DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear, SharedData.analytics[AnalyticsData.LastDayUpdate]);
+		Relaunch();
+		Assert.Equal(1, SharedData.analytics[AnalyticsData.DayPlayed]);
+	}
+
+	[Fact]
+	public void ASavedLevelThatCannotBeRestoredSendsACriticalError()
+	{
+		Launch();
+		SharedData.savedCurrentLevel.uid = "LID999";
+		Relaunch();
+		Sent("error:Critical:SaveCorrupted");
+		Assert.Equal("LID0", SharedData.worldManager.level.uid);
+	}
+}
