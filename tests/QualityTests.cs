@@ -1,0 +1,49 @@
+// Quality: a first launch picks the quality from memory size; a low frame rate lowers it step by step to 2 and keeps it.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class QualityTests : Fresh
+{
+	// The game's quality, the prefs value, the Unity quality level and the main light's shadows.
+	static string State() => SharedData.quality + " " + PlayerPrefs.GetInt("Quality") + " " + QualitySettings.GetQualityLevel() + " " + SharedData.worldManager.mainLight.shadows;
+
+	static void Launch()
+	{
+		Commands.Start();
+		Commands.Execute("focus on", TextWriter.Null);
+	}
+
+	[Fact]
+	public void AFirstLaunchPicksTheQualityFromMemoryAndKeepsItAtThirtyFrames()
+	{
+		Assert.Equal(3072, SystemInfo.systemMemorySize);
+		SharedData.quality = 0;
+		Launch();
+		Assert.Equal("4 4 0 Hard", State());
+		Engine.Run(25f);
+		Assert.Equal("4 4 0 Hard", State());
+	}
+
+	[Fact]
+	public void ALowFrameRateLowersTheQualityAndALaunchKeepsIt()
+	{
+		Launch();
+		// Game time runs twice as fast as real time: each frame's deltaTime reads as 15 frames a second.
+		Time.timeScale = 2f;
+		Engine.Run(22f);
+		Assert.Equal("3 3 1 Hard", State());
+		Engine.Run(22f);
+		Assert.Equal("2 2 1 None", State());
+		Engine.Run(22f);
+		Assert.Equal("2 2 1 None", State());
+
+		Commands.Execute("quit", TextWriter.Null);
+		Engine.Reset();
+		DG.Tweening.DOTween.Clear();
+		SharedData.Reset();
+		SharedData.quality = 0;
+		Launch();
+		Assert.Equal("2 2 1 None", State());
+	}
+}
