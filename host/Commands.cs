@@ -196,7 +196,7 @@ public static class Commands
 		MethodInfo m = c.GetType().GetMethods(flags).FirstOrDefault(x => x.Name == methodName && Fits(x, arg));
 		if (m == null) return "no " + typeName + "." + methodName + (arg == null ? "()" : "(arg)");
 		ParameterInfo[] ps = m.GetParameters();
-		object[] args = ps.Select((p, i) => i == 0 && arg != null ? Convert(arg, p.ParameterType) : p.DefaultValue).ToArray();
+		object[] args = ps.Select((p, i) => i == 0 && arg != null ? Convert(arg, p.ParameterType) : IsEvent(p) ? new UnityEngine.EventSystems.BaseEventData(UnityEngine.EventSystems.EventSystem.current) : p.DefaultValue).ToArray();
 		Engine.Step();
 		try
 		{
@@ -211,8 +211,11 @@ public static class Commands
 	static bool Fits(MethodInfo m, string arg)
 	{
 		ParameterInfo[] ps = m.GetParameters();
-		return ps.Skip(arg == null ? 0 : 1).All(p => p.HasDefaultValue) && (arg == null || ps.Length >= 1);
+		return ps.Skip(arg == null ? 0 : 1).All(p => p.HasDefaultValue || IsEvent(p)) && (arg == null || ps.Length >= 1);
 	}
+
+	// An event handler's BaseEventData (OnSelect and the like) gets the current EventSystem's event, as a UI event does.
+	static bool IsEvent(ParameterInfo p) => p.ParameterType == typeof(UnityEngine.EventSystems.BaseEventData);
 
 	static object Convert(string arg, Type t)
 	{
@@ -223,8 +226,12 @@ public static class Commands
 	}
 
 	// The component of that type name on a live object, else on an inactive scene object (prefab assets left out).
+	// "Type#N" names the Nth live one (from 0), e.g. the cells of the level grid.
 	public static Component FindComponent(string typeName)
 	{
+		int hash = typeName.IndexOf('#');
+		if (hash > 0)
+			return Live(typeName.Substring(0, hash)).ElementAtOrDefault(int.Parse(typeName.Substring(hash + 1), Inv));
 		Component inactive = null;
 		foreach (GameObject g in Engine.objects.ToArray())
 		{
@@ -238,6 +245,9 @@ public static class Commands
 		}
 		return inactive;
 	}
+
+	static IEnumerable<Component> Live(string typeName) => Engine.objects.ToArray().Where(g => !g.destroyed && g.IsLive)
+		.SelectMany(g => g.GetComponents<Component>()).Where(c => c.GetType().Name == typeName);
 
 	// ---- show ----
 
@@ -309,6 +319,13 @@ public static class Commands
 		if (tab == null) return "";
 		List<string> pages = tab.OpenPageNames();
 		return "menu " + tab.menuStatus + ", tab " + tab.CurrentTab + ", pages " + (pages.Count == 0 ? "none" : string.Join(" > ", pages)) + "\n"
-			+ (string.IsNullOrEmpty(tab.lastAlertMessage) ? "" : "last alert " + tab.lastAlertType + ": " + tab.lastAlertMessage + "\n");
+			+ (string.IsNullOrEmpty(tab.lastAlertMessage) ? "" : "last alert " + tab.lastAlertType + ": " + tab.lastAlertMessage + "\n")
+			+ string.Concat(Live("UILevelLines").Cast<UILevelLines>().OrderBy(l => l.lineID).Select(l => "level line " + l.lineID + ":"
+				+ string.Concat(l.elementsInLine.Where(e => e.button.interactable).Select(Cell)) + "\n"));
 	}
+
+	// A level cell: "LIDn", its earned stars (* of 3, none for the first level), badges T/P/C, locked, selected.
+	static string Cell(UILevelElement e) => " [LID" + e.title.text + (e.stars[0].enabled ? " " + new string('*', e.stars.Count(s => s.sprite == e.Star)).PadRight(3, '-') : "")
+		+ (e.TimeAttack01.gameObject.activeSelf ? " T" : "") + (e.PrefectMove01.gameObject.activeSelf ? " P" : "") + (e.CollectMania01.gameObject.activeSelf ? " C" : "")
+		+ (e.locked.activeSelf ? " locked" : "") + (e.selectionBox.activeSelf ? " <" : "") + "]";
 }

@@ -206,6 +206,11 @@ public static class Scenes
 			tabUi.tabs[i] = tab;
 			tabUi.tabPages[i] = Obj("Page" + (TabName)i, tabUi.menuRoot.transform, false);
 		}
+		// The pad's edge bumpers beside the tab bar: selecting one moves to the previous or next tab.
+		foreach (UiBumpers.Bumper side in new[] { UiBumpers.Bumper.LEFT, UiBumpers.Bumper.RIGHT })
+		{
+			Make<Button>("Bumper" + side, tabUi.menuRoot.transform).gameObject.AddComponent<UiBumpers>().bumper = side;
+		}
 		MenuElement page1 = tabUi.tabPages[1].AddComponent<MenuElement>();
 		tabUi.shopSkin = SkinShop(tabUi.tabPages[1].transform, page1);
 		tabUi.tabPages[4].AddComponent<TimeCoinsVisualizer>();
@@ -308,6 +313,10 @@ public static class Scenes
 			UILevelElement e = Make<UILevelElement>("Level" + i, lines.elements.transform);
 			e.button = e.gameObject.AddComponent<Button>();
 			e.stars = Images(3, e.transform, "Star", false);
+			e.Star = Blank("star");
+			e.emptyStar = Blank("star_empty");
+			e.starYellow = Color.yellow;
+			e.starWhite = Color.white;
 			e.levelLines = lines;
 			e.menuElement = menuElement;
 			lines.elementsInLine[i] = e;

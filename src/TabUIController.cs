@@ -709,6 +709,11 @@ public class TabUIController : MonoBehaviour
 	private void UpdateStatus()
 	{
 		menuStatus = (menuOpen || openPages.Count > 0) ? MenuStatus.Open : MenuStatus.Closed;
+		// The gameplay actions (rewind, auto exit) are off while the menu is open.
+		if (SharedData.inputs != null && SharedData.inputs.rewiredInput != null)
+		{
+			SharedData.inputs.PlayerMenu((menuStatus == MenuStatus.Open) ? InputsMode.Menu : InputsMode.Gameplay);
+		}
 		if (gMenuUi != null)
 		{
 			// The menu takes input only when no popup covers it (the skin preview hides meanwhile).

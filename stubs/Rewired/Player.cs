@@ -18,6 +18,9 @@ namespace Rewired
 			{ "Click", KeyCode.Space },
 		};
 
+		// Actions of the "Gameplay" map category: they read as released while that category is off (menu open).
+		static readonly HashSet<string> gameplayActions = new HashSet<string> { "Rewind", "AutoExit" };
+
 		// Axis actions: negative key, positive key. Others (PitchController, RotateController) read 0.
 		static readonly Dictionary<string, KeyCode[]> axisKeys = new Dictionary<string, KeyCode[]>
 		{
@@ -80,22 +83,28 @@ namespace Rewired
 		public float GetAxisPrev(string actionName) { return Prev(previous, actionName); }
 		public float GetAxisRawPrev(string actionName) { return Prev(previous, actionName); }
 
+		bool Off(string actionName)
+		{
+			bool on;
+			return gameplayActions.Contains(actionName) && controllers.maps.enabledCategories.TryGetValue("Gameplay", out on) && !on;
+		}
+
 		public bool GetButton(string actionName)
 		{
 			KeyCode k;
-			return buttonKeys.TryGetValue(actionName, out k) && Input.GetKey(k);
+			return !Off(actionName) && buttonKeys.TryGetValue(actionName, out k) && Input.GetKey(k);
 		}
 
 		public bool GetButtonDown(string actionName)
 		{
 			KeyCode k;
-			return buttonKeys.TryGetValue(actionName, out k) && Input.GetKeyDown(k);
+			return !Off(actionName) && buttonKeys.TryGetValue(actionName, out k) && Input.GetKeyDown(k);
 		}
 
 		public bool GetButtonUp(string actionName)
 		{
 			KeyCode k;
-			return buttonKeys.TryGetValue(actionName, out k) && Input.GetKeyUp(k);
+			return !Off(actionName) && buttonKeys.TryGetValue(actionName, out k) && Input.GetKeyUp(k);
 		}
 
 		public bool GetAnyButton()
@@ -138,7 +147,7 @@ namespace Rewired
 				return null;
 			}
 
-			// Map categories are only remembered; every action stays readable.
+			// Map categories are remembered; only the "Gameplay" one gates actions (see gameplayActions).
 			public sealed class MapHelper
 			{
 				internal readonly Dictionary<string, bool> enabledCategories = new Dictionary<string, bool>();
