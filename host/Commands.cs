@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Text;
 using Area730.Notifications;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Commands
 {
@@ -321,8 +322,17 @@ public static class Commands
 		return "menu " + tab.menuStatus + ", tab " + tab.CurrentTab + ", pages " + (pages.Count == 0 ? "none" : string.Join(" > ", pages)) + "\n"
 			+ (string.IsNullOrEmpty(tab.lastAlertMessage) ? "" : "last alert " + tab.lastAlertType + ": " + tab.lastAlertMessage + "\n")
 			+ string.Concat(Live("UILevelLines").Cast<UILevelLines>().OrderBy(l => l.lineID).Select(l => "level line " + l.lineID + ":"
-				+ string.Concat(l.elementsInLine.Where(e => e.button.interactable).Select(Cell)) + "\n"));
+				+ string.Concat(l.elementsInLine.Where(e => e.button.interactable).Select(Cell)) + "\n"))
+			+ string.Concat(Live("RefreshFooterBar").Cast<RefreshFooterBar>().Select(f => "footer keys " + f.currencyKeyCount.text + ", bits " + f.currencyCollectibleCount.text + ", time coins " + f.currencyUndosCount.text + "\n"))
+			+ string.Concat(Live("ShopSkin").Cast<ShopSkin>().Select(s => "skin shop " + s.goList.Count + " skins (" + s.goList.Count(e => e.state) + " owned), viewing \"" + s.title.text + "\""
+				+ (s.buyButton.activeSelf ? ", buy \"" + s.buyButton.GetComponentInChildren<Text>().text + "\" price " + Price(s) : "") + (s.applyButton.activeSelf ? ", apply" : "")
+				+ "; player skin " + (SharedData.player != null ? SharedData.player.skinName : "none") + ", saved " + SharedData.savedSharedData.currentSkin + "\n"))
+			+ string.Concat(Live("RefillUndosHandler").Cast<RefillUndosHandler>().Select(r => "refill with bits: " + (r.ScreenBits.activeSelf ? r.bitsBefore.text + " -> " + r.bitsAfter.text + " (" + r.bitsCost.text + ")" : "") + (r.ScreenNotEnougtBits.activeSelf ? "not enough bits (" + r.bitsQuantity.text + ")" : "") + "\n"))
+			+ string.Concat(Live("AlertBox").Cast<AlertBox>().Select(a => "alert box " + (a.screenInfo.activeSelf ? "Info" : a.screenError.activeSelf ? "Error" : a.screenSuccess.activeSelf ? "Success" : "no") + " screen: " + a.text.text + "\n"));
 	}
+
+	// The viewed skin's price: bits (its Tag) or the store's price string.
+	static string Price(ShopSkin s) => typeof(ShopSkin).GetField("selectedData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(s) is StoreProduct p ? (p.Tag is int bits ? bits + " bits" : p.GetPriceString()) : "?";
 
 	// A level cell: "LIDn", its earned stars (* of 3, none for the first level), badges T/P/C, locked, selected.
 	static string Cell(UILevelElement e) => " [LID" + e.title.text + (e.stars[0].enabled ? " " + new string('*', e.stars.Count(s => s.sprite == e.Star)).PadRight(3, '-') : "")

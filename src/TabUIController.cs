@@ -1332,6 +1332,8 @@ public class TabUIController : MonoBehaviour
 	{
 		if (shopSkin != null && shopSkin.isActiveAndEnabled)
 		{
+			// ViewSkin skips the skin already shown: the grid is rebuilt first (owned states, current skin).
+			shopSkin.Init();
 			shopSkin.ViewSkin(product);
 		}
 	}
