@@ -194,10 +194,11 @@ public static class Commands
 		Component c = FindComponent(typeName);
 		if (c == null) return "no " + typeName + " in the scene";
 		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
-		MethodInfo m = c.GetType().GetMethods(flags).FirstOrDefault(x => x.Name == methodName && Fits(x, arg));
+		MethodInfo m = c.GetType().GetMethods(flags).FirstOrDefault(x => x.Name == methodName && Fits(x, Parts(x, arg)));
 		if (m == null) return "no " + typeName + "." + methodName + (arg == null ? "()" : "(arg)");
 		ParameterInfo[] ps = m.GetParameters();
-		object[] args = ps.Select((p, i) => i == 0 && arg != null ? Convert(arg, p.ParameterType) : IsEvent(p) ? new UnityEngine.EventSystems.BaseEventData(UnityEngine.EventSystems.EventSystem.current) : p.DefaultValue).ToArray();
+		string[] parts = Parts(m, arg);
+		object[] args = ps.Select((p, i) => i < parts.Length ? Convert(parts[i], p.ParameterType) : IsEvent(p) ? new UnityEngine.EventSystems.BaseEventData(UnityEngine.EventSystems.EventSystem.current) : p.DefaultValue).ToArray();
 		Engine.Step();
 		try
 		{
@@ -209,10 +210,13 @@ public static class Commands
 		return "clicked " + typeName + "." + methodName + (arg == null ? "" : " " + arg);
 	}
 
-	static bool Fits(MethodInfo m, string arg)
+	// ARG fills the parameters in order, one word each, the last one given taking the rest (e.g. `ShowAlert Error some text`).
+	static string[] Parts(MethodInfo m, string arg) => arg == null ? new string[0] : arg.Split(new[] { ' ' }, Math.Max(1, m.GetParameters().Length), StringSplitOptions.RemoveEmptyEntries);
+
+	static bool Fits(MethodInfo m, string[] parts)
 	{
 		ParameterInfo[] ps = m.GetParameters();
-		return ps.Skip(arg == null ? 0 : 1).All(p => p.HasDefaultValue || IsEvent(p)) && (arg == null || ps.Length >= 1);
+		return ps.Skip(parts.Length).All(p => p.HasDefaultValue || IsEvent(p)) && ps.Length >= parts.Length;
 	}
 
 	// An event handler's BaseEventData (OnSelect and the like) gets the current EventSystem's event, as a UI event does.
