@@ -1,0 +1,65 @@
+// The shop jobs: the skin shop (grid, preview with price, buying with bits, applying a skin) and the bits footer
+// with the refill of time coins for 50 bits.
+using System.Linq;
+using Ixmefen.Utils;
+using Xunit;
+
+public class ShopTests : Fresh
+{
+	static ShopSkin Shop => SharedData.tabMenu.shopSkin;
+
+	[Fact]
+	public void SkinsAreListedPreviewedBoughtWithBitsAndApplied()
+	{
+		Commands.Start();
+		MenuTests.Run("click TabUIController.ShowMenu 1");
+		Assert.Equal(StoreManager.Instance.GetByType(IAPs.IAPType.Skin).Count(), Shop.goList.Count);
+		Assert.Contains("viewing \"robots/Hipster PR8\", buy \"dynamic/Get it for\" price 1000 bits;", MenuTests.Run("click UiSkinElement#1.OnClick", "show"));
+		MenuTests.Run("click ShopSkin.GetSkin");
+		Assert.True(SharedData.tabMenu.IsPopupOpen(PopupName.GetMoreBits));
+		Assert.Equal((50, false), (SharedData.savedSharedData.bitsCount, SharedData.savedSharedData.unlocked_skins.Contains("skin_default_glasses")));
+		MenuTests.Run("key C", "click TabUIController.AddBits 1000", "click TabUIController.ShowMenu 1", "click UiSkinElement#1.OnClick", "click ShopSkin.GetSkin");
+		Assert.Equal((50, true), (SharedData.savedSharedData.bitsCount, SharedData.savedSharedData.unlocked_skins.Contains("skin_default_glasses")));
+		Assert.True(Shop.applyButton.activeSelf && !Shop.buyButton.activeSelf && Shop.goList[1].state);
+		MenuTests.Run("click ShopSkin.ApplySkin");
+		Assert.Equal(("skin_default_glasses", MenuStatus.Closed), (SharedData.player.skinName, SharedData.tabMenu.menuStatus));
+		SharedData.savedLevels.Clear();
+		_SavedSharedData.Load();
+		Assert.Equal("skin_default_glasses", SharedData.savedSharedData.currentSkin);
+	}
+
+	[Fact]
+	public void AStorePricedSkinIsNotGivenAndAnUnownedSkinIsNotApplied()
+	{
+		Commands.Start();
+		SharedData.savedSharedData.bitsCount = 5000;
+		StoreProduct pr5 = StoreManager.Instance.Get("skin_pr5");
+		SharedData.tabMenu.BuySkin(pr5);
+		SharedData.tabMenu.ApplySkin(pr5);
+		Assert.Equal((5000, false, "skin_default"), (SharedData.savedSharedData.bitsCount, SharedData.savedSharedData.unlocked_skins.Contains("skin_pr5"), SharedData.savedSharedData.currentSkin));
+	}
+
+	[Fact]
+	public void FiftyBitsRefillTheTimeCoinsAndTooFewBitsShowTheNotEnoughScreen()
+	{
+		Commands.Start();
+		MenuTests.Run("click TabUIController.FreeUndoLimit false", "right", "right", "key Backspace", "wait 1");
+		Assert.Contains("footer keys x0, bits x50, time coins x2<size=35>/3</size>", MenuTests.Run("key M", "show"));
+		Assert.Contains("refill with bits: x50 -> x0 (-50)", MenuTests.Run("key C", "click TabUIController.ShowReloadUndo", "show"));
+		MenuTests.Run("click RefillUndosHandler.UseBitsToRelaod");
+		Assert.Equal((3, 0, MenuStatus.Closed), (SharedData.savedSharedData.undoCount, SharedData.savedSharedData.bitsCount, SharedData.tabMenu.menuStatus));
+		MenuTests.Run("wait 1");
+		Assert.True(SharedData.tabMenu.IsPopupOpen(PopupName.ReloadedUndos));
+		Assert.Contains("refill with bits: not enough bits (x0)", MenuTests.Run("key C", "click TabUIController.ShowReloadUndo", "show"));
+	}
+
+	[Fact]
+	public void TheFooterShowsInfiniteTimeCoinsAndNothingForNone()
+	{
+		Commands.Start();
+		Assert.Contains("time coins \n", MenuTests.Run("key M", "show"));
+		SharedData.savedSharedData.timeCoinsInfinite = 1;
+		SharedData.tabMenu.RefreshCurrency();
+		Assert.Contains("time coins ∞\n", Commands.Show());
+	}
+}
