@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Text;
 using Area730.Notifications;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Commands
 {
@@ -193,10 +194,11 @@ public static class Commands
 		Component c = FindComponent(typeName);
 		if (c == null) return "no " + typeName + " in the scene";
 		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
-		MethodInfo m = c.GetType().GetMethods(flags).FirstOrDefault(x => x.Name == methodName && Fits(x, arg));
+		MethodInfo m = c.GetType().GetMethods(flags).FirstOrDefault(x => x.Name == methodName && Fits(x, Parts(x, arg)));
 		if (m == null) return "no " + typeName + "." + methodName + (arg == null ? "()" : "(arg)");
 		ParameterInfo[] ps = m.GetParameters();
-		object[] args = ps.Select((p, i) => i == 0 && arg != null ? Convert(arg, p.ParameterType) : p.DefaultValue).ToArray();
+		string[] parts = Parts(m, arg);
+		object[] args = ps.Select((p, i) => i < parts.Length ? Convert(parts[i], p.ParameterType) : IsEvent(p) ? new UnityEngine.EventSystems.BaseEventData(UnityEngine.EventSystems.EventSystem.current) : p.DefaultValue).ToArray();
 		Engine.Step();
 		try
 		{
@@ -208,11 +210,17 @@ public static class Commands
 		return "clicked " + typeName + "." + methodName + (arg == null ? "" : " " + arg);
 	}
 
-	static bool Fits(MethodInfo m, string arg)
+	// ARG fills the parameters in order, one word each, the last one given taking the rest (e.g. `ShowAlert Error some text`).
+	static string[] Parts(MethodInfo m, string arg) => arg == null ? new string[0] : arg.Split(new[] { ' ' }, Math.Max(1, m.GetParameters().Length), StringSplitOptions.RemoveEmptyEntries);
+
+	static bool Fits(MethodInfo m, string[] parts)
 	{
 		ParameterInfo[] ps = m.GetParameters();
-		return ps.Skip(arg == null ? 0 : 1).All(p => p.HasDefaultValue) && (arg == null || ps.Length >= 1);
+		return ps.Skip(parts.Length).All(p => p.HasDefaultValue || IsEvent(p)) && ps.Length >= parts.Length;
 	}
+
+	// An event handler's BaseEventData (OnSelect and the like) gets the current EventSystem's event, as a UI event does.
+	static bool IsEvent(ParameterInfo p) => p.ParameterType == typeof(UnityEngine.EventSystems.BaseEventData);
 
 	static object Convert(string arg, Type t)
 	{
@@ -223,8 +231,12 @@ public static class Commands
 	}
 
 	// The component of that type name on a live object, else on an inactive scene object (prefab assets left out).
+	// "Type#N" names the Nth live one (from 0), e.g. the cells of the level grid.
 	public static Component FindComponent(string typeName)
 	{
+		int hash = typeName.IndexOf('#');
+		if (hash > 0)
+			return Live(typeName.Substring(0, hash)).ElementAtOrDefault(int.Parse(typeName.Substring(hash + 1), Inv));
 		Component inactive = null;
 		foreach (GameObject g in Engine.objects.ToArray())
 		{
@@ -238,6 +250,9 @@ public static class Commands
 		}
 		return inactive;
 	}
+
+	static IEnumerable<Component> Live(string typeName) => Engine.objects.ToArray().Where(g => !g.destroyed && g.IsLive)
+		.SelectMany(g => g.GetComponents<Component>()).Where(c => c.GetType().Name == typeName);
 
 	// ---- show ----
 
@@ -309,6 +324,22 @@ public static class Commands
 		if (tab == null) return "";
 		List<string> pages = tab.OpenPageNames();
 		return "menu " + tab.menuStatus + ", tab " + tab.CurrentTab + ", pages " + (pages.Count == 0 ? "none" : string.Join(" > ", pages)) + "\n"
-			+ (string.IsNullOrEmpty(tab.lastAlertMessage) ? "" : "last alert " + tab.lastAlertType + ": " + tab.lastAlertMessage + "\n");
+			+ (string.IsNullOrEmpty(tab.lastAlertMessage) ? "" : "last alert " + tab.lastAlertType + ": " + tab.lastAlertMessage + "\n")
+			+ string.Concat(Live("UILevelLines").Cast<UILevelLines>().OrderBy(l => l.lineID).Select(l => "level line " + l.lineID + ":"
+				+ string.Concat(l.elementsInLine.Where(e => e.button.interactable).Select(Cell)) + "\n"))
+			+ string.Concat(Live("RefreshFooterBar").Cast<RefreshFooterBar>().Select(f => "footer keys " + f.currencyKeyCount.text + ", bits " + f.currencyCollectibleCount.text + ", time coins " + f.currencyUndosCount.text + "\n"))
+			+ string.Concat(Live("ShopSkin").Cast<ShopSkin>().Select(s => "skin shop " + s.goList.Count + " skins (" + s.goList.Count(e => e.state) + " owned), viewing \"" + s.title.text + "\""
+				+ (s.buyButton.activeSelf ? ", buy \"" + s.buyButton.GetComponentInChildren<Text>().text + "\" price " + Price(s) : "") + (s.applyButton.activeSelf ? ", apply" : "")
+				+ "; player skin " + (SharedData.player != null ? SharedData.player.skinName : "none") + ", saved " + SharedData.savedSharedData.currentSkin + "\n"))
+			+ string.Concat(Live("RefillUndosHandler").Cast<RefillUndosHandler>().Select(r => "refill with bits: " + (r.ScreenBits.activeSelf ? r.bitsBefore.text + " -> " + r.bitsAfter.text + " (" + r.bitsCost.text + ")" : "") + (r.ScreenNotEnougtBits.activeSelf ? "not enough bits (" + r.bitsQuantity.text + ")" : "") + "\n"))
+			+ string.Concat(Live("AlertBox").Cast<AlertBox>().Select(a => "alert box " + (a.screenInfo.activeSelf ? "Info" : a.screenError.activeSelf ? "Error" : a.screenSuccess.activeSelf ? "Success" : "no") + " screen: " + a.text.text + "\n"));
 	}
+
+	// The viewed skin's price: bits (its Tag) or the store's price string.
+	static string Price(ShopSkin s) => typeof(ShopSkin).GetField("selectedData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(s) is StoreProduct p ? (p.Tag is int bits ? bits + " bits" : p.GetPriceString()) : "?";
+
+	// A level cell: "LIDn", its earned stars (* of 3, none for the first level), badges T/P/C, locked, selected.
+	static string Cell(UILevelElement e) => " [LID" + e.title.text + (e.stars[0].enabled ? " " + new string('*', e.stars.Count(s => s.sprite == e.Star)).PadRight(3, '-') : "")
+		+ (e.TimeAttack01.gameObject.activeSelf ? " T" : "") + (e.PrefectMove01.gameObject.activeSelf ? " P" : "") + (e.CollectMania01.gameObject.activeSelf ? " C" : "")
+		+ (e.locked.activeSelf ? " locked" : "") + (e.selectionBox.activeSelf ? " <" : "") + "]";
 }
