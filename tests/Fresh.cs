@@ -18,6 +18,7 @@ public abstract class Fresh : IDisposable
 		Engine.Reset();
 		DG.Tweening.DOTween.Clear();
 		SharedData.Reset();
+		UnityEngine.Purchasing.UnityPurchasing.PaymentApproves = p => false;
 		SharedData.savedLevels = new System.Collections.Generic.Dictionary<string, _SavedLevelData>();
 	}
 

@@ -8,7 +8,6 @@ using Xunit;
 
 public class StoreTests : Fresh
 {
-	public StoreTests() { UnityPurchasing.PaymentApproves = p => false; }
 
 	static StoreManager Store => Singleton<StoreManager>.Instance;
 
