@@ -285,8 +285,9 @@ public class WorldManager : MonoBehaviour
 		return lvl;
 	}
 
-	// Makes newLevel current, laid out so that its entry cell sits next to the old level's exit
-	// cell (absolutePosition, an absolute grid cell), one step further in the move direction.
+	// Makes newLevel current, laid out so that its entry cell sits one step past the old level's exit
+	// cell (absolutePosition, an absolute grid cell) in the move direction, two steps for a Level, whose
+	// entry is the player's cell: Gameplay's three-cell lead-in from before the exit then ends on it.
 	// A corner piece is laid by the opening its path enters through. Gameplay walks the player one
 	// cell past the returned cell on exits and selectors, so there the returned cell is chosen so
 	// that this next cell is free floor.
@@ -309,7 +310,7 @@ public class WorldManager : MonoBehaviour
 			result = LandingCell(newLevel, coords, step);
 			anchor = result;
 		}
-		Vector2 target = absolutePosition + step;
+		Vector2 target = absolutePosition + (newLevel.type == LevelType.Level ? step * 2f : step);
 		SharedData.origin.NewOrigin(Mathf.RoundToInt(target.x - anchor.x), Mathf.RoundToInt(target.y - anchor.y));
 		level = newLevel;
 		GenerateLevel();

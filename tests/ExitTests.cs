@@ -1,0 +1,53 @@
+// The exit job: a reachable exit opens; walking through it leads through the exit level into the next level, saves the finished level with its stats and writes the save file.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Boots the game and plays a level in a mode as the level page's buttons do; runs typed commands.
+public abstract class LevelFresh : Fresh
+{
+	protected static void Play(string uid, GameMode mode)
+	{
+		Commands.Start();
+		Run("click TabUIController.ShowLevel " + uid, "click TabUIController.PlayLevel " + (int)mode, "wait 3");
+		Assert.Equal(uid, SharedData.worldManager.level.uid);
+	}
+
+	protected static void Run(params string[] commands)
+	{
+		foreach (string c in commands) Commands.Execute(c, TextWriter.Null);
+	}
+
+	protected static uint State(string uid) => SharedData.savedSharedData.levels_states.TryGetValue(uid, out uint s) ? s : 0u;
+
+	// LID7 "Counted" solved in its 3 block moves: # pushed twice, £ pushed up from below; the robot then stands before the exit.
+	protected static readonly string[] SolveLID7 = { "right", "right", "right", "right", "down", "right", "right", "right", "up", "right" };
+}
+
+public class ExitTests : LevelFresh
+{
+	[Fact]
+	public void WalkingThroughTheOpenExitFinishesTheLevelAndLeadsThroughTheExitLevelIntoTheNext()
+	{
+		Play("LID7", GameMode.Adventure);
+		Assert.False(SharedData.exitDoor.isOpen);
+		Run(SolveLID7);
+		Assert.True(SharedData.exitDoor.isOpen);
+		string save = Path.Combine(Application.persistentDataPath, "SaveFile.xii");
+		File.Delete(save);
+		Run("right", "wait 3");
+		Assert.Equal(LevelType.Exit, SharedData.worldManager.level.type);
+		Assert.Equal(1u, State("LID7") & 1);
+		Assert.True(SharedData.savedLevels["LID7"].finished);
+		Assert.Equal((11, 3), (SharedData.savedLevels["LID7"].moveCount, SharedData.savedLevels["LID7"].blockMoveCount));
+		Assert.True(File.Exists(save));
+		for (int i = 0; i < 7; i++) Run("right");
+		Run("wait 3");
+		Assert.Equal("LID8", SharedData.worldManager.level.uid);
+		Assert.Equal(new Vector2(0, 2), SharedData.player.position);
+		Assert.Equal(Directions.RIGHT, SharedData.player.direction);
+		SharedData.savedLevels.Clear();
+		_SavedSharedData.Load();
+		Assert.Equal(1u, State("LID7") & 1);
+	}
+}
