@@ -408,7 +408,6 @@ public class Gameplay : MonoBehaviour
             blockData = SharedData.worldManager.getNonWalkableTile(newPosition);
             if (blockData == null)
             {
-                Moved(SharedData.player.position, dir, null);
                 newBlockWalkable = SharedData.worldManager.getTile(newPosition);
                 shouldPause = false;
             }
@@ -477,6 +476,8 @@ public class Gameplay : MonoBehaviour
             SharedData.inputs.inputTimer = 0f;
             return;
         }
+        if (blockData == null)
+            Moved(SharedData.player.position, dir, null);
         if (((SharedData.worldManager.level.type == LevelType.Level) && SharedData.savedCurrentLevel.freshStart) && ((currentBlock != null) && (currentBlock.type == 164)))
         {
             SharedData.worldManager.CloseLevel();
