@@ -16,6 +16,8 @@ public class GameModeTests : LevelFresh
 		Assert.False(Failed());
 		Run("wait 20");
 		Assert.True(Failed());
+		Run("right");
+		Assert.Equal((new Vector2(8, 2), 10), (SharedData.player.position, SharedData.savedCurrentLevel.moveCount));
 		Assert.True(SharedData.gameplayMenu.UndoButton.isReset);
 		Run("click UndoButtonUI.StopUndo", "wait 1");
 		Assert.Equal(new Vector2(0, 2), SharedData.player.position);
