@@ -50,4 +50,23 @@ public class ExitTests : LevelFresh
 		_SavedSharedData.Load();
 		Assert.Equal(1u, State("LID7") & 1);
 	}
+
+	[Fact]
+	public void AGotoLinkBelowTheSelectorLeadsThroughACornerIntoTheLevelFacingOn()
+	{
+		Play("LID7", GameMode.Adventure);
+		Run(SolveLID7);
+		Run("right", "wait 1", "right", "right", "right", "up", "up", "up", "up", "wait 2");
+		Assert.Equal(LevelType.LevelSelector, SharedData.worldManager.level.type);
+		Run("key DownArrow 0.1");
+		bool corner = false;
+		for (int i = 0; i < 20; i++)
+		{
+			corner |= SharedData.worldManager.level.type == LevelType.Corner;
+			Run("wait 0.3");
+		}
+		Assert.True(corner);
+		Assert.Equal("LID8", SharedData.worldManager.level.uid);
+		Assert.Equal((new Vector2(0, 2), Directions.RIGHT), (SharedData.player.position, SharedData.player.direction));
+	}
 }
