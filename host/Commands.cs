@@ -256,9 +256,15 @@ public static class Commands
 		sb.AppendLine("player " + Cell(SharedData.player != null ? SharedData.player.position : new Vector2(-1, -1)) + (current != null ? "  moves " + current.moveCount + "  block moves " + current.blockMoveCount + "  undo history " + SharedData.gameplay.history.Count : ""));
 		sb.AppendLine("undo " + save.undoCount + "/" + save.undoMax + "  bits " + save.bitsCount + "  keys " + save.keyCount + "  stars " + Stars(level.uid) + "/" + save.stars.Count + " total  level state " + state + " (" + States(state) + ")");
 		sb.Append(Menu());
+		sb.AppendLine("settings music " + OnOff(save.settingMusic, !DarkTonic.MasterAudio.MasterAudio.PlaylistsMuted) + "  sound " + OnOff(save.settingSoundFX, !DarkTonic.MasterAudio.MasterAudio.MixerMuted)
+			+ "  cloud save " + OnOff(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("ActivateCloudSave"), GoogleCloud.Data.saveGames) + "  quality " + SharedData.quality + " (prefs " + PlayerPrefs.GetInt("Quality") + ")  language " + I2.Loc.LocalizationManager.CurrentLanguage
+			+ (SharedData.tabMenu != null && SharedData.tabMenu.hackDoorTimer != null && SharedData.tabMenu.hackDoorTimer.activeSelf ? "  door hack " + SharedData.savedSharedData.currentDoorHack + " in " + SharedData.tabMenu.hackDoorTimerText.text : ""));
 		sb.AppendLine("notifications " + AndroidNotifications.scheduled.Count + (AndroidNotifications.scheduled.Count == 0 ? "" : ": " + string.Join("; ", AndroidNotifications.scheduled.Select(n => n.Id + " \"" + n.Title + "\" in " + (n.Delay / 1000 / 60) + " min"))));
 		return sb.ToString();
 	}
+
+	// A setting as saved, and as the service holds it.
+	static string OnOff(bool saved, bool live) => (saved ? "on" : "off") + (saved == live ? "" : " (audio/cloud " + (live ? "on" : "off") + ")");
 
 	static string Cell(Vector2 p) => "(" + (int)p.x + "," + (int)p.y + ")";
 

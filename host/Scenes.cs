@@ -215,6 +215,11 @@ public static class Scenes
 		tabUi.SettingSoundFX = Make<Toggle>("SoundFX", settings);
 		tabUi.SettingCloudSave = Make<Toggle>("CloudSave", settings);
 		tabUi.qualityText = Make<Text>("Quality", settings);
+		// Music and sound start on in the scene; the toggles call their handlers as the scene wires them.
+		tabUi.SettingMusic.isOn = tabUi.SettingSoundFX.isOn = true;
+		tabUi.SettingMusic.onValueChanged.AddListener(tabUi.ToggleMusic);
+		tabUi.SettingSoundFX.onValueChanged.AddListener(tabUi.ToggleSoundFX);
+		tabUi.SettingCloudSave.onValueChanged.AddListener(tabUi.ToggleCloudSave);
 
 		tabUi.popups = new GameObject[24];
 		for (int i = 0; i < 24; i++) tabUi.popups[i] = Obj("Popup" + (PopupName)i, root.transform, false);

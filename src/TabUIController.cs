@@ -38,6 +38,9 @@ public class TabUIController : MonoBehaviour
 	// Limit per purchased tier: 1 = "undo_limit", 2 = "undo_limit_2" (infinite, full gauge).
 	private static readonly int[] UndoTierMax = new int[] { 10, 20, 30 };
 
+	// Length of a door hack.
+	private const int DoorHackHours = 24;
+
 	private static readonly string[] QualityNames = new string[] { "Auto", "Low", "Medium", "High", "Ultra" };
 
 	private class OpenPage
@@ -1169,6 +1172,29 @@ public class TabUIController : MonoBehaviour
 		UpdateHackDoorTimerText();
 	}
 
+	// Door popup button: starts hacking the door; the DOOR_HACK timer ("<level uid>d<tag id>", the
+	// door id) opens it when it ends (InitializeGame), and its countdown shows meanwhile.
+	public void HackDoor()
+	{
+		object doorId;
+		data.TryGetValue("DoorId", out doorId);
+		if (!(doorId is string) || SharedData.savedSharedData == null)
+		{
+			return;
+		}
+		DateTime end = DateTime.Now.AddHours(DoorHackHours);
+		Singleton<TimerManager>.Instance.Set(TimerManager.TimerActions.DOOR_HACK, (string)doorId, end);
+		SharedData.savedSharedData.currentDoorHack = (string)doorId;
+		SharedData.savedSharedData.currentDoorHackTime = Tools.ConvertToUnixTimestampSeconds(end);
+		if (SharedData.initGame != null)
+		{
+			SharedData.initGame.AddNotification(true, Singleton<TimerManager>.Instance.Get(TimerManager.TimerActions.DOOR_HACK)[0]);
+		}
+		RemovePagesType(MenuType.Popup, true);
+		ShowHackDoorTimer();
+		Save();
+	}
+
 	public void HideHackDoorTimer()
 	{
 		hackTimerShown = false;
@@ -1415,6 +1441,50 @@ public class TabUIController : MonoBehaviour
 			SharedData.analytics.LogError("Mint");
 		}
 		ShowAlert(AlertType.Error, LocalizationManager.GetTermTranslation("dynamic/Mint"));
+	}
+
+	// Settings toggles (their onValueChanged): the music and sound choices are kept in the save.
+	public void ToggleMusic(bool on)
+	{
+		SharedData.savedSharedData.settingMusic = on;
+		DarkTonic.MasterAudio.MasterAudio.PlaylistsMuted = !on;
+	}
+
+	public void ToggleSoundFX(bool on)
+	{
+		SharedData.savedSharedData.settingSoundFX = on;
+		DarkTonic.MasterAudio.MasterAudio.MixerMuted = !on;
+	}
+
+	// Cloud save needs ObscuredPrefs "ActivateCloudSave" (AutoLoadScene, _SavedSharedData.Save).
+	public void ToggleCloudSave(bool on)
+	{
+		ObscuredPrefs.SetBool("ActivateCloudSave", on);
+		if (on)
+		{
+			GoogleCloud.GooglePlaySignup(null, null, true);
+		}
+		else
+		{
+			GoogleCloud.DisableGooglePlay();
+		}
+	}
+
+	// Settings quality buttons: 0 Auto (from the device's memory) to 4 Ultra, kept in PlayerPrefs "Quality".
+	public void ChangeQuality(int quality)
+	{
+		SharedData.quality = Mathf.Clamp(quality, 0, QualityNames.Length - 1);
+		InitializeGame.ChangeQuality();
+		PlayerPrefs.SetInt("Quality", SharedData.quality);
+		PlayerPrefs.Save();
+	}
+
+	// Language buttons (UiLanguageValue.langue): kept in PlayerPrefs "LanguageCode", read at launch.
+	public void ChangeLanguage(string language)
+	{
+		LocalizationManager.CurrentLanguage = language;
+		PlayerPrefs.SetString("LanguageCode", LocalizationManager.CurrentLanguageCode);
+		PlayerPrefs.Save();
 	}
 
 	public void UpdateUiQualityText()

@@ -45,6 +45,9 @@ namespace DarkTonic.MasterAudio
 			return Play(sType);
 		}
 
+		public static bool PlaylistsMuted { get; set; }
+		public static bool MixerMuted { get; set; }
+
 		public static void PausePlaylist() { playlist.IsPaused = true; }
 		public static void ResumePlaylist() { playlist.IsPaused = false; }
 
