@@ -290,7 +290,7 @@ public class InitializeGame : MonoBehaviour
                 {
                     // Only blocks of the two door types with the matching tag are animated open,
                     // and only when the hacked door belongs to the level being played.
-                    if ((b.type == '█' || b.type == '▒') && b.tagId == tagId)
+                    if ((b.type == '=' || b.type == '≈') && b.tagId == tagId)
                     {
                         SharedData.gameplay.AnimOpenDoor(b, false, true, false);
                     }
