@@ -215,7 +215,8 @@ public static class Scenes
 		tabUi.SettingSoundFX = Make<Toggle>("SoundFX", settings);
 		tabUi.SettingCloudSave = Make<Toggle>("CloudSave", settings);
 		tabUi.qualityText = Make<Text>("Quality", settings);
-		// Music and sound start on in the scene; the toggles call their handlers as the scene wires them.
+		// Music and sound start on in the scene (its Master Audio unmuted); the toggles call their handlers as the scene wires them.
+		DarkTonic.MasterAudio.MasterAudio.PlaylistsMuted = DarkTonic.MasterAudio.MasterAudio.MixerMuted = false;
 		tabUi.SettingMusic.isOn = tabUi.SettingSoundFX.isOn = true;
 		tabUi.SettingMusic.onValueChanged.AddListener(tabUi.ToggleMusic);
 		tabUi.SettingSoundFX.onValueChanged.AddListener(tabUi.ToggleSoundFX);
