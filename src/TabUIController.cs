@@ -7,7 +7,7 @@
  * ToggleMenu, because the alert box answers onCancel with ToggleMenu.
  * It also keeps the shared page data, the currencies (bits, keys), the undo limit tiers, the
  * store set-up and the delivery of purchases, the shops' buy and apply actions, the door popup
- * actions and the social reports.
+ * actions (keys, bits, hack), the settings handlers and the social reports.
  * Undo tiers: the free ladder gives a limit of 3, then 5, then 10 (FreeUndoLimit, the rewards in
  * Gameplay ask for undoMax <= 3 and <= 5); "undo_limit" raises it to 20 and "undo_limit_2"
  * makes time coins infinite, shown as the full gauge of 30.
