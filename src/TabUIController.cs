@@ -7,7 +7,7 @@
  * ToggleMenu, because the alert box answers onCancel with ToggleMenu.
  * It also keeps the shared page data, the currencies (bits, keys), the undo limit tiers, the
  * store set-up and the delivery of purchases, the shops' buy and apply actions, the door popup
- * actions, the share buttons, the cloud-save toggle and the social reports.
+ * actions (keys, bits, hack), the share buttons, the settings handlers and the social reports.
  * Undo tiers: the free ladder gives a limit of 3, then 5, then 10 (FreeUndoLimit, the rewards in
  * Gameplay ask for undoMax <= 3 and <= 5); "undo_limit" raises it to 20 and "undo_limit_2"
  * makes time coins infinite, shown as the full gauge of 30.
@@ -37,6 +37,9 @@ public class TabUIController : MonoBehaviour
 
 	// Limit per purchased tier: 1 = "undo_limit", 2 = "undo_limit_2" (infinite, full gauge).
 	private static readonly int[] UndoTierMax = new int[] { 10, 20, 30 };
+
+	// Length of a door hack.
+	private const int DoorHackHours = 24;
 
 	private static readonly string[] QualityNames = new string[] { "Auto", "Low", "Medium", "High", "Ultra" };
 
@@ -1193,6 +1196,29 @@ public class TabUIController : MonoBehaviour
 		UpdateHackDoorTimerText();
 	}
 
+	// Door popup button: starts hacking the door; the DOOR_HACK timer ("<level uid>d<tag id>", the
+	// door id) opens it when it ends (InitializeGame), and its countdown shows meanwhile.
+	public void HackDoor()
+	{
+		object doorId;
+		data.TryGetValue("DoorId", out doorId);
+		if (!(doorId is string) || SharedData.savedSharedData == null)
+		{
+			return;
+		}
+		DateTime end = DateTime.Now.AddHours(DoorHackHours);
+		Singleton<TimerManager>.Instance.Set(TimerManager.TimerActions.DOOR_HACK, (string)doorId, end);
+		SharedData.savedSharedData.currentDoorHack = (string)doorId;
+		SharedData.savedSharedData.currentDoorHackTime = Tools.ConvertToUnixTimestampSeconds(end);
+		if (SharedData.initGame != null)
+		{
+			SharedData.initGame.AddNotification(true, Singleton<TimerManager>.Instance.Get(TimerManager.TimerActions.DOOR_HACK)[0]);
+		}
+		RemovePagesType(MenuType.Popup, true);
+		ShowHackDoorTimer();
+		Save();
+	}
+
 	public void HideHackDoorTimer()
 	{
 		hackTimerShown = false;
@@ -1433,17 +1459,6 @@ public class TabUIController : MonoBehaviour
 		return tex;
 	}
 
-	// Settings cloud-save toggle: on signs in with saved games, so every second save also goes to the cloud.
-	public void ToggleCloudSave(bool on)
-	{
-		ObscuredPrefs.SetBool("ActivateCloudSave", on);
-		if (on)
-		{
-			PlayerPrefs.SetString("CloudConnexion", "ask");
-			GoogleCloud.GooglePlaySignup(null, null, true);
-		}
-	}
-
 	public void ShowRecivedBits(int amount)
 	{
 		if (receivedBitsText != null)
@@ -1482,6 +1497,52 @@ public class TabUIController : MonoBehaviour
 			SharedData.analytics.LogError("Mint");
 		}
 		ShowAlert(AlertType.Error, LocalizationManager.GetTermTranslation("dynamic/Mint"));
+	}
+
+	// Settings toggles (their onValueChanged): the music and sound choices are kept in the save.
+	public void ToggleMusic(bool on)
+	{
+		SharedData.savedSharedData.settingMusic = on;
+		DarkTonic.MasterAudio.MasterAudio.PlaylistsMuted = !on;
+	}
+
+	public void ToggleSoundFX(bool on)
+	{
+		SharedData.savedSharedData.settingSoundFX = on;
+		DarkTonic.MasterAudio.MasterAudio.MixerMuted = !on;
+	}
+
+	// Cloud save needs ObscuredPrefs "ActivateCloudSave" (AutoLoadScene, _SavedSharedData.Save); on signs in
+	// with saved games, so every second save also goes to the cloud.
+	public void ToggleCloudSave(bool on)
+	{
+		ObscuredPrefs.SetBool("ActivateCloudSave", on);
+		if (on)
+		{
+			PlayerPrefs.SetString("CloudConnexion", "ask");
+			GoogleCloud.GooglePlaySignup(null, null, true);
+		}
+		else
+		{
+			GoogleCloud.DisableGooglePlay();
+		}
+	}
+
+	// Settings quality buttons: 0 Auto (from the device's memory) to 4 Ultra, kept in PlayerPrefs "Quality".
+	public void ChangeQuality(int quality)
+	{
+		SharedData.quality = Mathf.Clamp(quality, 0, QualityNames.Length - 1);
+		InitializeGame.ChangeQuality();
+		PlayerPrefs.SetInt("Quality", SharedData.quality);
+		PlayerPrefs.Save();
+	}
+
+	// Language buttons (UiLanguageValue.langue): kept in PlayerPrefs "LanguageCode", read at launch.
+	public void ChangeLanguage(string language)
+	{
+		LocalizationManager.CurrentLanguage = language;
+		PlayerPrefs.SetString("LanguageCode", LocalizationManager.CurrentLanguageCode);
+		PlayerPrefs.Save();
 	}
 
 	public void UpdateUiQualityText()
