@@ -83,23 +83,27 @@ public static class Commands
 
 	// ---- keys ----
 
-	// The arrow held until the move is taken (the player's cell changes, or a push or a refusal resets the input timer), at most 3 s.
+	// The arrow held until the move is taken (the player's cell changes, or a push or a refusal resets the input timer) or a
+	// popup opens (a closed door), at most 3 s.
 	public static void Move(KeyCode arrow)
 	{
 		MainPlayer player = SharedData.player;
 		if (player == null || SharedData.inputs == null) { Key(arrow, 0.2f); return; }
 		Vector2 from = player.position;
 		float timer = SharedData.inputs.inputTimer;
+		bool menu = MenuOpen;
 		Engine.KeyDown(arrow);
 		for (int i = 0; i < 90; i++)
 		{
 			Engine.Step();
-			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f) break;
+			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f || (!menu && MenuOpen)) break;
 			timer = SharedData.inputs.inputTimer;
 		}
 		Engine.KeyUp(arrow);
 		Settle(3f);
 	}
+
+	static bool MenuOpen => SharedData.tabMenu != null && SharedData.tabMenu.menuStatus == MenuStatus.Open;
 
 	public static void Key(KeyCode key, float seconds)
 	{
@@ -156,7 +160,7 @@ public static class Commands
 		Settle(10f);
 	}
 
-	// A swipe of about 1.5 cm from the player, held until the move is taken (as for keys), then the finger lifts.
+	// A swipe of about 1.5 cm from the player, held until the move is taken or a popup opens (as for keys), then the finger lifts.
 	public static void Swipe(string dir)
 	{
 		EasyTouch.SwipeDirection swipe = (EasyTouch.SwipeDirection)Enum.Parse(typeof(EasyTouch.SwipeDirection), dir, true);
@@ -170,11 +174,12 @@ public static class Commands
 		Engine.Step();
 		Vector2 from = player != null ? player.position : Vector2.zero;
 		float timer = SharedData.inputs != null ? SharedData.inputs.inputTimer : 0f;
+		bool menu = MenuOpen;
 		EasyTouch.RaiseSwipe(Finger(s, e, swipe));
 		for (int i = 0; i < 90 && player != null; i++)
 		{
 			Engine.Step();
-			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f) break;
+			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f || (!menu && MenuOpen)) break;
 			timer = SharedData.inputs.inputTimer;
 		}
 		EasyTouch.RaiseSwipeEnd(Finger(s, e, swipe));
@@ -302,13 +307,15 @@ public static class Commands
 
 	static bool In(Level level, int x, int y) => x >= 0 && y >= 0 && x < level.width && y < level.height;
 
-	// The tab menu: open tab, open pages and popups (bottom to top), and the last alert.
+	// The tab menu: open tab, open pages and popups (bottom to top), the door of an open door popup, and the last alert.
 	static string Menu()
 	{
 		TabUIController tab = SharedData.tabMenu;
 		if (tab == null) return "";
 		List<string> pages = tab.OpenPageNames();
+		bool door = tab.IsPopupOpen(PopupName.DoorAlert) || tab.IsPopupOpen(PopupName.PremiumDoorAlert);
 		return "menu " + tab.menuStatus + ", tab " + tab.CurrentTab + ", pages " + (pages.Count == 0 ? "none" : string.Join(" > ", pages)) + "\n"
+			+ (door && tab.data.TryGetValue("DoorId", out object id) ? "door " + id + ", key cost " + tab.data["DoorKey"] + "\n" : "")
 			+ (string.IsNullOrEmpty(tab.lastAlertMessage) ? "" : "last alert " + tab.lastAlertType + ": " + tab.lastAlertMessage + "\n");
 	}
 }

@@ -6,7 +6,9 @@
  * '♠' stands right above its '♦', a notch in the bottom wall, so a '♦' is only entered from its
  * '♠' (stepping down), and a player coming back from a level lands on that '♠'. doors holds the
  * key cost of each door ('=' key door, '≈' premium door) in map reading order, the order of
- * their tag ids ("SID0d0" is the first door). The enum, the name array and the order of the Rows.Add calls must stay in step.
+ * their tag ids ("SID0d0" is the first door). links pairs a map char with the selector it leads
+ * to ("A:SID9"); both selectors carry that char on the edges they meet at, so the player steps
+ * straight across. The store's premium door is "SID9d0". The enum, the name array and the order of the Rows.Add calls must stay in step.
  */
 using System;
 using System.Collections.Generic;
@@ -23,10 +25,12 @@ namespace Google2u
 
 		public enum rowIds
 		{
-			SID0
+			SID0,
+			SID9
 		}
 
 		public string[] rowNames = {"SID0"
+,"SID9"
 };
 
 		public List<LevelSelectorDatasRow> Rows = new List<LevelSelectorDatasRow>();
@@ -44,7 +48,9 @@ namespace Google2u
 			// Arguments follow the row constructor: id, uid, pack, Comment, level, key, theme,
 			// prefab, links, levelList, savebot, progress, doors, Temple, Door, follow, persistent,
 			// padding.
-			Rows.Add(new LevelSelectorDatasRow("SID0", "0", "Tutorial", "First levels", "███████████████\n█......█...█..█\n¤.♠.♠..=.♠.≈.♠█\n██♦█♦████♦███♦█", "0", "TID0", string.Empty, string.Empty, "LID0|LID6|LID7|LID8", string.Empty, string.Empty, "1,1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
+			Rows.Add(new LevelSelectorDatasRow("SID0", "0", "Tutorial", "First levels", "███████████████\n█......█...█..█\n¤.♠.♠..=.♠....A\n██♦█♦████♦█████", "0", "TID0", string.Empty, "A:SID9", "LID0|LID6|LID7", string.Empty, string.Empty, "1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
+
+			Rows.Add(new LevelSelectorDatasRow("SID9", "9", "Tutorial", "Extra levels", "███████\n¤..█..█\nA..≈.♠█\n█████♦█", "0", "TID0", string.Empty, "A:SID0", "LID8", string.Empty, string.Empty, "1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
 		}
 
 		public LevelSelectorDatasRow GetRow(rowIds in_RowID)
