@@ -76,11 +76,20 @@ public class InitializeGame : MonoBehaviour
             _SavedSharedData.Delete();
         }
 
-        if (_SavedSharedData.Exists())
+        bool loaded = _SavedSharedData.Exists();
+        if (loaded)
         {
-            _SavedSharedData.Load();
+            // An unreadable save file counts as none: the game starts fresh on the default level.
+            try {
+                _SavedSharedData.Load();
+            } catch (Exception e) {
+                Debug.LogException(e);
+                analytics.LogErrorCritical("SaveCorrupted");
+                SharedData.savedCurrentLevel = null;
+                loaded = false;
+            }
         }
-        else
+        if (!loaded)
         {
             // First launch: undos start full, and the default skin is both selected and unlocked
             // so SetSkin finds it owned.
@@ -137,6 +146,9 @@ public class InitializeGame : MonoBehaviour
                 worldManager.GenerateLevel();
                 if (generate)
                 {
+                    // The saved moves and undo entries belong to the old layout, and the record takes the new map's hash.
+                    gameplay.ResetHistory();
+                    SharedData.savedCurrentLevel.hashCode = worldManager.level.hashCode;
                     SharedData.savedCurrentLevel.playerPositionX = SharedData.startX;
                     SharedData.savedCurrentLevel.playerPositionY = SharedData.startY;
                     SharedData.player.WarpTo(new Vector2(SharedData.savedCurrentLevel.playerPositionX, SharedData.savedCurrentLevel.playerPositionY));
