@@ -83,27 +83,29 @@ public static class Commands
 
 	// ---- keys ----
 
-	// The arrow held until the move is taken (the player's cell changes, or a push or a refusal resets the input timer) or a
-	// popup opens (a closed door), at most 3 s.
+	// The arrow held until the move is taken (the player's cell changes, or a push or a refusal resets the input timer, or the
+	// level's move count rises without a step, as at a closed door), at most 3 s.
 	public static void Move(KeyCode arrow)
 	{
 		MainPlayer player = SharedData.player;
 		if (player == null || SharedData.inputs == null) { Key(arrow, 0.2f); return; }
 		Vector2 from = player.position;
 		float timer = SharedData.inputs.inputTimer;
-		bool menu = MenuOpen;
+		_SavedCurrentLevel record = SharedData.savedCurrentLevel;
+		int moves = record != null ? record.moveCount : 0;
 		Engine.KeyDown(arrow);
 		for (int i = 0; i < 90; i++)
 		{
 			Engine.Step();
-			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f || (!menu && MenuOpen)) break;
+			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f || Counted(record, moves)) break;
 			timer = SharedData.inputs.inputTimer;
 		}
 		Engine.KeyUp(arrow);
 		Settle(3f);
 	}
 
-	static bool MenuOpen => SharedData.tabMenu != null && SharedData.tabMenu.menuStatus == MenuStatus.Open;
+	// The level record's move count rose while it is still the current one (a level change replaces the record).
+	static bool Counted(_SavedCurrentLevel record, int moves) => record != null && record == SharedData.savedCurrentLevel && record.moveCount != moves;
 
 	public static void Key(KeyCode key, float seconds)
 	{
@@ -160,7 +162,7 @@ public static class Commands
 		Settle(10f);
 	}
 
-	// A swipe of about 1.5 cm from the player, held until the move is taken or a popup opens (as for keys), then the finger lifts.
+	// A swipe of about 1.5 cm from the player, held until the move is taken (as for keys), then the finger lifts.
 	public static void Swipe(string dir)
 	{
 		EasyTouch.SwipeDirection swipe = (EasyTouch.SwipeDirection)Enum.Parse(typeof(EasyTouch.SwipeDirection), dir, true);
@@ -174,12 +176,13 @@ public static class Commands
 		Engine.Step();
 		Vector2 from = player != null ? player.position : Vector2.zero;
 		float timer = SharedData.inputs != null ? SharedData.inputs.inputTimer : 0f;
-		bool menu = MenuOpen;
+		_SavedCurrentLevel record = SharedData.savedCurrentLevel;
+		int moves = record != null ? record.moveCount : 0;
 		EasyTouch.RaiseSwipe(Finger(s, e, swipe));
 		for (int i = 0; i < 90 && player != null; i++)
 		{
 			Engine.Step();
-			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f || (!menu && MenuOpen)) break;
+			if (player.position != from || SharedData.inputs.inputTimer < timer - 1e-4f || Counted(record, moves)) break;
 			timer = SharedData.inputs.inputTimer;
 		}
 		EasyTouch.RaiseSwipeEnd(Finger(s, e, swipe));
