@@ -51,7 +51,9 @@ public class DoorTests : Fresh
 		Assert.Equal(MenuStatus.Closed, Tab.menuStatus);
 		// On along the row to the link 'A' on the right edge, which leads into SID9, then right to its premium door.
 		for (int i = 0; i < 7; i++) Do("right");
+		Do("wait 3");
 		Assert.Equal("SID9", SharedData.worldManager.level.uid);
+		Assert.Equal(new Vector2(1, 2), SharedData.player.position);
 		Do("right", "right");
 		Assert.Equal(new Vector2(2, 2), SharedData.player.position);
 		Assert.True(Tab.IsPopupOpen(PopupName.PremiumDoorAlert));
@@ -76,7 +78,8 @@ public class DoorTests : Fresh
 		ToKeyDoor();
 		Tab.AddKeys(1);
 		Do("click TabUIController.OpenDoorWithKeys", "wait 3");
-		for (int i = 0; i < 10; i++) Do("right");
+		for (int i = 0; i < 8; i++) Do("right");
+		Do("wait 3", "right", "right");
 		Assert.True(Tab.IsPopupOpen(PopupName.PremiumDoorAlert));
 		UnityPurchasing.PaymentApproves = product => true;
 		try { Do("click TabUIController.BuyPremiumDoor", "wait 3"); }
