@@ -146,8 +146,10 @@ public class InitializeGame : MonoBehaviour
                 worldManager.GenerateLevel();
                 if (generate)
                 {
-                    // The saved moves and undo entries belong to the old layout, and the record takes the new map's hash.
+                    // The saved moves and undo entries belong to the old layout: the level starts afresh, as after a
+                    // restart, and the record takes the new map's hash.
                     gameplay.ResetHistory();
+                    SharedData.savedCurrentLevel.freshStart = true;
                     SharedData.savedCurrentLevel.hashCode = worldManager.level.hashCode;
                     SharedData.savedCurrentLevel.playerPositionX = SharedData.startX;
                     SharedData.savedCurrentLevel.playerPositionY = SharedData.startY;

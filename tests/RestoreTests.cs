@@ -57,8 +57,9 @@ public class RestoreTests : Fresh
 		Assert.Equal(0, SharedData.savedCurrentLevel.moveCount);
 		DoorTests.Do("key Backspace 1", "wait 1");
 		Assert.Contains("#@3,2", Blocks());
+		Assert.Equal(3, SharedData.savedSharedData.undoCount);
 
-		DoorTests.Do("key C", "right", "right", "pause on");
+		DoorTests.Do("right", "right", "pause on");
 		DoorTests.Relaunch();
 		Assert.Equal(new Vector2(SharedData.startX + 2, SharedData.startY), SharedData.player.position);
 	}
