@@ -29,34 +29,33 @@ public class ExitTests : LevelFresh
 	[Fact]
 	public void WalkingThroughTheOpenExitFinishesTheLevelAndLeadsThroughTheExitLevelIntoTheNext()
 	{
-		Play("LID7", GameMode.Adventure);
+		Play("LID6", GameMode.Adventure);
 		Assert.False(SharedData.exitDoor.isOpen);
-		Run(SolveLID7);
+		Run(CollectTests.SolveBlindAlley);
 		Assert.True(SharedData.exitDoor.isOpen);
 		string save = Path.Combine(Application.persistentDataPath, "SaveFile.xii");
 		File.Delete(save);
 		Run("right", "wait 3");
 		Assert.Equal(LevelType.Exit, SharedData.worldManager.level.type);
-		Assert.Equal(1u, State("LID7") & 1);
-		Assert.True(SharedData.savedLevels["LID7"].finished);
-		Assert.Equal((11, 3), (SharedData.savedLevels["LID7"].moveCount, SharedData.savedLevels["LID7"].blockMoveCount));
+		Assert.Equal(1u, State("LID6") & 1);
+		Assert.True(SharedData.savedLevels["LID6"].finished);
+		Assert.Equal((19, 4), (SharedData.savedLevels["LID6"].moveCount, SharedData.savedLevels["LID6"].blockMoveCount));
 		Assert.True(File.Exists(save));
 		for (int i = 0; i < 7; i++) Run("right");
 		Run("wait 3");
-		Assert.Equal("LID8", SharedData.worldManager.level.uid);
+		Assert.Equal("LID7", SharedData.worldManager.level.uid);
 		Assert.Equal(new Vector2(0, 2), SharedData.player.position);
 		Assert.Equal(Directions.RIGHT, SharedData.player.direction);
 		SharedData.savedLevels.Clear();
 		_SavedSharedData.Load();
-		Assert.Equal(1u, State("LID7") & 1);
+		Assert.Equal(1u, State("LID6") & 1);
 	}
 
 	[Fact]
 	public void AGotoLinkBelowTheSelectorLeadsThroughACornerIntoTheLevelFacingOn()
 	{
-		Play("LID7", GameMode.Adventure);
-		Run(SolveLID7);
-		Run("right", "wait 1", "right", "right", "right", "up", "up", "up", "up", "wait 2");
+		Play("LID6", GameMode.Adventure);
+		Run("click Gameplay.GoToLevelSelector", "wait 2", "up");
 		Assert.Equal(LevelType.LevelSelector, SharedData.worldManager.level.type);
 		Run("key DownArrow 0.1");
 		bool corner = false;
@@ -66,7 +65,7 @@ public class ExitTests : LevelFresh
 			Run("wait 0.3");
 		}
 		Assert.True(corner);
-		Assert.Equal("LID8", SharedData.worldManager.level.uid);
+		Assert.Equal("LID6", SharedData.worldManager.level.uid);
 		Assert.Equal((new Vector2(0, 2), Directions.RIGHT), (SharedData.player.position, SharedData.player.direction));
 	}
 }

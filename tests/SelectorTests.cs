@@ -20,7 +20,7 @@ public class SelectorTests : Fresh
 	{
 		MoveTests.Boot("LID6");
 		BackToSelector();
-		// SID0 lists LID0|LID6|LID7|LID8: LID6's goto link is the second ♦.
+		// SID0 lists LID0|LID6|LID7: LID6's goto link is the second ♦.
 		Assert.Equal(new Vector2(4, 3), At);
 		MoveTests.Do("up");
 		Assert.Equal("LID6", Selected);
