@@ -255,6 +255,7 @@ public static class Commands
 		save.levels_states.TryGetValue(level.uid, out state);
 		sb.AppendLine("player " + Cell(SharedData.player != null ? SharedData.player.position : new Vector2(-1, -1)) + (current != null ? "  moves " + current.moveCount + "  block moves " + current.blockMoveCount + "  undo history " + SharedData.gameplay.history.Count : ""));
 		sb.AppendLine("undo " + save.undoCount + "/" + save.undoMax + "  bits " + save.bitsCount + "  keys " + save.keyCount + "  stars " + Stars(level.uid) + "/" + save.stars.Count + " total  level state " + state + " (" + States(state) + ")");
+		sb.Append(Theme(world) + Displays());
 		sb.Append(Menu());
 		sb.AppendLine("notifications " + AndroidNotifications.scheduled.Count + (AndroidNotifications.scheduled.Count == 0 ? "" : ": " + string.Join("; ", AndroidNotifications.scheduled.Select(n => n.Id + " \"" + n.Title + "\" in " + (n.Delay / 1000 / 60) + " min"))));
 		return sb.ToString();
@@ -301,6 +302,29 @@ public static class Commands
 	}
 
 	static bool In(Level level, int x, int y) => x >= 0 && y >= 0 && x < level.width && y < level.height;
+
+	// The theme colours as applied (ambient sky, light, floor, camera background) and the UI tint (thumbs).
+	static string Theme(WorldManager w)
+	{
+		ThemeDataColors t = w.themeDataColors;
+		return t == null ? "theme none\n" : "theme sky " + Rgb(RenderSettings.ambientSkyColor) + "  light " + Rgb(w.mainLight.color) + "  floor " + Rgb(w.floor.material.color)
+			+ "  camera " + Rgb(w.mainCamera.backgroundColor) + "  thumbs " + Rgb(t.thumbsColor) + "\n";
+	}
+
+	static string Rgb(Color c) => (int)Math.Round(c.r * 255f) + "," + (int)Math.Round(c.g * 255f) + "," + (int)Math.Round(c.b * 255f);
+
+	static readonly string[] DisplayNames = { "TouchHint", "PadHint", "TouchHelp", "PadHelp", "SwipeHint", "Play", "Back", "Header" };
+
+	// The input device, the shown device- and level-dependent displays, and the debug texts (FPSDisplay, KeyCodeTester).
+	static string Displays()
+	{
+		if (SharedData.inputs == null) return "";
+		IEnumerable<string> shown = Engine.objects.Where(g => !g.destroyed && g.IsLive && DisplayNames.Contains(g.name)).Select(g => g.name);
+		FPSDisplay fps = (FPSDisplay)FindComponent("FPSDisplay");
+		KeyCodeTester keys = (KeyCodeTester)FindComponent("KeyCodeTester");
+		return "input " + SharedData.inputs.lastInputType + (SharedData.usePad ? " (pad)" : "") + ", shown " + string.Join(" ", shown) + "\n"
+			+ (fps == null ? "" : "debug " + fps.fpsText.text + (keys.text.text == "" ? "" : ", " + keys.text.text.Trim().Replace("\n", " | ")) + "\n");
+	}
 
 	// The tab menu: open tab, open pages and popups (bottom to top), and the last alert.
 	static string Menu()

@@ -169,10 +169,25 @@ public static class Scenes
 		menu.shareButton = Obj("ShareButton", menu.transform, false);
 		TutoDisplay tuto = Make<TutoDisplay>("TutoDisplay", hud);
 		tuto.elements = new[] { Obj("Hint0", tuto.transform, false), Obj("Hint1", tuto.transform, false), Obj("Hint2", tuto.transform, false) };
+		// Controls hints by input device: the touch one with a finger or mouse, the pad one with keys, pad or remote.
+		foreach (bool touchHint in new[] { true, false })
+		{
+			DisplayBasedOnInputs hint = Make<DisplayBasedOnInputs>(touchHint ? "TouchHint" : "PadHint", hud);
+			hint.Mouse = hint.Touch = touchHint;
+			hint.Keyboard = hint.Joystick = hint.Remote = !touchHint;
+		}
+
+		// Developer tools.
+		GameObject debug = Obj("Debug");
+		debug.AddComponent<FPS>();
+		FPSDisplay fps = debug.AddComponent<FPSDisplay>();
+		fps.fpsText = Make<Text>("FpsText", debug.transform);
+		debug.AddComponent<KeyCodeTester>().text = Make<Text>("KeysText", debug.transform);
 
 		// Tab menu with its pages and popups.
 		TabUIController tabUi = BuildTabMenu();
 
+		tabUi.levelPage.GetComponentInChildren<EnableOnPlatform>(true).inputs = inputs;
 		init.tabUi = tabUi;
 		init.gameplay = gameplay;
 		init.worldManager = world;
@@ -248,6 +263,18 @@ public static class Scenes
 
 		tabUi.levelPage = Obj("LevelPage", root.transform, false);
 		tabUi.levelPageTitle = Make<Text>("Title", tabUi.levelPage.transform);
+		ApplyColorTheme header = Make<ApplyColorTheme>("Header", tabUi.levelPage.transform);
+		header.image = header.gameObject.AddComponent<Image>();
+		header.alpha = 1f;
+		// The level page's help and buttons, chosen as it opens by input device, platform and level type.
+		EnableOnPlatform help = Make<EnableOnPlatform>("Help", tabUi.levelPage.transform);
+		help.TargetTouch = Obj("TouchHelp", help.transform, false);
+		help.TargetPad = Obj("PadHelp", help.transform, false);
+		Obj("SwipeHint", tabUi.levelPage.transform).AddComponent<hideIfUsePad>();
+		IfLevelTypeIsLevel buttons = Make<IfLevelTypeIsLevel>("Buttons", tabUi.levelPage.transform);
+		buttons.whenIsLevel = new[] { Make<Button>("Play", buttons.transform) };
+		buttons.whenNotLevel = new[] { Make<Button>("Back", buttons.transform) };
+		buttons.menuElement = buttons.gameObject.AddComponent<MenuElement>();
 		tabUi.cameraUI3DHandler = Make<Camera>("SkinPreviewCamera", root.transform, false).gameObject;
 		tabUi.UndoHelp = Obj("UndoHelp", root.transform, false);
 		tabUi.screenDim = Obj("ScreenDim", root.transform, false);
@@ -345,6 +372,10 @@ public static class Scenes
 		Engine.RegisterAsset("Collectibles/Star", CollectiblePrefab(Engine.CreatePrefab("Star"), 3));
 		Engine.RegisterAsset("Collectibles/Coin", CollectiblePrefab(Engine.CreatePrefab("Coin"), 2));
 		Engine.RegisterAsset("Extras/FireTool", Engine.CreatePrefab("FireTool"));
+		// The Garden levels' decor darkens the floor through the theme.
+		GameObject garden = Engine.CreatePrefab("Garden");
+		garden.AddComponent<ByPassThemeColor>().floorColorLight = -0.5f;
+		Engine.RegisterAsset("Levels/Garden", garden);
 
 		foreach (StoreProduct product in IAPs.Setup())
 		{

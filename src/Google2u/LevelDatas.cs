@@ -75,7 +75,7 @@ namespace Google2u
 
 			Rows.Add(new LevelDatasRow("LID5", "5", "███████████\n█.@.█↟█.█.█\n¤...ƒ..$↠.>\n█...█↞↡.█.█\n███████████", "1", "15", "60", "FALSE", "1", string.Empty, string.Empty, string.Empty, "Tutorial", "Hot Path", "TID0", string.Empty, "LID6", "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
 
-			Rows.Add(new LevelDatasRow("LID6", "6", "██████████\n█...█.█..█\n¤.%...±..>\n█...█..█.█\n██████████", "2", "13", "60", "TRUE", "3", string.Empty, "1:3|5:1|7:1", string.Empty, "Garden", "Blind Alley", "TID0", string.Empty, "LID7", "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
+			Rows.Add(new LevelDatasRow("LID6", "6", "██████████\n█...█.█..█\n¤.%...±..>\n█...█..█.█\n██████████", "2", "13", "60", "TRUE", "3", "Garden", "1:3|5:1|7:1", string.Empty, "Garden", "Blind Alley", "TID0", string.Empty, "LID7", "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
 
 			Rows.Add(new LevelDatasRow("LID7", "7", "██████████\n█..█..█.██\n¤..#...£.>\n█..█....██\n██████████", "2", "11", "20", "TRUE", "3", string.Empty, "1:1|4:1|5:3", string.Empty, "Garden", "Counted", "TID0", string.Empty, "LID8", "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
 

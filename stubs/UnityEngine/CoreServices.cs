@@ -61,9 +61,15 @@ namespace UnityEngine
 		public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
 		public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
 
-		// There is no frame buffer: nothing is written.
-		public static void CaptureScreenshot(string filename) { }
-		public static void CaptureScreenshot(string filename, int superSize) { }
+		// There is no frame buffer: a blank 1x1 PNG stands for the screenshot (its folder is made when missing); as on
+		// Android, a relative name lands in persistentDataPath.
+		public static void CaptureScreenshot(string filename) => CaptureScreenshot(filename, 1);
+		public static void CaptureScreenshot(string filename, int superSize)
+		{
+			filename = Path.Combine(persistentDataPath, filename);
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filename)));
+			File.WriteAllBytes(filename, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
+		}
 		public static void OpenURL(string url) => openedUrls.Add(url);
 	}
 
