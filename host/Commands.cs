@@ -315,7 +315,7 @@ public static class Commands
 
 	static readonly string[] DisplayNames = { "TouchHint", "PadHint", "TouchHelp", "PadHelp", "SwipeHint", "Play", "Back", "Header" };
 
-	// The input device, the shown device- and level-dependent displays, and the debug texts (FPSDisplay, KeyCodeTester).
+	// The input device, the shown device- and level-dependent displays, and the debug texts (FPSDisplay, FPS's box, KeyCodeTester).
 	static string Displays()
 	{
 		if (SharedData.inputs == null) return "";
@@ -323,7 +323,8 @@ public static class Commands
 		FPSDisplay fps = (FPSDisplay)FindComponent("FPSDisplay");
 		KeyCodeTester keys = (KeyCodeTester)FindComponent("KeyCodeTester");
 		return "input " + SharedData.inputs.lastInputType + (SharedData.usePad ? " (pad)" : "") + ", shown " + string.Join(" ", shown) + "\n"
-			+ (fps == null ? "" : "debug " + fps.fpsText.text + (keys.text.text == "" ? "" : ", " + keys.text.text.Trim().Replace("\n", " | ")) + "\n");
+			+ (fps == null ? "" : "debug " + fps.fpsText.text + (Engine.guiTexts.Count == 0 ? "" : ", " + Engine.guiTexts[0].Split('\n')[0])
+				+ (keys.text.text == "" ? "" : ", " + keys.text.text.Trim().Replace("\n", " | ")) + "\n");
 	}
 
 	// The tab menu: open tab, open pages and popups (bottom to top), and the last alert.

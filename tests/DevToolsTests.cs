@@ -33,6 +33,7 @@ public class DevToolsTests : Fresh
 		Engine.KeyDown(KeyCode.F1);
 		Engine.Run(1f);
 		Assert.Equal("30.0 FPS", ((FPSDisplay)Commands.FindComponent("FPSDisplay")).fpsText.text);
+		Assert.StartsWith("FPS:  30.00\n", Engine.guiTexts[0]);
 		Assert.EndsWith("KeyCode Tester:\nF1\n", ((KeyCodeTester)Commands.FindComponent("KeyCodeTester")).text.text);
 	}
 }

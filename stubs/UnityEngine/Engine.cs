@@ -15,6 +15,8 @@ namespace UnityEngine
 		internal static event Action TweenPhase;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
+		// The texts drawn by GUI.Label/Box in the last frame's OnGUI pass.
+		public static readonly List<string> guiTexts = new List<string>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
@@ -83,6 +85,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray())
 				if (!g.destroyed && g.tf.parentTf == null) DestroyNow(g);
 			objects.Clear();
+			guiTexts.Clear();
 			behaviours.Clear();
 			routines.Clear();
 			destroyQueue.Clear();
@@ -117,6 +120,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Running(mb)) Call(mb, For(mb).Update);
 			RunRoutines(false);
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Running(mb)) Call(mb, For(mb).LateUpdate);
+			guiTexts.Clear();
+			foreach (MonoBehaviour mb in behaviours.ToArray()) if (Running(mb)) Call(mb, For(mb).OnGUI);
 			Raise(TweenPhase);
 			RunRoutines(true);
 			RunDestroys();
@@ -163,7 +168,7 @@ namespace UnityEngine
 
 		sealed class Messages
 		{
-			public MethodInfo Awake, Start, Update, LateUpdate, FixedUpdate, OnEnable, OnDisable, OnDestroy, Focus, Pause, Quit;
+			public MethodInfo Awake, Start, Update, LateUpdate, FixedUpdate, OnEnable, OnDisable, OnDestroy, Focus, Pause, Quit, OnGUI;
 		}
 		static readonly Dictionary<Type, Messages> messageCache = new Dictionary<Type, Messages>();
 
@@ -178,6 +183,7 @@ namespace UnityEngine
 				LateUpdate = Find(type, "LateUpdate", none), FixedUpdate = Find(type, "FixedUpdate", none),
 				OnEnable = Find(type, "OnEnable", none), OnDisable = Find(type, "OnDisable", none), OnDestroy = Find(type, "OnDestroy", none),
 				Focus = Find(type, "OnApplicationFocus", flag), Pause = Find(type, "OnApplicationPause", flag), Quit = Find(type, "OnApplicationQuit", none),
+				OnGUI = Find(type, "OnGUI", none),
 			};
 			messageCache[type] = m;
 			return m;

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine immediate-mode GUI, fonts and text enums: styles keep their values and GUI calls draw nothing.
+// Stand-in for UnityEngine immediate-mode GUI, fonts and text enums: styles keep their values; GUI labels and boxes draw nothing, their texts are kept for the host.
 namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
@@ -75,9 +75,9 @@ namespace UnityEngine
 		public static GUISkin skin = new GUISkin();
 		public static Color color = Color.white;
 		public static bool enabled = true;
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static void Box(Rect position, string text) { }
+		public static void Label(Rect position, string text) => Engine.guiTexts.Add(text);
+		public static void Label(Rect position, string text, GUIStyle style) => Engine.guiTexts.Add(text);
+		public static void Box(Rect position, string text) => Engine.guiTexts.Add(text);
 		public static bool Button(Rect position, string text) => false;
 	}
 }
