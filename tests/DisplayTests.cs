@@ -41,7 +41,8 @@ public class DisplayTests : Fresh
 		UndoTests.Do("right");
 		SharedData.useRemote = true;
 		SharedData.currentLevelType = LevelType.LevelSelector;
-		Page("LID1");
+		try { Page("LID1"); }
+		finally { SharedData.useRemote = false; }
 		EnableOnPlatform help = (EnableOnPlatform)Commands.FindComponent("EnableOnPlatform");
 		Assert.True(help.TargetRemoteAndroidTV.activeSelf);
 		Assert.False(help.TargetPad.activeSelf);
