@@ -251,7 +251,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool attached, awoken, started, isOn;
+		internal bool attached, awoken, started, enableSent;
 
 		public static void print(object message) => Debug.Log(message);
 

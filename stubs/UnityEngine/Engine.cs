@@ -130,7 +130,7 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		static bool Running(MonoBehaviour mb) => mb.isOn && mb.started && !mb.destroyed;
+		static bool Running(MonoBehaviour mb) => mb.enableSent && mb.started && !mb.destroyed;
 
 		static void RunStarts()
 		{
@@ -139,7 +139,7 @@ namespace UnityEngine
 				bool any = false;
 				foreach (MonoBehaviour mb in behaviours.ToArray())
 				{
-					if (!mb.isOn || mb.started || mb.destroyed) continue;
+					if (!mb.enableSent || mb.started || mb.destroyed) continue;
 					any = true;
 					mb.started = true;
 					Call(mb, For(mb).Start);
@@ -223,8 +223,8 @@ namespace UnityEngine
 				live = mb.go.IsLive && !mb.dying && !mb.destroyed;
 			}
 			bool want = live && mb.enabledFlag;
-			if (want && !mb.isOn) { mb.isOn = true; Call(mb, For(mb).OnEnable); }
-			else if (!want && mb.isOn) { mb.isOn = false; Call(mb, For(mb).OnDisable); }
+			if (want && !mb.enableSent) { mb.enableSent = true; Call(mb, For(mb).OnEnable); }
+			else if (!want && mb.enableSent) { mb.enableSent = false; Call(mb, For(mb).OnDisable); }
 			if (!mb.go.IsLive) StopRoutines(mb, r => r.started);
 		}
 
@@ -282,7 +282,7 @@ namespace UnityEngine
 			foreach (GameObject g in all) g.dying = true;
 			foreach (GameObject g in all)
 				foreach (Component c in g.components.ToArray())
-					if (c is MonoBehaviour mb && mb.isOn) { mb.isOn = false; Call(mb, For(mb).OnDisable); }
+					if (c is MonoBehaviour mb && mb.enableSent) { mb.enableSent = false; Call(mb, For(mb).OnDisable); }
 			foreach (GameObject g in all)
 				foreach (Component c in g.components.ToArray())
 					if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed) Call(mb, For(mb).OnDestroy);
@@ -312,7 +312,7 @@ namespace UnityEngine
 			c.dying = true;
 			if (c is MonoBehaviour mb)
 			{
-				if (mb.isOn) { mb.isOn = false; Call(mb, For(mb).OnDisable); }
+				if (mb.enableSent) { mb.enableSent = false; Call(mb, For(mb).OnDisable); }
 				if (mb.awoken) Call(mb, For(mb).OnDestroy);
 				StopRoutines(mb, r => true);
 				behaviours.Remove(mb);
