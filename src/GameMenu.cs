@@ -62,11 +62,11 @@ public class GameMenu : MonoBehaviour {
             for (int i = 0; i < 3; i++) {
                 stars [i].gameObject.SetActive (true);
                 if (startCount < i + 1) {
-                    // Unearned stars lose a full unit of alpha and earned ones gain one. The glow
+                    // Unearned stars are cleared and earned ones made opaque. The glow
                     // child is hidden for all three until UpdateStar turns it on.
-                    stars [i].color = stars [i].color - new UnityEngine.Color (0, 0, 0, 1);
+                    stars [i].color = new UnityEngine.Color (stars [i].color.r, stars [i].color.g, stars [i].color.b, 0);
                 } else {
-                    stars [i].color = stars [i].color + new UnityEngine.Color (0, 0, 0, 1);
+                    stars [i].color = new UnityEngine.Color (stars [i].color.r, stars [i].color.g, stars [i].color.b, 1);
                 }
                 Tools.Enabled (stars [i].transform.GetChild (0).gameObject, false);
             }
@@ -170,11 +170,12 @@ public class GameMenu : MonoBehaviour {
     /// Hides the menu
     /// </summary>
     public void Hide() {
-        titleCanvasGroup.DOFade (0f, 1f);
+        // The fades share Show's id, so a Show within the second completes them before it enables the menu.
+        titleCanvasGroup.DOFade (0f, 1f).SetId("GameMenuDisplay");
         statsCanvasGroup.DOFade (0f, 1f).OnComplete(delegate
         {
             // Disabling waits for the stats fade; the title fade has the same 1 s length.
             Tools.Enabled(gameObject, false);
-        });
+        }).SetId("GameMenuDisplay");
     }
 }
