@@ -19,6 +19,7 @@ public abstract class Fresh : IDisposable
 		DG.Tweening.DOTween.Clear();
 		SharedData.Reset();
 		UnityEngine.Purchasing.UnityPurchasing.PaymentApproves = p => false;
+		SharedData.usePad = SharedData.useRemote = false;
 		SharedData.savedLevels = new System.Collections.Generic.Dictionary<string, _SavedLevelData>();
 	}
 

@@ -6,9 +6,6 @@ using Xunit;
 
 public class HudTests : Fresh
 {
-	// A keyboard move marks a pad in use for the whole session (InputsController.ChangeInputType).
-	public HudTests() { SharedData.usePad = false; }
-
 	static GameMenu Header => SharedData.gameplay.gameMenu;
 	static UndoButtonUI Undo => SharedData.gameplayMenu.UndoButton;
 	static void Do(params string[] commands) => UndoTests.Do(commands);
@@ -149,7 +146,7 @@ public class HudTests : Fresh
 		Assert.False(SharedData.gameplayMenu.shareButton.activeSelf);
 		Do("right", "right", "right", "right", "right", "right", "right", "up", "right");
 		Assert.True(SharedData.levelUnlocked);
-		Do("wait 2", "right");
+		Do("wait 2", "right", "wait 1");
 		Assert.Equal("LID1", SharedData.worldManager.level.uid);
 		Assert.True(Shown("NotificationMoves"));
 		Assert.Equal("dynamic/Finished in T\ndynamic/With X moves", Note("NotificationMoves")._value);

@@ -6,7 +6,6 @@ using Xunit;
 public class TutorialTests : Fresh
 {
 	// A keyboard move marks a pad in use for the whole session (InputsController.ChangeInputType).
-	public TutorialTests() { SharedData.usePad = false; }
 
 	static void Do(params string[] commands) => UndoTests.Do(commands);
 	static bool[] Hints(TutoDisplay tuto) => tuto.elements.Select(e => e.activeSelf).ToArray();
