@@ -15,15 +15,15 @@ public static class Commands
 {
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
-	// Registers the scenes, loads the loader (focus arrives once it is up) and runs until the game scene has started, or 30 s.
-	// Gives the scenes seen on the way.
-	public static List<string> Start()
+	// Registers the scenes, loads the loader (focus arrives once it is up) and runs until the game scene has started, or 30 s;
+	// with stopAtIntro it stops while the intro plays, so its Skip button can be clicked. Gives the scenes seen on the way.
+	public static List<string> Start(bool stopAtIntro = false)
 	{
 		Scenes.Register();
 		Engine.LoadScene("Loader");
 		Engine.Focus(true);
 		List<string> scenes = new List<string> { Engine.currentScene };
-		for (int i = 0; i < 30 * 30 && !GameRunning; i++)
+		for (int i = 0; i < 30 * 30 && !GameRunning && !(stopAtIntro && Engine.currentScene == "Intro"); i++)
 		{
 			Engine.Step();
 			if (scenes[scenes.Count - 1] != Engine.currentScene) scenes.Add(Engine.currentScene);
@@ -50,6 +50,9 @@ public static class Commands
 	{
 		string[] w = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return true;
+		// While the intro plays only a click on it, wait and quit run as typed; any other command first lets the intro end.
+		if (Engine.currentScene == "Intro" && !(w[0] == "click" && w.Length > 1 && w[1].StartsWith("LoadNextScene.")) && w[0] != "wait" && w[0] != "quit")
+			for (int i = 0; i < 30 * 30 && !GameRunning; i++) Engine.Step();
 		try
 		{
 			switch (w[0].ToLowerInvariant())

@@ -3,7 +3,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Commands.Start();
+		Commands.Start(true);
 		Commands.Run(System.Console.In, System.Console.Out, System.Console.IsInputRedirected);
 	}
 }
