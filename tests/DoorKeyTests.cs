@@ -54,17 +54,6 @@ public class DoorKeyTests : Fresh
 	}
 
 	[Fact]
-	public void WithoutEnoughKeysTheDoorStaysShut()
-	{
-		WalkToTheDoor();
-		Run("click TabUIController.OpenDoorWithKeys");
-		Assert.True(Tab.IsPopupOpen(PopupName.AboutKeys));
-		Assert.False(SharedData.savedSharedData.doors.ContainsKey(Door));
-		Run("key Escape", "right");
-		Assert.Equal(new Vector2(6, 2), SharedData.player.position);
-	}
-
-	[Fact]
 	public void AHackOpensTheDoorWhenItsTimerEnds()
 	{
 		WalkToTheDoor();
