@@ -14,13 +14,11 @@ public class AnalyticsTests : Fresh
 		Commands.Start();
 	}
 
-	static void Relaunch()
+	static void QuitAndLaunch()
 	{
-		Commands.Execute("quit", TextWriter.Null);
-		Engine.Reset();
-		DG.Tweening.DOTween.Clear();
-		SharedData.Reset();
-		Launch();
+		Run("quit");
+		GameAnalytics.events.Clear();
+		Relaunch();
 	}
 
 	static void Sent(string prefix) => Assert.Contains(GameAnalytics.events, e => e.StartsWith(prefix, StringComparison.Ordinal));
@@ -30,13 +28,12 @@ public class AnalyticsTests : Fresh
 	{
 		Launch();
 		Sent("design:GameStart:");
-		foreach (string move in "right right right right right right up right right right".Split(' '))
-			Commands.Execute(move, TextWriter.Null);
+		Run("right right right right right right up right right right".Split(' '));
 		Assert.Equal("LID1", SharedData.worldManager.level.uid);
 		Sent("progression:Complete:level:LID0:Adventure:");
 		Sent("progression:Start:level:LID1:Adventure:0");
 		Assert.Equal(1, SharedData.analytics[AnalyticsData.LevelsAdventurePlayed]);
-		Relaunch();
+		QuitAndLaunch();
 		Assert.Equal(1, SharedData.analytics[AnalyticsData.LevelsAdventurePlayed]);
 	}
 
@@ -46,10 +43,10 @@ public class AnalyticsTests : Fresh
 		Launch();
 		Assert.Equal(0, SharedData.analytics[AnalyticsData.DayPlayed]);
 		SharedData.analytics[AnalyticsData.LastDayUpdate] = 2000001;
-		Relaunch();
+		QuitAndLaunch();
 		Assert.Equal(1, SharedData.analytics[AnalyticsData.DayPlayed]);
 		Assert.Equal(DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear, SharedData.analytics[AnalyticsData.LastDayUpdate]);
-		Relaunch();
+		QuitAndLaunch();
 		Assert.Equal(1, SharedData.analytics[AnalyticsData.DayPlayed]);
 	}
 
@@ -58,7 +55,7 @@ public class AnalyticsTests : Fresh
 	{
 		Launch();
 		SharedData.savedCurrentLevel.uid = "LID999";
-		Relaunch();
+		QuitAndLaunch();
 		Sent("error:Critical:SaveCorrupted");
 		Assert.Equal("LID0", SharedData.worldManager.level.uid);
 	}

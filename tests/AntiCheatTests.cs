@@ -7,8 +7,6 @@ using Xunit;
 
 public class AntiCheatTests : Fresh
 {
-	static void Run(params string[] commands) { foreach (string c in commands) Commands.Execute(c, TextWriter.Null); }
-
 	[Fact]
 	public void PastTheLimitMintFactoryRunsAndThePlayerIsKeptBlocked()
 	{

@@ -13,14 +13,14 @@ public class CollectTests : Fresh
 	[Fact]
 	public void TheThirdStarGivesAKey()
 	{
-		UndoTests.Boot();
-		UndoTests.Do("right", "right");
+		Boot();
+		Run("right", "right");
 		Assert.Equal(new[] { "LID0c0" }, Save.stars);
 		Assert.Equal(1, Save.winCounter);
 		Assert.Equal(2, Save.reservedBits);
 		Assert.Equal(3, Save.winCounterMax);
 		Assert.Equal(0, Save.keyCount);
-		UndoTests.Do("right", "right", "right", "up", "right", "right", "right");
+		Run("right", "right", "right", "up", "right", "right", "right");
 		Assert.Equal(3, Save.stars.Count(s => s.StartsWith("LID0c")));
 		Assert.Equal(3, Save.winCounter);
 		Assert.Equal(1, Save.keyCount);
@@ -30,12 +30,12 @@ public class CollectTests : Fresh
 	[Fact]
 	public void BelowTheNextThresholdAStarShowsTheKeysProgress()
 	{
-		UndoTests.Boot("LID6");
+		Boot("LID6");
 		CircleButtonUI keys = SharedData.gameplayMenu.notificationKeys.GetComponent<CircleButtonUI>();
-		UndoTests.Do("right", "up", "right", "down", "left", "down");
+		Run("right", "up", "right", "down", "left", "down");
 		Assert.Equal(string.Empty, keys._value);    // before the first key there is no progress to show
 		Save.firstKeyDate = 1L;
-		UndoTests.Do("up", "right", "right", "right", "right", "up");
+		Run("up", "right", "right", "right", "right", "up");
 		Assert.Equal(2, Save.winCounter);
 		Assert.Equal(0, Save.keyCount);
 		Assert.Equal("dynamic/Get X star for a key", keys._value);
@@ -44,14 +44,14 @@ public class CollectTests : Fresh
 	[Fact]
 	public void TheExitLevelHandsOutTheReservedBits()
 	{
-		UndoTests.Boot("LID6");
+		Boot("LID6");
 		int bits = Save.bitsCount;
-		UndoTests.Do(SolveBlindAlley);
+		Run(SolveBlindAlley);
 		Assert.Equal(6, Save.reservedBits);
-		UndoTests.Do("right", "wait 3");
+		Run("right", "wait 3");
 		Assert.Equal(LevelType.Exit, SharedData.worldManager.level.type);
 		Assert.Equal(3, SharedData.worldManager.level.collectibles.Count);
-		UndoTests.Do("right", "right");
+		Run("right", "right");
 		Assert.Equal(bits + 2, Save.bitsCount);
 		Assert.Equal(4, Save.reservedBits);
 		Assert.Equal(3, Save.winCounter);

@@ -9,10 +9,10 @@ public class DeadEndTests : Fresh
 	[Fact]
 	public void PushingIntoTheBlindAlleyBlocksAndTheThirdTimeOffersTheSolution()
 	{
-		UndoTests.Boot("LID6");
+		Boot("LID6");
 		for (int i = 1; i <= 3; i++)
 		{
-			UndoTests.Do("right", "right", "right", "wait 2");
+			Run("right", "right", "right", "wait 2");
 			Assert.Equal(4, UndoTests.Block('%').x);
 			uint hash = Crc32.Compute(SharedData.worldManager.GetHashCodeText(UndoTests.Player));
 			Assert.Contains(hash, SharedData.worldManager.blockedStates);
@@ -20,7 +20,7 @@ public class DeadEndTests : Fresh
 			Assert.True(SharedData.player.IsBlocked());
 			Assert.True(SharedData.tabMenu.UndoHelp.activeSelf);
 			Assert.Equal(i == 3, SharedData.tabMenu.OpenPageNames().Contains("Popup:SolutionEnable"));
-			UndoTests.Do("click TabUIController.RestartLevel", "wait 1");
+			Run("click TabUIController.RestartLevel", "wait 1");
 			Assert.False(SharedData.savedCurrentLevel.isBlocked);
 		}
 		// the first block raised the free undo limit of a fresh save
@@ -30,8 +30,8 @@ public class DeadEndTests : Fresh
 	[Fact]
 	public void AFreeLayoutIsNotBlocked()
 	{
-		UndoTests.Boot("LID6");
-		UndoTests.Do("right", "right");
+		Boot("LID6");
+		Run("right", "right");
 		Assert.Equal(3, UndoTests.Block('%').x);
 		Assert.DoesNotContain(Crc32.Compute(SharedData.worldManager.GetHashCodeText(UndoTests.Player)), SharedData.worldManager.blockedStates);
 		Assert.False(SharedData.savedCurrentLevel.isBlocked);
@@ -41,11 +41,11 @@ public class DeadEndTests : Fresh
 	[Fact]
 	public void SolutionStepsAdvanceOnCorrectPushesOnly()
 	{
-		UndoTests.Boot("LID6");
-		UndoTests.Do("click TabUIController.EnableSolution", "wait 1", "right", "right");
+		Boot("LID6");
+		Run("click TabUIController.EnableSolution", "wait 1", "right", "right");
 		Assert.Equal(0, SharedData.solutionsCurrentStep);
 		Assert.Equal(1, SharedData.savedCurrentLevel.blockMoveCount);
-		UndoTests.Do("click TabUIController.RestartLevel", "wait 1");
+		Run("click TabUIController.RestartLevel", "wait 1");
 		var data = SharedData.worldManager.data;
 		Assert.True(data.SolutionsLength > 1);
 		for (int i = 0; i < data.SolutionsLength; i++)
@@ -53,7 +53,7 @@ public class DeadEndTests : Fresh
 			Assert.Equal(i, SharedData.solutionsCurrentStep);
 			var step = data.GetSolutions(i);
 			Assert.Equal(SharedData.origin.ToWorld(step.X, step.Y, 0f), SharedData.gameplay.solutionStepObject.transform.position);
-			UndoTests.Do("tap " + step.X + " " + step.Y, ((Directions)step.Dir).ToString().ToLowerInvariant(), "wait 0.6");
+			Run("tap " + step.X + " " + step.Y, ((Directions)step.Dir).ToString().ToLowerInvariant(), "wait 0.6");
 		}
 		Assert.Equal(data.SolutionsLength, SharedData.solutionsCurrentStep);
 		Assert.True(SharedData.exitDoor.isOpen);

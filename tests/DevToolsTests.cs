@@ -8,8 +8,8 @@ public class DevToolsTests : Fresh
 	[Fact]
 	public void AutoFinishLevelReplaysTheStoredSolutionToTheExit()
 	{
-		UndoTests.Boot();
-		UndoTests.Do("click Gameplay.AutoFinishLevel", "wait 20");
+		Boot();
+		Run("click Gameplay.AutoFinishLevel", "wait 20");
 		Assert.Equal("LID1", SharedData.worldManager.level.uid);
 		Assert.Equal(1u, SharedData.savedSharedData.levels_states["LID0"] & 1u);
 	}
@@ -19,8 +19,8 @@ public class DevToolsTests : Fresh
 	{
 		string dir = Path.Combine(Application.dataPath, "_ixmeFen/Resources/LevelsImages");
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
-		UndoTests.Boot();
-		UndoTests.Do("click Gameplay.AutoTakeLevelScreenshot", "wait 40");
+		Boot();
+		Run("click Gameplay.AutoTakeLevelScreenshot", "wait 40");
 		Assert.Equal(Google2u.LevelDatas.Instance.Rows.Count, Directory.GetFiles(dir, "LID*.png").Length);
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(Path.Combine(dir, "LID8.png"))[..4]);
 		Directory.Delete(dir, true);
@@ -29,7 +29,7 @@ public class DevToolsTests : Fresh
 	[Fact]
 	public void TheDebugTextsShowTheFrameRateAndTheHeldKeys()
 	{
-		UndoTests.Boot();
+		Boot();
 		Engine.KeyDown(KeyCode.F1);
 		Engine.Run(1f);
 		Assert.Equal("30.0 FPS", ((FPSDisplay)Commands.FindComponent("FPSDisplay")).fpsText.text);

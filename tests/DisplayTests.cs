@@ -7,13 +7,13 @@ public class DisplayTests : Fresh
 {
 	static bool Shown(string name) => Engine.objects.Any(g => !g.destroyed && g.IsLive && g.name == name);
 
-	static void Page(string uid) => UndoTests.Do("click TabUIController.ShowLevel " + uid);
+	static void Page(string uid) => Run("click TabUIController.ShowLevel " + uid);
 
 	[Fact]
 	public void SwitchingFromTouchToKeysSwitchesTheHintsAndTheLevelPageHelp()
 	{
-		UndoTests.Boot();
-		UndoTests.Do("tap 1 2");
+		Boot();
+		Run("tap 1 2");
 		Assert.Equal(InputType.Mouse, SharedData.inputs.lastInputType);
 		Assert.False(SharedData.usePad);
 		Assert.True(Shown("TouchHint"));
@@ -21,9 +21,9 @@ public class DisplayTests : Fresh
 		Page("LID1");
 		Assert.True(Shown("TouchHelp") && Shown("SwipeHint") && Shown("Play"));
 		Assert.False(Shown("PadHelp") || Shown("Back"));
-		UndoTests.Do("key Escape", "key Escape", "key Escape");
+		Run("key Escape", "key Escape", "key Escape");
 
-		UndoTests.Do("right");
+		Run("right");
 		Assert.Equal(InputType.Keyboard, SharedData.inputs.lastInputType);
 		Assert.True(SharedData.usePad);
 		Assert.True(Shown("PadHint"));
@@ -37,8 +37,8 @@ public class DisplayTests : Fresh
 	[Fact]
 	public void TheRemoteHelpAndTheNotLevelButtonsShowWhereTheyApply()
 	{
-		UndoTests.Boot();
-		UndoTests.Do("right");
+		Boot();
+		Run("right");
 		SharedData.useRemote = true;
 		SharedData.currentLevelType = LevelType.LevelSelector;
 		try { Page("LID1"); }

@@ -10,8 +10,6 @@ public class DoorKeyTests : Fresh
 {
 	const string Door = "SID0d0";
 
-	static void Run(params string[] commands) { foreach (string c in commands) Commands.Execute(c, TextWriter.Null); }
-
 	static TabUIController Tab => SharedData.tabMenu;
 
 	// From LID0 to the selector (as the '‡' tile does), then along the top row to the door at (7,2): the door popup opens.
@@ -47,9 +45,7 @@ public class DoorKeyTests : Fresh
 		Run("right");
 		Assert.Equal(new Vector2(7, 2), SharedData.player.position);
 		Run("quit");
-		Engine.Reset();
-		SharedData.Reset();
-		Commands.Start();
+		Relaunch();
 		Assert.Equal(1L, SharedData.savedSharedData.doors[Door]);
 	}
 
@@ -89,9 +85,7 @@ public class DoorKeyTests : Fresh
 		Singleton<TimerManager>.Instance.Set(TimerManager.TimerActions.DOOR_HACK, Door, DateTime.Now.AddHours(2));
 		Assert.False(Tab.hackDoorTimer.activeSelf);
 		Run("quit");
-		Engine.Reset();
-		SharedData.Reset();
-		Commands.Start();
+		Relaunch();
 		Assert.True(Tab.hackDoorTimer.activeSelf);
 		Assert.Matches("^(01:59|02:00):", Tab.hackDoorTimerText.text);
 	}

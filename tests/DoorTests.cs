@@ -7,24 +7,11 @@ using Xunit;
 
 public class DoorTests : Fresh
 {
-	internal static void Do(params string[] commands)
-	{
-		foreach (string c in commands) Commands.Execute(c, TextWriter.Null);
-	}
-
-	internal static void Relaunch()
-	{
-		Engine.Reset();
-		DG.Tweening.DOTween.Clear();
-		SharedData.Reset();
-		Commands.Start();
-	}
-
 	// From the first launch to the selector SID0, then up onto the row of the doors and right up to the key door (7,2).
 	static void ToKeyDoor()
 	{
 		Commands.Start();
-		Do("click Gameplay.GoToLevelSelector", "up", "right", "right", "right", "right", "right");
+		Run("click Gameplay.GoToLevelSelector", "up", "right", "right", "right", "right", "right");
 	}
 
 	static TabUIController Tab => SharedData.tabMenu;
@@ -39,22 +26,22 @@ public class DoorTests : Fresh
 		Assert.Equal(("SID0d0", 1), ((string)Tab.data["DoorId"], (int)Tab.data["DoorKey"]));
 
 		Tab.AddKeys(1);
-		Do("click TabUIController.OpenDoorWithKeys", "wait 3");
+		Run("click TabUIController.OpenDoorWithKeys", "wait 3");
 		Assert.Equal(0, SharedData.savedSharedData.keyCount);
 		Assert.Equal(1, SharedData.savedSharedData.doors["SID0d0"]);
 		Assert.Equal(MenuStatus.Closed, Tab.menuStatus);
 
 		Relaunch();
 		Assert.Equal("SID0", SharedData.worldManager.level.uid);
-		Do("right");
+		Run("right");
 		Assert.Equal(new Vector2(7, 2), SharedData.player.position);
 		Assert.Equal(MenuStatus.Closed, Tab.menuStatus);
 		// On along the row to the link 'A' on the right edge, which leads into SID9, then right to its premium door.
-		for (int i = 0; i < 7; i++) Do("right");
-		Do("wait 3");
+		for (int i = 0; i < 7; i++) Run("right");
+		Run("wait 3");
 		Assert.Equal("SID9", SharedData.worldManager.level.uid);
 		Assert.Equal(new Vector2(1, 2), SharedData.player.position);
-		Do("right", "right");
+		Run("right", "right");
 		Assert.Equal(new Vector2(2, 2), SharedData.player.position);
 		Assert.True(Tab.IsPopupOpen(PopupName.PremiumDoorAlert));
 		Assert.Equal("SID9d0", Tab.data["DoorId"]);
@@ -64,10 +51,10 @@ public class DoorTests : Fresh
 	public void WithoutEnoughKeysTheDoorStaysShutAndTheKeysPopupOpens()
 	{
 		ToKeyDoor();
-		Do("click TabUIController.OpenDoorWithKeys");
+		Run("click TabUIController.OpenDoorWithKeys");
 		Assert.True(Tab.IsPopupOpen(PopupName.AboutKeys));
 		Assert.False(SharedData.savedSharedData.doors.ContainsKey("SID0d0"));
-		Do("right");
+		Run("right");
 		Assert.Equal(new Vector2(6, 2), SharedData.player.position);
 	}
 
@@ -77,15 +64,15 @@ public class DoorTests : Fresh
 	{
 		ToKeyDoor();
 		Tab.AddKeys(1);
-		Do("click TabUIController.OpenDoorWithKeys", "wait 3");
-		for (int i = 0; i < 8; i++) Do("right");
-		Do("wait 3", "right", "right");
+		Run("click TabUIController.OpenDoorWithKeys", "wait 3");
+		for (int i = 0; i < 8; i++) Run("right");
+		Run("wait 3", "right", "right");
 		Assert.True(Tab.IsPopupOpen(PopupName.PremiumDoorAlert));
 		UnityPurchasing.PaymentApproves = product => true;
-		try { Do("click TabUIController.BuyPremiumDoor", "wait 3"); }
+		try { Run("click TabUIController.BuyPremiumDoor", "wait 3"); }
 		finally { UnityPurchasing.PaymentApproves = product => false; }
 		Assert.Equal(1, SharedData.savedSharedData.doors["SID9d0"]);
-		Do("right");
+		Run("right");
 		Assert.Equal(new Vector2(3, 2), SharedData.player.position);
 	}
 }

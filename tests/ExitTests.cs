@@ -3,21 +3,9 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Boots the game and plays a level in a mode as the level page's buttons do; runs typed commands.
+// The state bits of a level and the LID7 solution, shared by the level tests.
 public abstract class LevelFresh : Fresh
 {
-	protected static void Play(string uid, GameMode mode)
-	{
-		Commands.Start();
-		Run("click TabUIController.ShowLevel " + uid, "click TabUIController.PlayLevel " + (int)mode, "wait 3");
-		Assert.Equal(uid, SharedData.worldManager.level.uid);
-	}
-
-	protected static void Run(params string[] commands)
-	{
-		foreach (string c in commands) Commands.Execute(c, TextWriter.Null);
-	}
-
 	protected static uint State(string uid) => SharedData.savedSharedData.levels_states.TryGetValue(uid, out uint s) ? s : 0u;
 
 	// LID7 "Counted" solved in its 3 block moves: # pushed twice, £ pushed up from below; the robot then stands before the exit.
@@ -29,7 +17,7 @@ public class ExitTests : LevelFresh
 	[Fact]
 	public void WalkingThroughTheOpenExitFinishesTheLevelAndLeadsThroughTheExitLevelIntoTheNext()
 	{
-		Play("LID6", GameMode.Adventure);
+		Boot("LID6", GameMode.Adventure);
 		Assert.False(SharedData.exitDoor.isOpen);
 		Run(CollectTests.SolveBlindAlley);
 		Assert.True(SharedData.exitDoor.isOpen);
@@ -54,7 +42,7 @@ public class ExitTests : LevelFresh
 	[Fact]
 	public void AGotoLinkBelowTheSelectorLeadsThroughACornerIntoTheLevelFacingOn()
 	{
-		Play("LID6", GameMode.Adventure);
+		Boot("LID6", GameMode.Adventure);
 		Run("click Gameplay.GoToLevelSelector", "wait 2", "up");
 		Assert.Equal(LevelType.LevelSelector, SharedData.worldManager.level.type);
 		Run("key DownArrow 0.1");

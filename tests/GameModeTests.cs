@@ -9,7 +9,7 @@ public class GameModeTests : LevelFresh
 	[Fact]
 	public void TimeAttackFailsWhenTheTimerRunsOutAndTheUndoButtonThenRestarts()
 	{
-		Play("LID7", GameMode.TimeAttack);
+		Boot("LID7", GameMode.TimeAttack);
 		SharedData.savedSharedData.undoMax = SharedData.savedSharedData.undoCount = 3;
 		Run(SolveLID7);
 		Assert.True(SharedData.exitDoor.isOpen);
@@ -29,7 +29,7 @@ public class GameModeTests : LevelFresh
 	[Fact]
 	public void PerfectMoveFailsPastTheBlockMoveLimit()
 	{
-		Play("LID7", GameMode.PerfectMove);
+		Boot("LID7", GameMode.PerfectMove);
 		Run("right", "right", "right", "right", "right");
 		Assert.Equal(3, SharedData.savedCurrentLevel.blockMoveCount);
 		Assert.False(Failed());
@@ -43,7 +43,7 @@ public class GameModeTests : LevelFresh
 	[InlineData(GameMode.PerfectMove, 4u)]
 	public void FinishingTheModeSetsItsLevelStateBitAndGivesBits(GameMode mode, uint bit)
 	{
-		Play("LID7", mode);
+		Boot("LID7", mode);
 		int bits = SharedData.savedSharedData.bitsCount;
 		Run(SolveLID7);
 		Run("right", "wait 3");
@@ -57,7 +57,7 @@ public class GameModeTests : LevelFresh
 	[Fact]
 	public void CollectManiaShowsTheEndCollectibleWhenEveryCoinIsTakenAndFinishingSetsTheCollectBit()
 	{
-		Play("LID6", GameMode.CollectMania);
+		Boot("LID6", GameMode.CollectMania);
 		Assert.Empty(SharedData.worldManager.level.collectibles);
 		Run(TakeEveryCoin);
 		Assert.Equal(SharedData.worldManager.level.endPoint, Assert.Single(SharedData.worldManager.level.collectibles).coords);
@@ -68,7 +68,7 @@ public class GameModeTests : LevelFresh
 	[Fact]
 	public void CollectManiaShowsNoEndCollectibleWhenTheCollectBitIsAlreadySet()
 	{
-		Play("LID6", GameMode.CollectMania);
+		Boot("LID6", GameMode.CollectMania);
 		SharedData.savedSharedData.levels_states["LID6"] |= 8;
 		Run(TakeEveryCoin);
 		Assert.Equal(3, SharedData.savedCurrentLevel.gameModeCollects.Count);

@@ -8,7 +8,6 @@ public class HudTests : Fresh
 {
 	static GameMenu Header => SharedData.gameplay.gameMenu;
 	static UndoButtonUI Undo => SharedData.gameplayMenu.UndoButton;
-	static void Do(params string[] commands) => UndoTests.Do(commands);
 	static float[] Alphas => Header.stars.Select(s => s.color.a).ToArray();
 	static bool Glow(int i) => Header.stars[i].transform.GetChild(0).gameObject.activeSelf;
 	static CircleButtonUI Note(string name) => SharedData.gameplayMenu.transform.Find(name).GetComponent<CircleButtonUI>();
@@ -17,22 +16,22 @@ public class HudTests : Fresh
 	[Fact]
 	public void EnteringALevelShowsTheTitleThenTheStarsAndACollectedStarLights()
 	{
-		UndoTests.Boot("LID6");
+		Boot("LID6");
 		Assert.True(Header.gameObject.activeSelf);
 		Assert.Equal("Blind Alley", Header.titleText.text);
 		Assert.True(Header.starsStats.activeSelf);
 		Assert.False(Header.gameModeStats.activeSelf);
 		Assert.Equal(0f, Header.statsCanvasGroup.alpha);
-		Do("wait 4");
+		Run("wait 4");
 		Assert.Equal(0f, Header.titleCanvasGroup.alpha);
 		Assert.Equal(1f, Header.statsCanvasGroup.alpha);
 		Assert.Equal(new[] { 0f, 0f, 0f }, Alphas);
 		// LID6's first star lies at 1,3: it flies to the header and lights star 0 with its glow
-		Do("right", "down", "wait 2");
+		Run("right", "down", "wait 2");
 		Assert.Equal(new[] { 1f, 0f, 0f }, Alphas);
 		Assert.True(Glow(0));
 		// restarts show the earned star lit and the others out, however often they come
-		Do("click TabUIController.RestartLevel", "wait 6", "click TabUIController.RestartLevel", "wait 6");
+		Run("click TabUIController.RestartLevel", "wait 6", "click TabUIController.RestartLevel", "wait 6");
 		Assert.Equal(new[] { 1f, 0f, 0f }, Alphas);
 		Assert.False(Glow(0));
 	}
@@ -40,12 +39,12 @@ public class HudTests : Fresh
 	[Fact]
 	public void TheThirdStarPlaysTheThreeStarsEffect()
 	{
-		UndoTests.Boot();
+		Boot();
 		Header.treeStars.SetActive(false);
 		// LID0's stars: 2,2 on the way, 6,1 and 8,1 beside the exit
-		Do("right", "right", "right", "right", "right", "right", "right", "up", "left", "right");
+		Run("right", "right", "right", "right", "right", "right", "right", "up", "left", "right");
 		Assert.False(Header.treeStars.activeSelf);
-		Do("right", "wait 2");
+		Run("right", "wait 2");
 		Assert.True(Glow(2));
 		Assert.True(Header.treeStars.activeSelf);
 	}
@@ -53,31 +52,31 @@ public class HudTests : Fresh
 	[Fact]
 	public void TheModeCounterFollowsTheTimerTheBlockMovesAndTheCoins()
 	{
-		UndoTests.Boot("LID7", GameMode.TimeAttack);
+		Boot("LID7", GameMode.TimeAttack);
 		Assert.True(Header.gameModeStats.activeSelf);
 		Assert.False(Header.starsStats.activeSelf);
 		Assert.Equal("00:20:00", Header.gameModeText.text);
 		// the clock runs from the first move: 20 s less the time since
-		Do("right", "wait 1");
+		Run("right", "wait 1");
 		Assert.Matches("^00:1[89]:\\d\\d$", Header.gameModeText.text);
-		Do("click TabUIController.ShowLevel LID7", "click TabUIController.PlayLevel " + (int)GameMode.PerfectMove, "wait 3", "right", "right", "right");
+		Run("click TabUIController.ShowLevel LID7", "click TabUIController.PlayLevel " + (int)GameMode.PerfectMove, "wait 3", "right", "right", "right");
 		Assert.Equal("1/3", Header.gameModeText.text);
-		Do("click TabUIController.ShowLevel LID6", "click TabUIController.PlayLevel " + (int)GameMode.CollectMania, "wait 3");
+		Run("click TabUIController.ShowLevel LID6", "click TabUIController.PlayLevel " + (int)GameMode.CollectMania, "wait 3");
 		Assert.Equal("0/" + SharedData.worldManager.level.collects.Count, Header.gameModeText.text);
 	}
 
 	[Fact]
 	public void APerfectMoveFailureTurnsUndoToResetAndARestartKeepsTheHeader()
 	{
-		UndoTests.Boot("LID7", GameMode.PerfectMove);
-		Do("click TabUIController.FreeUndoLimit false");
+		Boot("LID7", GameMode.PerfectMove);
+		Run("click TabUIController.FreeUndoLimit false");
 		// LID7 allows 3 block moves: two pushes right, round the block, two pushes back left
-		Do("right", "right", "right", "right", "down", "right", "right", "up", "left", "left", "wait 0.5");
+		Run("right", "right", "right", "right", "down", "right", "right", "up", "left", "left", "wait 0.5");
 		Assert.True(Undo.isReset);
 		Assert.Equal("dynamic/Restart", Undo.value.text);
 		Assert.Same(Undo.sprite[1], Undo.icon.sprite);
 		// the reset button restarts at once, well inside the header's 1 s fade-out
-		Do("click UndoButtonUI.StopUndo", "wait 3");
+		Run("click UndoButtonUI.StopUndo", "wait 3");
 		Assert.False(Undo.isReset);
 		Assert.Equal(0, SharedData.savedCurrentLevel.blockMoveCount);
 		Assert.True(Header.gameObject.activeSelf);
@@ -87,21 +86,21 @@ public class HudTests : Fresh
 	[Fact]
 	public void TheUndoCountAndFillsFollowTheTimeCoins()
 	{
-		UndoTests.Boot();
-		Do("click TabUIController.FreeUndoLimit false");
+		Boot();
+		Run("click TabUIController.FreeUndoLimit false");
 		// not on the start level
 		Assert.False(Undo.isVisible);
-		Do("click TabUIController.ShowLevel LID7", "click TabUIController.PlayLevel 0", "wait 3");
+		Run("click TabUIController.ShowLevel LID7", "click TabUIController.PlayLevel 0", "wait 3");
 		Assert.True(Undo.isVisible);
 		Assert.Equal("x3", Undo.value.text);
 		Assert.Equal(3 / 30f, Undo.imgTimeCoinsAmount.fillAmount);
 		Assert.Equal(3 / 30f, Undo.imgTimeCoinsLimit.fillAmount);
-		Do("right", "right", "right", "click UndoButtonUI.StartUndo", "click UndoButtonUI.StopUndo", "wait 1");
+		Run("right", "right", "right", "click UndoButtonUI.StartUndo", "click UndoButtonUI.StopUndo", "wait 1");
 		Assert.Equal(2, SharedData.savedSharedData.undoCount);
 		Assert.Equal("x2", Undo.value.text);
 		Assert.Equal(2 / 30f, Undo.imgTimeCoinsAmount.fillAmount);
 		Assert.Equal(3 / 30f, Undo.imgTimeCoinsLimit.fillAmount);
-		Do("click TabUIController.ShowMenu 4");
+		Run("click TabUIController.ShowMenu 4");
 		TimeCoinsVisualizer gauge = SharedData.tabMenu.tabPages[4].GetComponent<TimeCoinsVisualizer>();
 		Assert.Equal("x2/<size=40%>3</size>", gauge.text.text);
 		Assert.Equal(2 / 30f, gauge.imgTimeCoinsAmount.fillAmount);
@@ -111,19 +110,19 @@ public class HudTests : Fresh
 	[Fact]
 	public void InfiniteTimeCoinsShowFullGaugesAndDisableTheOffers()
 	{
-		UndoTests.Boot("LID7");
+		Boot("LID7");
 		SharedData.savedSharedData.timeCoinsInfinite = 1;
-		Do("click GameplayMenuController.RefreshUndoCount");
+		Run("click GameplayMenuController.RefreshUndoCount");
 		Assert.Equal(string.Empty, Undo.value.text);
 		Assert.Equal(1f, Undo.imgTimeCoinsAmount.fillAmount);
 		Assert.Equal(1f, Undo.imgTimeCoinsLimit.fillAmount);
 		Assert.Same(Undo.infiniteCircle, Undo.imgTimeCoinsAmount.sprite);
-		Do("click TabUIController.ShowMenu 4");
+		Run("click TabUIController.ShowMenu 4");
 		TimeCoinsVisualizer gauge = SharedData.tabMenu.tabPages[4].GetComponent<TimeCoinsVisualizer>();
 		Assert.Equal("∞", gauge.text.text);
 		Assert.Equal(1f, gauge.imgTimeCoinsAmount.fillAmount);
 		Assert.Equal("∞", Object.FindObjectOfType<RefreshFooterBar>().currencyUndosCount.text);
-		Do("click TabUIController.ShowPopupId " + (int)PopupName.ExtendsUndos);
+		Run("click TabUIController.ShowPopupId " + (int)PopupName.ExtendsUndos);
 		ExtendsUndoHandler offers = Object.FindObjectOfType<ExtendsUndoHandler>();
 		Assert.False(offers.undo_limit_1.GetComponent<Button>().interactable);
 		Assert.False(offers.undo_limit_2.GetComponent<Button>().interactable);
@@ -140,36 +139,36 @@ public class HudTests : Fresh
 	[Fact]
 	public void FinishingALevelPostsTheMovesSummaryAndEnablesTheShareButton()
 	{
-		UndoTests.Boot();
+		Boot();
 		// no screenshot yet: the share button stays hidden
-		Do("click GameplayMenuController.ShowShareButton");
+		Run("click GameplayMenuController.ShowShareButton");
 		Assert.False(SharedData.gameplayMenu.shareButton.activeSelf);
-		Do("right", "right", "right", "right", "right", "right", "right", "up", "right");
+		Run("right", "right", "right", "right", "right", "right", "right", "up", "right");
 		Assert.True(SharedData.levelUnlocked);
-		Do("wait 2", "right", "wait 1");
+		Run("wait 2", "right", "wait 1");
 		Assert.Equal("LID1", SharedData.worldManager.level.uid);
 		Assert.True(Shown("NotificationMoves"));
 		Assert.Equal("dynamic/Finished in T\ndynamic/With X moves", Note("NotificationMoves")._value);
 		Assert.Equal("LID0", SharedData.tabMenu.shareUid);
-		Do("wait 5");
+		Run("wait 5");
 		Assert.False(Shown("NotificationMoves"));
 		// the exit's opening took the screenshot
-		Do("click GameplayMenuController.ShowShareButton", "wait 2");
+		Run("click GameplayMenuController.ShowShareButton", "wait 2");
 		Assert.True(SharedData.gameplayMenu.shareButton.activeSelf);
 		Assert.Equal(new Vector2(512f, 512f), SharedData.gameplayMenu.shareButton.GetComponent<RectTransform>().sizeDelta);
-		Do("click GameplayMenuController.HideShareButton", "wait 2");
+		Run("click GameplayMenuController.HideShareButton", "wait 2");
 		Assert.False(SharedData.gameplayMenu.shareButton.activeSelf);
 	}
 
 	[Fact]
 	public void AStarAfterTheFirstKeyPostsTheKeysProgress()
 	{
-		UndoTests.Boot();
+		Boot();
 		SharedData.savedSharedData.firstKeyDate = 1;
-		Do("right", "right");
+		Run("right", "right");
 		Assert.True(Shown("NotificationKeys"));
 		Assert.Equal(SharedData.savedSharedData.winCounter / (float)SharedData.savedSharedData.winCounterMax, Note("NotificationKeys")._fill);
-		Do("wait 6");
+		Run("wait 6");
 		Assert.False(Shown("NotificationKeys"));
 	}
 }

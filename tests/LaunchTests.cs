@@ -17,11 +17,11 @@ public class LaunchTests : Fresh
 		Engine.Run(1f);
 		// InitializeGame's automatic MoveCommand(RIGHT) turns the robot right; the first typed move takes it one cell right.
 		Assert.Equal(Directions.RIGHT, SharedData.player.direction);
-		Commands.Execute("right", TextWriter.Null);
+		Run("right");
 		Assert.Equal(start + Vector2.right, SharedData.player.position);
-		Commands.Execute("right", TextWriter.Null);
-		Commands.Execute("right", TextWriter.Null);
-		Commands.Execute("quit", TextWriter.Null);
+		Run("right");
+		Run("right");
+		Run("quit");
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "SaveFile.xii")));
 		string level = SharedData.worldManager.level.uid;
 		Vector2 player = SharedData.player.position;
@@ -29,10 +29,7 @@ public class LaunchTests : Fresh
 		int history = SharedData.gameplay.history.Count;
 		Assert.NotEqual(0, history);
 
-		Engine.Reset();
-		DG.Tweening.DOTween.Clear();
-		SharedData.Reset();
-		Assert.Equal(new[] { "Loader", "Game" }, Commands.Start());
+		Assert.Equal(new[] { "Loader", "Game" }, Relaunch());
 		Assert.Equal(level, SharedData.worldManager.level.uid);
 		Assert.Equal(player, SharedData.player.position);
 		Assert.Equal(blocks, Blocks());

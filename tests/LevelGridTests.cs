@@ -12,16 +12,16 @@ public class LevelGridTests : Fresh
 	public void TheGridListsEveryLevelAndAChosenLevelIsPlayed()
 	{
 		Commands.Start();
-		MenuTests.Run("right", "right", "right", "right", "right", "right", "right", "right", "up", "right", "right", "right", "wait 3");
+		Run("right", "right", "right", "right", "right", "right", "right", "right", "up", "right", "right", "right", "wait 3");
 		Assert.Equal("LID1", SharedData.worldManager.level.uid);
-		string shown = MenuTests.Run("click TabUIController.ShowPopup Levels", "show");
+		string shown = Run("click TabUIController.ShowPopup Levels", "show");
 		Assert.Contains("level line 0: [LID0] [LID1 --- <] [LID2 --- locked] [LID3 --- locked] [LID4 --- locked] [LID5 --- locked] [LID6 --- locked] [LID7 --- locked]\n", shown);
 		Assert.Contains("level line 1: [LID8 --- locked]\n", shown);
 		Assert.Equal(Google2u.LevelDatas.Instance.Rows.Count, Cells.Length);
-		MenuTests.Run("click UILevelElement#0.OnClick");
+		Run("click UILevelElement#0.OnClick");
 		Assert.Equal("Wake Up", SharedData.tabMenu.levelPageTitle.text);
 		Assert.Contains("Popup:Level", SharedData.tabMenu.OpenPageNames());
-		MenuTests.Run("click TabUIController.PlayLevel 0", "wait 3");
+		Run("click TabUIController.PlayLevel 0", "wait 3");
 		Assert.Equal(("LID0", MenuStatus.Closed), (SharedData.worldManager.level.uid, SharedData.tabMenu.menuStatus));
 	}
 
@@ -33,11 +33,11 @@ public class LevelGridTests : Fresh
 		SharedData.savedSharedData.levels_states["LID2"] = 2 | 8;
 		SharedData.savedSharedData.levels_states["LID3"] = 4;
 		SharedData.savedLevels["LID2"] = new _SavedLevelData { uid = "LID2" };
-		string shown = MenuTests.Run("click TabUIController.ShowPopup Levels", "show");
+		string shown = Run("click TabUIController.ShowPopup Levels", "show");
 		Assert.Contains("[LID0 <] [LID1 --- locked] [LID2 **- T C] [LID3 --- P locked]", shown);
-		MenuTests.Run("click UILevelElement#1.OnClick");
+		Run("click UILevelElement#1.OnClick");
 		Assert.DoesNotContain("Popup:Level", SharedData.tabMenu.OpenPageNames());
-		MenuTests.Run("click UILevelElement#2.OnClick");
+		Run("click UILevelElement#2.OnClick");
 		Assert.Equal(("Chain", "LID2"), (SharedData.tabMenu.levelPageTitle.text, SharedData.tabMenu.data["SelectedLevel"]));
 	}
 }

@@ -9,14 +9,6 @@ public class MenuTests : Fresh
 {
 	static TabUIController Tab => SharedData.tabMenu;
 
-	// Runs the typed commands and gives what they printed.
-	public static string Run(params string[] commands)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string c in commands) Commands.Execute(c, output);
-		return output.ToString();
-	}
-
 	static string Pages => string.Join(" > ", Tab.OpenPageNames());
 
 	[Fact]

@@ -7,22 +7,6 @@ using Xunit;
 
 public class MoveTests : Fresh
 {
-	// Boots the game and, given a uid, plays that level from the level page as the menu's buttons do.
-	internal static void Boot(string uid = null)
-	{
-		Commands.Start();
-		Engine.Run(1f);
-		if (uid == null) return;
-		Do("click TabUIController.ShowLevel " + uid, "click TabUIController.PlayLevel 0");
-		Engine.Run(3f);
-		Assert.Equal(uid, SharedData.worldManager.level.uid);
-	}
-
-	internal static void Do(params string[] commands)
-	{
-		foreach (string c in commands) Commands.Execute(c, TextWriter.Null);
-	}
-
 	static Vector2 At => SharedData.player.position;
 	static int Moves => SharedData.savedCurrentLevel.moveCount;
 	static string Blocks() => string.Join(" ", SharedData.worldManager.level.blocks.Where(b => b.group != -1).Select(b => b.type + "@" + b.x + "," + b.y));
@@ -33,15 +17,15 @@ public class MoveTests : Fresh
 	{
 		Boot();
 		Vector2 start = At;
-		Do("up");
+		Run("up");
 		Assert.Equal(start, At);
 		Assert.Equal(0, Moves);
-		Do("right");
+		Run("right");
 		Assert.Equal(start + Vector2.right, At);
-		Do("swipe right");
+		Run("swipe right");
 		Assert.Equal(start + 2 * Vector2.right, At);
 		Assert.Equal(2, Moves);
-		Do("swipe up");
+		Run("swipe up");
 		Assert.Equal(start + 2 * Vector2.right, At);
 		Assert.Equal(2, Moves);
 	}
@@ -50,12 +34,12 @@ public class MoveTests : Fresh
 	public void ATapWalksAroundWallsAndATapOnAnUnreachableCellDoesNotMove()
 	{
 		Boot("LID6");
-		Do("tap 6 3");
+		Run("tap 6 3");
 		// Around the % block and the wall under (4,3): the shortest path has 9 steps.
 		Assert.Equal(new Vector2(6, 3), At);
 		Assert.Equal(9, Moves);
 		// (8,1) lies behind the ± block; no reachable cell is nearer to it than (6,3).
-		Do("tap 8 1");
+		Run("tap 8 1");
 		Assert.Equal(new Vector2(6, 3), At);
 		Assert.Equal(9, Moves);
 	}
@@ -76,19 +60,19 @@ public class MoveTests : Fresh
 	public void APushMovesTheGroupAndAPushIntoAWallShakesAndMovesNothing()
 	{
 		Boot("LID1");
-		Do("right", "right", "right", "right");
+		Run("right", "right", "right", "right");
 		Assert.Equal("#@5,2 #@6,2 $@7,2", Blocks());
 		Assert.Equal(3, SharedData.savedCurrentLevel.blockMoveCount);
 		// The ## group stands against the vertical-only $: the push is refused with the shake.
 		MasterAudio.played.Clear();
-		Do("right");
+		Run("right");
 		Assert.Equal(new Vector2(4, 2), At);
 		Assert.Equal("#@5,2 #@6,2 $@7,2", Blocks());
 		Assert.Contains("Bad_move", MasterAudio.played);
-		Do("down", "right", "right", "right", "up");
+		Run("down", "right", "right", "right", "up");
 		Assert.Equal("#@5,2 #@6,2 $@7,1", Blocks());
 		MasterAudio.played.Clear();
-		Do("up");
+		Run("up");
 		Assert.Equal(new Vector2(7, 2), At);
 		Assert.Equal("#@5,2 #@6,2 $@7,1", Blocks());
 		Assert.Contains("Bad_move", MasterAudio.played);
@@ -102,7 +86,7 @@ public class MoveTests : Fresh
 	public void TouchingGroupsMoveTogether()
 	{
 		Boot("LID2");
-		Do("right", "right");
+		Run("right", "right");
 		Assert.Equal(new Vector2(2, 2), At);
 		Assert.Equal(new[] { 3, 4, 5 }, SharedData.worldManager.level.blocks.Where(b => b.y == 2 && b.group != -1 && b.x < 10).Select(b => b.x).OrderBy(x => x));
 	}
@@ -111,7 +95,7 @@ public class MoveTests : Fresh
 	public void OneWayHorizontalAndVerticalBlocksMoveOnlyTheirWay()
 	{
 		Boot("LID3");
-		Do("right", "right", "right", "right");
+		Run("right", "right", "right", "right");
 		// ← at (4,2) is refused to the right: no shake, the player stays.
 		Assert.Equal(new Vector2(3, 2), At);
 		Assert.Equal(new Vector2(4, 2), Block('←').position);

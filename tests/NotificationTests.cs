@@ -55,7 +55,7 @@ public class NotificationTests : Fresh
 	{
 		Launch();
 		SharedData.savedCurrentLevel.isBlocked = true;
-		Commands.Execute("pause on", TextWriter.Null);
+		Run("pause on");
 		Assert.Contains(400, Ids());
 		Assert.True(Timers.HasTimeActions(TimerManager.TimerActions.GET_HELPCALLBACK));
 	}

@@ -11,7 +11,7 @@ public class QualityTests : Fresh
 	static void Launch()
 	{
 		Commands.Start();
-		Commands.Execute("focus on", TextWriter.Null);
+		Run("focus on");
 	}
 
 	[Fact]
@@ -38,7 +38,7 @@ public class QualityTests : Fresh
 		Engine.Run(22f);
 		Assert.Equal("2 2 1 None", State());
 
-		Commands.Execute("quit", TextWriter.Null);
+		Run("quit");
 		Engine.Reset();
 		DG.Tweening.DOTween.Clear();
 		SharedData.Reset();

@@ -17,9 +17,9 @@ public class RestoreTests : Fresh
 	{
 		Commands.Start();
 		SharedData.tabMenu.FreeUndoLimit(false);
-		DoorTests.Do("right", "right", "right");
+		Run("right", "right", "right");
 		File.Delete(SaveFile);
-		DoorTests.Do("pause on");
+		Run("pause on");
 		Assert.True(File.Exists(SaveFile));
 	}
 
@@ -31,13 +31,13 @@ public class RestoreTests : Fresh
 		var history = SharedData.gameplay.history.Select(h => (h.pos, h.dir)).ToList();
 		Assert.Contains("#@4,2", blocks);
 
-		DoorTests.Relaunch();
+		Relaunch();
 		Assert.Equal("LID0", SharedData.worldManager.level.uid);
 		Assert.Equal(new Vector2(3, 2), SharedData.player.position);
 		Assert.Equal(blocks, Blocks());
 		Assert.Equal(history, SharedData.gameplay.history.Select(h => (h.pos, h.dir)).ToList());
 		// The restored history rewinds the push.
-		DoorTests.Do("key Backspace 1", "wait 1");
+		Run("key Backspace 1", "wait 1");
 		Assert.Contains("#@3,2", Blocks());
 	}
 
@@ -50,17 +50,17 @@ public class RestoreTests : Fresh
 		SharedData.savedCurrentLevel.hashCode = 1;
 		SharedData.savedSharedData.Save();
 
-		DoorTests.Relaunch();
+		Relaunch();
 		Assert.Equal(new Vector2(SharedData.startX, SharedData.startY), SharedData.player.position);
 		Assert.Contains("#@3,2", Blocks());
 		Assert.Empty(SharedData.gameplay.history);
 		Assert.Equal(0, SharedData.savedCurrentLevel.moveCount);
-		DoorTests.Do("key Backspace 1", "wait 1");
+		Run("key Backspace 1", "wait 1");
 		Assert.Contains("#@3,2", Blocks());
 		Assert.Equal(3, SharedData.savedSharedData.undoCount);
 
-		DoorTests.Do("right", "right", "pause on");
-		DoorTests.Relaunch();
+		Run("right", "right", "pause on");
+		Relaunch();
 		Assert.Equal(new Vector2(SharedData.startX + 2, SharedData.startY), SharedData.player.position);
 	}
 
@@ -69,7 +69,7 @@ public class RestoreTests : Fresh
 	{
 		Commands.Start();
 		File.WriteAllBytes(SaveFile, Enumerable.Range(0, 600).Select(i => (byte)(i * 7)).ToArray());
-		DoorTests.Relaunch();
+		Relaunch();
 		Assert.True(Commands.GameRunning);
 		Assert.Equal("LID0", SharedData.worldManager.level.uid);
 		Assert.Equal(new Vector2(SharedData.startX, SharedData.startY), SharedData.player.position);
@@ -83,7 +83,7 @@ public class RestoreTests : Fresh
 		PlayAndPause();
 		SharedData.savedCurrentLevel.uid = "LID99";
 		SharedData.savedSharedData.Save();
-		DoorTests.Relaunch();
+		Relaunch();
 		Assert.Equal("LID0", SharedData.worldManager.level.uid);
 		Assert.Equal(new Vector2(SharedData.startX, SharedData.startY), SharedData.player.position);
 		Assert.Equal(3, SharedData.savedSharedData.undoMax);

@@ -8,8 +8,6 @@ using Xunit;
 
 public class RewardTests : Fresh
 {
-	static void Run(params string[] commands) { foreach (string c in commands) Commands.Execute(c, TextWriter.Null); }
-
 	static TabUIController Tab => SharedData.tabMenu;
 
 	static void EndsNow(TimerManager.TimerActions action, string value)

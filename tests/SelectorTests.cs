@@ -10,7 +10,7 @@ public class SelectorTests : Fresh
 
 	static void BackToSelector()
 	{
-		MoveTests.Do("click Gameplay.GoToLevelSelector");
+		Run("click Gameplay.GoToLevelSelector");
 		Engine.Run(2f);
 		Assert.Equal("SID0", Uid);
 	}
@@ -18,19 +18,19 @@ public class SelectorTests : Fresh
 	[Fact]
 	public void BackAtTheSelectorLinksSelectAndPlayLevelsAndAutoExitWalksToTheNextOne()
 	{
-		MoveTests.Boot("LID6");
+		Boot("LID6");
 		BackToSelector();
 		// SID0 lists LID0|LID6|LID7: LID6's goto link is the second ♦.
 		Assert.Equal(new Vector2(4, 3), At);
-		MoveTests.Do("up");
+		Run("up");
 		Assert.Equal("LID6", Selected);
 		// Auto-exit on a selector walks to the info tile of the first unfinished level.
-		MoveTests.Do("right", "key X");
+		Run("right", "key X");
 		Engine.Run(1f);
 		Assert.Equal(new Vector2(2, 2), At);
 		Assert.Equal("LID0", Selected);
 		// On an info tile auto-exit steps down onto the goto link, which plays the level.
-		MoveTests.Do("key X");
+		Run("key X");
 		Engine.Run(3f);
 		Assert.Equal("LID0", Uid);
 	}
@@ -38,7 +38,7 @@ public class SelectorTests : Fresh
 	[Fact]
 	public void TutorialLevelsGoBackToTheFirstLevelsLink()
 	{
-		MoveTests.Boot("LID3");
+		Boot("LID3");
 		BackToSelector();
 		Assert.Equal(new Vector2(2, 3), At);
 		Assert.Equal("SID0", SharedData.savedCurrentLevel.uid);
@@ -48,10 +48,10 @@ public class SelectorTests : Fresh
 	[Fact]
 	public void AGotoLinkOfAFinishedLevelOpensItsPage()
 	{
-		MoveTests.Boot("LID6");
+		Boot("LID6");
 		BackToSelector();
 		SharedData.savedLevels["LID6"].finished = true;
-		MoveTests.Do("up", "down");
+		Run("up", "down");
 		Engine.Run(2f);
 		Assert.Equal("SID0", Uid);
 		// Like a door, the link is not stepped on: its level page opens instead.
@@ -62,14 +62,14 @@ public class SelectorTests : Fresh
 	[Fact]
 	public void AutoExitWalksToTheExitOnlyOnceItCanBeReached()
 	{
-		MoveTests.Boot();
+		Boot();
 		Vector2 start = At;
-		MoveTests.Do("key X");
+		Run("key X");
 		Engine.Run(1f);
 		Assert.Equal(start, At);
-		MoveTests.Do("right", "right", "right", "right", "right", "right", "right");
+		Run("right", "right", "right", "right", "right", "right", "right");
 		Assert.True(SharedData.exitDoor.isOpen);
-		MoveTests.Do("key X");
+		Run("key X");
 		Engine.Run(3f);
 		Assert.Equal("LID1", Uid);
 		Assert.True(SharedData.savedLevels["LID0"].finished);

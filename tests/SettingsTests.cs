@@ -10,8 +10,6 @@ using Xunit;
 
 public class SettingsTests : Fresh
 {
-	static void Run(params string[] commands) { foreach (string c in commands) Commands.Execute(c, TextWriter.Null); }
-
 	static void Relaunch()
 	{
 		Run("quit");

@@ -12,16 +12,16 @@ public class ShopTests : Fresh
 	public void SkinsAreListedPreviewedBoughtWithBitsAndApplied()
 	{
 		Commands.Start();
-		MenuTests.Run("click TabUIController.ShowMenu 1");
+		Run("click TabUIController.ShowMenu 1");
 		Assert.Equal(StoreManager.Instance.GetByType(IAPs.IAPType.Skin).Count(), Shop.goList.Count);
-		Assert.Contains("viewing \"robots/Hipster PR8\", buy \"dynamic/Get it for\" price 1000 bits;", MenuTests.Run("click UiSkinElement#1.OnClick", "show"));
-		MenuTests.Run("click ShopSkin.GetSkin");
+		Assert.Contains("viewing \"robots/Hipster PR8\", buy \"dynamic/Get it for\" price 1000 bits;", Run("click UiSkinElement#1.OnClick", "show"));
+		Run("click ShopSkin.GetSkin");
 		Assert.True(SharedData.tabMenu.IsPopupOpen(PopupName.GetMoreBits));
 		Assert.Equal((50, false), (SharedData.savedSharedData.bitsCount, SharedData.savedSharedData.unlocked_skins.Contains("skin_default_glasses")));
-		MenuTests.Run("key C", "click TabUIController.AddBits 1000", "click TabUIController.ShowMenu 1", "click UiSkinElement#1.OnClick", "click ShopSkin.GetSkin");
+		Run("key C", "click TabUIController.AddBits 1000", "click TabUIController.ShowMenu 1", "click UiSkinElement#1.OnClick", "click ShopSkin.GetSkin");
 		Assert.Equal((50, true), (SharedData.savedSharedData.bitsCount, SharedData.savedSharedData.unlocked_skins.Contains("skin_default_glasses")));
 		Assert.True(Shop.applyButton.activeSelf && !Shop.buyButton.activeSelf && Shop.goList[1].state);
-		MenuTests.Run("click ShopSkin.ApplySkin");
+		Run("click ShopSkin.ApplySkin");
 		Assert.Equal(("skin_default_glasses", MenuStatus.Closed), (SharedData.player.skinName, SharedData.tabMenu.menuStatus));
 		SharedData.savedLevels.Clear();
 		_SavedSharedData.Load();
@@ -43,21 +43,21 @@ public class ShopTests : Fresh
 	public void FiftyBitsRefillTheTimeCoinsAndTooFewBitsShowTheNotEnoughScreen()
 	{
 		Commands.Start();
-		MenuTests.Run("click TabUIController.FreeUndoLimit false", "right", "right", "key Backspace", "wait 1");
-		Assert.Contains("footer keys x0, bits x50, time coins x2<size=35>/3</size>", MenuTests.Run("key M", "show"));
-		Assert.Contains("refill with bits: x50 -> x0 (-50)", MenuTests.Run("key C", "click TabUIController.ShowReloadUndo", "show"));
-		MenuTests.Run("click RefillUndosHandler.UseBitsToRelaod");
+		Run("click TabUIController.FreeUndoLimit false", "right", "right", "key Backspace", "wait 1");
+		Assert.Contains("footer keys x0, bits x50, time coins x2<size=35>/3</size>", Run("key M", "show"));
+		Assert.Contains("refill with bits: x50 -> x0 (-50)", Run("key C", "click TabUIController.ShowReloadUndo", "show"));
+		Run("click RefillUndosHandler.UseBitsToRelaod");
 		Assert.Equal((3, 0, MenuStatus.Closed), (SharedData.savedSharedData.undoCount, SharedData.savedSharedData.bitsCount, SharedData.tabMenu.menuStatus));
-		MenuTests.Run("wait 1");
+		Run("wait 1");
 		Assert.True(SharedData.tabMenu.IsPopupOpen(PopupName.ReloadedUndos));
-		Assert.Contains("refill with bits: not enough bits (x0)", MenuTests.Run("key C", "click TabUIController.ShowReloadUndo", "show"));
+		Assert.Contains("refill with bits: not enough bits (x0)", Run("key C", "click TabUIController.ShowReloadUndo", "show"));
 	}
 
 	[Fact]
 	public void TheFooterShowsInfiniteTimeCoinsAndNothingForNone()
 	{
 		Commands.Start();
-		Assert.Contains("time coins \n", MenuTests.Run("key M", "show"));
+		Assert.Contains("time coins \n", Run("key M", "show"));
 		SharedData.savedSharedData.timeCoinsInfinite = 1;
 		SharedData.tabMenu.RefreshCurrency();
 		Assert.Contains("time coins ∞\n", Commands.Show());

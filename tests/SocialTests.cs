@@ -11,7 +11,7 @@ public class SocialTests : Fresh
 
 	static void FinishFirstLevel()
 	{
-		foreach (string move in new[] { "right", "right", "right", "up", "right", "right", "right", "right", "up", "right", "right" }) Commands.Execute(move, TextWriter.Null);
+		foreach (string move in new[] { "right", "right", "right", "up", "right", "right", "right", "right", "up", "right", "right" }) Run(move);
 		Engine.Run(3f);
 	}
 

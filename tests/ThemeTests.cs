@@ -13,21 +13,21 @@ public class ThemeTests : Fresh
 	[Fact]
 	public void TheThemeIsAppliedAndTheGardenDecorDarkensTheFloorWhileItIsThere()
 	{
-		UndoTests.Boot();
+		Boot();
 		Assert.Equal(Row._ambiantSky, RenderSettings.ambientSkyColor);
 		Assert.Equal(Row._lightColor, World.mainLight.color);
 		Assert.Equal(Row._floorColor, World.floor.material.color);
 		Assert.Equal(Row._ambiantGround, World.mainCamera.backgroundColor);
-		UndoTests.Do("click TabUIController.ShowLevel LID6");
+		Run("click TabUIController.ShowLevel LID6");
 		Assert.Equal(Tint(Row._thumbsColor), Header);
 
-		UndoTests.Do("click TabUIController.PlayLevel 0", "wait 3", "click TabUIController.ShowLevel LID7");
+		Run("click TabUIController.PlayLevel 0", "wait 3", "click TabUIController.ShowLevel LID7");
 		Assert.Equal("LID6", World.level.uid);
 		Assert.Equal(Ixmefen.Utils.Tools.MultiplyNoAlpha(Row._floorColor, 0.5f), World.floor.material.color);
 		Assert.Equal(Row._lightColor, World.mainLight.color);
 		Assert.Equal(Tint(Row._thumbsColor), Header);
 
-		UndoTests.Do("click TabUIController.PlayLevel 0", "wait 3");
+		Run("click TabUIController.PlayLevel 0", "wait 3");
 		Assert.Equal("LID7", World.level.uid);
 		Assert.Equal(Row._floorColor, World.floor.material.color);
 	}
@@ -39,7 +39,7 @@ public class ThemeTests : Fresh
 	[InlineData(ByPassThemeColor.BypassType.ReplaceColor, 0f)]
 	public void ABypassShiftsOrReplacesEachColourUntilDisabled(ByPassThemeColor.BypassType type, float sign)
 	{
-		UndoTests.Boot();
+		Boot();
 		GameObject go = new GameObject("Bypass");
 		go.SetActive(false);
 		ByPassThemeColor bypass = go.AddComponent<ByPassThemeColor>();
@@ -59,9 +59,9 @@ public class ThemeTests : Fresh
 	[Fact]
 	public void WithoutThemeColoursTheUiTintFallsBackToBlue()
 	{
-		UndoTests.Boot();
+		Boot();
 		World.themeDataColors = null;
-		UndoTests.Do("click TabUIController.ShowLevel LID1");
+		Run("click TabUIController.ShowLevel LID1");
 		Assert.Equal(Tint(Color.blue), Header);
 	}
 }

@@ -13,7 +13,7 @@ public class TileTests : LevelFresh
 	[Fact]
 	public void TheOrbOnTheReceptorOpensTheReceptorWalls()
 	{
-		Play("LID4", GameMode.Adventure);
+		Boot("LID4", GameMode.Adventure);
 		Run(OrbOnReceptor);
 		Assert.Equal(new Vector2(5, 1), SharedData.worldManager.level.blocks.Single(b => b.type == '◊').Position());
 		Assert.All(ReceptorWalls(), b => Assert.True(b.walkable));
@@ -25,7 +25,7 @@ public class TileTests : LevelFresh
 	[Fact]
 	public void AReceptorWallRefusesThePlayerUntilTheOrbIsInAndClosesWhenTheOrbIsTakenBack()
 	{
-		Play("LID4", GameMode.Adventure);
+		Boot("LID4", GameMode.Adventure);
 		SharedData.savedSharedData.undoMax = SharedData.savedSharedData.undoCount = 3;
 		Run("right", "right", "down", "right", "right", "right");
 		Assert.Equal(new Vector2(5, 3), SharedData.player.position);
@@ -43,7 +43,7 @@ public class TileTests : LevelFresh
 	[Fact]
 	public void TheFireBlocksWithoutCountingAMoveUntilTheFireToolIsPickedUpThenBurnsAway()
 	{
-		Play("LID5", GameMode.Adventure);
+		Boot("LID5", GameMode.Adventure);
 		BlockData fire = SharedData.worldManager.level.blocks.Single(b => b.type == 'ƒ');
 		Run("right", "right", "right", "right");
 		Assert.Equal(new Vector2(3, 2), SharedData.player.position);

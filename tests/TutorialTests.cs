@@ -7,7 +7,6 @@ public class TutorialTests : Fresh
 {
 	// A keyboard move marks a pad in use for the whole session (InputsController.ChangeInputType).
 
-	static void Do(params string[] commands) => UndoTests.Do(commands);
 	static bool[] Hints(TutoDisplay tuto) => tuto.elements.Select(e => e.activeSelf).ToArray();
 	static TutoDisplay Scene => Object.FindObjectOfType<TutoDisplay>();
 
@@ -27,16 +26,16 @@ public class TutorialTests : Fresh
 	[Fact]
 	public void TheFirstHintShowsAtLaunchAndTapsAndRestartsSwitchIt()
 	{
-		UndoTests.Boot();
+		Boot();
 		Assert.Equal(new[] { true, false, false }, Hints(Scene));
 		// a tap at the far end of the row asks for the second hint, one near the start for the first again
-		Do("tap 9 2");
+		Run("tap 9 2");
 		Assert.Equal(new[] { false, true, false }, Hints(Scene));
-		Do("tap 1 2");
+		Run("tap 1 2");
 		Assert.Equal(new[] { true, false, false }, Hints(Scene));
-		Do("tap 9 2");
+		Run("tap 9 2");
 		Assert.Equal(new[] { false, true, false }, Hints(Scene));
-		Do("click TabUIController.RestartLevel", "wait 1.5");
+		Run("click TabUIController.RestartLevel", "wait 1.5");
 		Assert.Equal(new[] { true, false, false }, Hints(Scene));
 	}
 
@@ -44,22 +43,22 @@ public class TutorialTests : Fresh
 	public void WithAPadNoHintShows()
 	{
 		SharedData.usePad = true;
-		UndoTests.Boot();
-		Do("tap 9 2");
+		Boot();
+		Run("tap 9 2");
 		Assert.Equal(new[] { false, false, false }, Hints(Scene));
 	}
 
 	[Fact]
 	public void TheExitOpeningSwitchesTheHintOnTheNextMove()
 	{
-		UndoTests.Boot();
+		Boot();
 		TutoDisplay tuto = Tutorial(3);
 		Assert.Equal(new[] { true, false, false }, Hints(tuto));
-		Do("right", "right", "right", "right");
+		Run("right", "right", "right", "right");
 		Assert.False(SharedData.levelUnlocked);
 		Assert.Equal(new[] { true, false, false }, Hints(tuto));
 		// pushing the block off the row's end clears the way up to the exit: it opens
-		Do("right");
+		Run("right");
 		Assert.True(SharedData.levelUnlocked);
 		Assert.Equal(new[] { false, true, false }, Hints(tuto));
 	}
@@ -67,15 +66,15 @@ public class TutorialTests : Fresh
 	[Fact]
 	public void MovesDropTheFirstHintAndTheOpenExitShowsTheLast()
 	{
-		UndoTests.Boot();
+		Boot();
 		TutoDisplay tuto = Tutorial(1);
 		Assert.Equal(new[] { true, false, false }, Hints(tuto));
-		Do("right", "right");
+		Run("right", "right");
 		Assert.Equal(new[] { false, false, false }, Hints(tuto));
-		Do("right", "right", "right");
+		Run("right", "right", "right");
 		Assert.True(SharedData.levelUnlocked);
 		Assert.Equal(new[] { false, false, true }, Hints(tuto));
-		Do("click TabUIController.RestartLevel", "wait 1.5");
+		Run("click TabUIController.RestartLevel", "wait 1.5");
 		Assert.Equal(new[] { true, false, false }, Hints(tuto));
 	}
 }

@@ -6,20 +6,6 @@ using Xunit;
 
 public class UndoTests : Fresh
 {
-	internal static void Do(params string[] commands)
-	{
-		foreach (string c in commands) Commands.Execute(c, TextWriter.Null);
-	}
-
-	// Boots on LID0; another level is played from the level page in the given game mode.
-	internal static void Boot(string uid = "LID0", GameMode mode = GameMode.Adventure)
-	{
-		Commands.Start();
-		Engine.Run(1f);
-		if (uid != "LID0") Do("click TabUIController.ShowLevel " + uid, "click TabUIController.PlayLevel " + (int)mode, "wait 3");
-		Assert.Equal(uid, SharedData.worldManager.level.uid);
-	}
-
 	internal static BlockData Block(char type) => SharedData.worldManager.level.blocks.Single(b => b.type == type);
 	internal static Vector2 Player => SharedData.player.position;
 	static _SavedSharedData Save => SharedData.savedSharedData;
@@ -27,7 +13,7 @@ public class UndoTests : Fresh
 	// LID0: ¤..#.....█ — four steps right leave the player at 4,2 and the block pushed twice to 5,2.
 	static void EarnCoinsAndPushTwice()
 	{
-		Do("click TabUIController.FreeUndoLimit false", "right", "right", "right", "right");
+		Run("click TabUIController.FreeUndoLimit false", "right", "right", "right", "right");
 		Assert.Equal(new Vector2(4, 2), Player);
 		Assert.Equal(5, Block('#').x);
 		Assert.Equal(3, Save.undoCount);
@@ -38,7 +24,7 @@ public class UndoTests : Fresh
 	{
 		Boot();
 		EarnCoinsAndPushTwice();
-		Do("key Backspace 3");
+		Run("key Backspace 3");
 		// the step off the entrance is not in the history: the entrance closed behind it
 		Assert.Equal(new Vector2(1, 2), Player);
 		Assert.Equal(3, Block('#').x);
@@ -53,16 +39,16 @@ public class UndoTests : Fresh
 	{
 		Boot();
 		EarnCoinsAndPushTwice();
-		Do("click UndoButtonUI.StartUndo", "click UndoButtonUI.StopUndo", "wait 1");
+		Run("click UndoButtonUI.StartUndo", "click UndoButtonUI.StopUndo", "wait 1");
 		// both pushes went back (0.3 s each) before the release; the plain move before them stays
 		Assert.Equal(new Vector2(2, 2), Player);
 		Assert.Equal(3, Block('#').x);
 		Assert.Single(SharedData.gameplay.history);
 		Assert.Equal(2, Save.undoCount);
-		Do("key Backspace 0.1", "wait 1");
+		Run("key Backspace 0.1", "wait 1");
 		Assert.Equal(new Vector2(1, 2), Player);
 		Assert.Equal(2, Save.undoCount);
-		Do("right", "key Backspace 0.1", "wait 1");
+		Run("right", "key Backspace 0.1", "wait 1");
 		Assert.Equal(new Vector2(1, 2), Player);
 		Assert.Equal(1, Save.undoCount);
 	}
@@ -71,10 +57,10 @@ public class UndoTests : Fresh
 	public void WithNoTimeCoinsLeftRewindOpensTheReloadPopupInstead()
 	{
 		Boot();
-		Do("click TabUIController.FreeUndoLimit false", "key Backspace 1");
+		Run("click TabUIController.FreeUndoLimit false", "key Backspace 1");
 		Assert.Empty(SharedData.tabMenu.OpenPageNames());
 		Save.undoCount = 0;
-		Do("right", "right", "right", "key Backspace 1");
+		Run("right", "right", "right", "key Backspace 1");
 		Assert.Equal(new Vector2(3, 2), Player);
 		Assert.Equal(2, SharedData.gameplay.history.Count);
 		Assert.Equal(new[] { "Popup:Reload Undos" }, SharedData.tabMenu.OpenPageNames());
@@ -84,7 +70,7 @@ public class UndoTests : Fresh
 	public void WithUndoMaxZeroRewindDoesNothing()
 	{
 		Boot();
-		Do("right", "right", "right", "key Backspace 1", "click UndoButtonUI.StartUndo", "click UndoButtonUI.StopUndo");
+		Run("right", "right", "right", "key Backspace 1", "click UndoButtonUI.StartUndo", "click UndoButtonUI.StopUndo");
 		Assert.Equal(new Vector2(3, 2), Player);
 		Assert.Equal(2, SharedData.gameplay.history.Count);
 		Assert.Empty(SharedData.tabMenu.OpenPageNames());
@@ -94,10 +80,10 @@ public class UndoTests : Fresh
 	public void RestartPutsBlocksCoinsAndPlayerBackAndCountsTheReset()
 	{
 		Boot("LID6", GameMode.CollectMania);
-		Do("right", "down", "up", "right");
+		Run("right", "down", "up", "right");
 		Assert.Single(SharedData.worldManager.level.collects, c => c.pickedUp);
 		Assert.Equal(3, Block('%').x);
-		Do("click TabUIController.RestartLevel", "wait 1");
+		Run("click TabUIController.RestartLevel", "wait 1");
 		Assert.Equal(new Vector2(SharedData.startX, SharedData.startY), Player);
 		Assert.Equal(2, Block('%').x);
 		Assert.Equal(3, SharedData.worldManager.level.collects.Count(c => !c.pickedUp));
