@@ -368,7 +368,7 @@ public static class Commands
 		bool door = tab.IsPopupOpen(PopupName.DoorAlert) || tab.IsPopupOpen(PopupName.PremiumDoorAlert);
 		return "menu " + tab.menuStatus + ", tab " + tab.CurrentTab + ", pages " + (pages.Count == 0 ? "none" : string.Join(" > ", pages)) + "\n"
 			+ (door && tab.data.TryGetValue("DoorId", out object id) ? "door " + id + ", key cost " + tab.data["DoorKey"] + "\n" : "")
-			+ (string.IsNullOrEmpty(tab.lastAlertMessage) ? "" : "last alert " + tab.lastAlertType + ": " + tab.lastAlertMessage + "\n")
+			+ (tab.alertBox == null || string.IsNullOrEmpty(tab.alertBox.message) ? "" : "last alert " + tab.alertBox.alertType + ": " + tab.alertBox.message + "\n")
 			+ string.Concat(Live("UILevelLines").Cast<UILevelLines>().OrderBy(l => l.lineID).Select(l => "level line " + l.lineID + ":"
 				+ string.Concat(l.elementsInLine.Where(e => e.button.interactable).Select(Cell)) + "\n"))
 			+ string.Concat(Live("RefreshFooterBar").Cast<RefreshFooterBar>().Select(f => "footer keys " + f.currencyKeyCount.text + ", bits " + f.currencyCollectibleCount.text + ", time coins " + f.currencyUndosCount.text + "\n"))

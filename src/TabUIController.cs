@@ -132,10 +132,6 @@ public class TabUIController : MonoBehaviour
 
 	public string sharePictureUrl = "https://invite.example/share.jpg";
 
-	public string lastAlertMessage;
-
-	public AlertType lastAlertType;
-
 	private readonly List<OpenPage> openPages = new List<OpenPage>();
 
 	private bool menuOpen;
@@ -522,8 +518,6 @@ public class TabUIController : MonoBehaviour
 
 	public void ShowAlert(AlertType type, string message)
 	{
-		lastAlertType = type;
-		lastAlertMessage = message;
 		Debug.Log("[Alert] " + type + ": " + message);
 		AlertBox box = GetAlertBox();
 		if (box != null)

@@ -53,7 +53,7 @@ public class AdsTests : Fresh
 		SharedData.isAdRequested = true;
 		new RewardedAdsHandler().onRewardedVideoFailedToLoad();
 		Engine.Run(0.5f);
-		Assert.Equal("dynamic/Full Ad for TimeCoins", SharedData.tabMenu.lastAlertMessage);
+		Assert.Equal("dynamic/Full Ad for TimeCoins", SharedData.tabMenu.alertBox.message);
 		Assert.False(SharedData.isAdRequested);
 	}
 

@@ -17,10 +17,10 @@ public class AntiCheatTests : Fresh
 		ObscuredPrefs.SetInt("Mint", 20);
 		Run("key Backspace", "wait 6");
 		Assert.Equal(25, ObscuredPrefs.GetInt("Mint"));
-		Assert.True(string.IsNullOrEmpty(SharedData.tabMenu.lastAlertMessage));
+		Assert.True(string.IsNullOrEmpty(SharedData.tabMenu.alertBox.message));
 		Run("key Backspace");
-		Assert.Equal(AlertType.Error, SharedData.tabMenu.lastAlertType);
-		Assert.Equal("dynamic/Mint", SharedData.tabMenu.lastAlertMessage);
+		Assert.Equal(AlertType.Error, SharedData.tabMenu.alertBox.alertType);
+		Assert.Equal("dynamic/Mint", SharedData.tabMenu.alertBox.message);
 		SharedData.player.SetBlockedState(false);
 		Assert.True(SharedData.player.IsBlocked());
 	}

@@ -74,7 +74,7 @@ public class DoorKeyTests : Fresh
 		Commands.Start();
 		HackEndsNow();
 		Assert.Equal(1L, SharedData.savedSharedData.doors[Door]);
-		Assert.Equal("dynamic/HackingOver", Tab.lastAlertMessage);
+		Assert.Equal("dynamic/HackingOver", Tab.alertBox.message);
 		Assert.True(Tab.IsPopupOpen(PopupName.Alert));
 	}
 
