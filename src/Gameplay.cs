@@ -2260,7 +2260,7 @@ public class Gameplay : MonoBehaviour
         for (var i = (80); i < levelDatas.Rows.Count; i++)
         {
             SharedData.teleport = true;
-            SharedData.tabMenu.data["SelectedLevel"] = levelDatas.rowNames[levelDatas.Rows[i]._uid];
+            SharedData.tabMenu.data["SelectedLevel"] = levelDatas.rowNames[i];
             SharedData.gameMode = GameMode.Adventure;
             SharedData.gameplay.SetLevel(LevelType.Level, '¤', Directions.DOWN, Vector2.down, SharedData.player.position);
             yield return new WaitForSeconds(2f);
@@ -2281,7 +2281,7 @@ public class Gameplay : MonoBehaviour
         for (var i = (0); i < levelDatas.Rows.Count; i++)
         {
             SharedData.teleport = true;
-            SharedData.tabMenu.data["SelectedLevel"] = levelDatas.rowNames[levelDatas.Rows[i]._uid];
+            SharedData.tabMenu.data["SelectedLevel"] = levelDatas.rowNames[i];
             SharedData.gameMode = GameMode.Adventure;
             SharedData.gameplay.SetLevel(LevelType.Level, '¤', Directions.DOWN, Vector2.down, SharedData.player.position);
             yield return new WaitForSeconds(3f);

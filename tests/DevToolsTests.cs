@@ -20,7 +20,7 @@ public class DevToolsTests : Fresh
 		string dir = Path.Combine(Application.dataPath, "_ixmeFen/Resources/LevelsImages");
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
 		Boot();
-		Run("click Gameplay.AutoTakeLevelScreenshot", "wait 40");
+		Run("click Gameplay.AutoTakeLevelScreenshot", "wait 60");
 		Assert.Equal(Google2u.LevelDatas.Instance.Rows.Count, Directory.GetFiles(dir, "LID*.png").Length);
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(Path.Combine(dir, "LID8.png"))[..4]);
 		Directory.Delete(dir, true);

@@ -16,7 +16,7 @@ public class LevelGridTests : Fresh
 		Assert.Equal("LID1", SharedData.worldManager.level.uid);
 		string shown = Run("click TabUIController.ShowPopup Levels", "show");
 		Assert.Contains("level line 0: [LID0] [LID1 --- <] [LID2 --- locked] [LID3 --- locked] [LID4 --- locked] [LID5 --- locked] [LID6 --- locked] [LID7 --- locked]\n", shown);
-		Assert.Contains("level line 1: [LID8 --- locked]\n", shown);
+		Assert.Contains("level line 1: [LID8 --- locked] [LID10 --- locked] [LID16 --- locked] [LID20 --- locked] [LID24 --- locked]\n", shown);
 		Assert.Equal(Google2u.LevelDatas.Instance.Rows.Count, Cells.Length);
 		Run("click UILevelElement#0.OnClick");
 		Assert.Equal("Wake Up", SharedData.tabMenu.levelPageTitle.text);

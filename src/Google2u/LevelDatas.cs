@@ -1,7 +1,8 @@
 /*
  * Holds the puzzle-level rows in one shared instance, built by the private constructor from
- * literal cell text and returned by Instance. A row's position in Rows equals its rowIds value,
- * its position in rowNames and its uid, so rowNames[row._uid] gives the row's name ("LID<uid>").
+ * literal cell text and returned by Instance. A row's position in Rows equals its rowIds value
+ * and its position in rowNames; its uid is the number in its name ("LID<uid>"), and numbers may
+ * be skipped (the level rewards in Gameplay are keyed to LID10, LID16, LID20 and LID24).
  * Maps use '█' walls, '.' floor, '¤' the entry on the left edge (the cell right of it is floor,
  * since the first automatic move is to the right) and '>' the exit on the right edge. blockMoves
  * is the fewest pushes that solve the level (the PerfectMove limit), movesMin the fewest moves,
@@ -34,7 +35,11 @@ namespace Google2u
 			LID5,
 			LID6,
 			LID7,
-			LID8
+			LID8,
+			LID10,
+			LID16,
+			LID20,
+			LID24
 		}
 
 		public string[] rowNames = {"LID0"
@@ -46,6 +51,10 @@ namespace Google2u
 ,"LID6"
 ,"LID7"
 ,"LID8"
+,"LID10"
+,"LID16"
+,"LID20"
+,"LID24"
 };
 
 		public List<LevelDatasRow> Rows = new List<LevelDatasRow>();
@@ -80,6 +89,14 @@ namespace Google2u
 			Rows.Add(new LevelDatasRow("LID7", "7", "██████████\n█..█..█.██\n¤..#...£.>\n█..█....██\n██████████", "2", "11", "20", "TRUE", "3", string.Empty, "1:1|4:1|5:3", string.Empty, "Garden", "Counted", "TID0", string.Empty, string.Empty, "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
 
 			Rows.Add(new LevelDatasRow("LID8", "8", "████████\n█...█..█\n¤.+.%..>\n█...█..█\n████████", "2", "11", "60", "TRUE", "3", string.Empty, "1:1|1:3|6:1", string.Empty, "Garden", "Bonus", "TID0", string.Empty, string.Empty, "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
+
+			Rows.Add(new LevelDatasRow("LID10", "10", "█████\n██..>\n¤.#.█\n█████", "2", "5", "60", "FALSE", "1", string.Empty, string.Empty, string.Empty, "Garden", "One Push", "TID0", string.Empty, "LID16", "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
+
+			Rows.Add(new LevelDatasRow("LID16", "16", "█████\n¤.#.█\n██..>\n█████", "2", "5", "60", "FALSE", "1", string.Empty, string.Empty, string.Empty, "Garden", "Step Down", "TID0", string.Empty, "LID20", "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
+
+			Rows.Add(new LevelDatasRow("LID20", "20", "█████\n██..>\n¤.#.█\n█████", "2", "5", "60", "FALSE", "1", string.Empty, string.Empty, string.Empty, "Garden", "Gift", "TID0", string.Empty, "LID24", "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
+
+			Rows.Add(new LevelDatasRow("LID24", "24", "█████\n¤.#.█\n██..>\n█████", "2", "5", "60", "FALSE", "1", string.Empty, string.Empty, string.Empty, "China", "Far Gate", "TID0", string.Empty, string.Empty, "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
 		}
 
 		public LevelDatasRow GetRow(rowIds in_RowID)

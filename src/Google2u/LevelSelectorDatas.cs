@@ -26,10 +26,12 @@ namespace Google2u
 		public enum rowIds
 		{
 			SID0,
+			SID1,
 			SID9
 		}
 
 		public string[] rowNames = {"SID0"
+,"SID1"
 ,"SID9"
 };
 
@@ -48,7 +50,9 @@ namespace Google2u
 			// Arguments follow the row constructor: id, uid, pack, Comment, level, key, theme,
 			// prefab, links, levelList, savebot, progress, doors, Temple, Door, follow, persistent,
 			// padding.
-			Rows.Add(new LevelSelectorDatasRow("SID0", "0", "Tutorial", "First levels", "███████████████\n█......█...█..█\n¤.♠.♠..=.♠....A\n██♦█♦████♦█████", "0", "TID0", string.Empty, "A:SID9", "LID0|LID6|LID7", string.Empty, string.Empty, "1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
+			Rows.Add(new LevelSelectorDatasRow("SID0", "0", "Tutorial", "First levels", "█B█████████████\n█......█...█..█\n¤.♠.♠..=.♠....A\n██♦█♦████♦█████", "0", "TID0", string.Empty, "A:SID9|B:SID1", "LID0|LID6|LID7", string.Empty, string.Empty, "1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
+
+			Rows.Add(new LevelSelectorDatasRow("SID1", "1", "Garden", "Puzzle levels", "██████████\n¤.♠.♠.♠.♠█\n█B♦█♦█♦█♦█", "0", "TID0", string.Empty, "B:SID0", "LID10|LID16|LID20|LID24", string.Empty, string.Empty, string.Empty, "FALSE", "0", "FALSE", "FALSE", string.Empty));
 
 			Rows.Add(new LevelSelectorDatasRow("SID9", "9", "Tutorial", "Extra levels", "███████\n¤..█..█\nA..≈.♠█\n█████♦█", "0", "TID0", string.Empty, "A:SID0", "LID8", string.Empty, string.Empty, "1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
 		}
