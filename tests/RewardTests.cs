@@ -31,6 +31,22 @@ public class RewardTests : Fresh
 		Assert.Equal(10, SharedData.savedSharedData.undoMax);
 	}
 
+	// LID10 and LID20 (one push, then up and on to the exit) played through: the first raises the free undo limit, the second gives a free skin.
+	[Fact]
+	public void FinishingLID10RaisesTheUndoLimitThenFinishingLID20GivesASkin()
+	{
+		string[] solve = { "right", "right", "up", "right", "right", "wait 6" };
+		Boot("LID10");
+		Run(solve);
+		Assert.True(Tab.IsPopupOpen(PopupName.UpgradedUndo));
+		Assert.Equal(3, SharedData.savedSharedData.undoMax);
+		Run("click TabUIController.RemoveAllPages", "click TabUIController.ShowLevel LID20", "click TabUIController.PlayLevel 0", "wait 3");
+		Assert.Equal("LID20", SharedData.worldManager.level.uid);
+		Run(solve);
+		Assert.True(Tab.IsPopupOpen(PopupName.NewSkin));
+		Assert.Contains(Tab.newSkinPopup.skinName, SharedData.savedSharedData.unlocked_skins);
+	}
+
 	[Fact]
 	public void AFreeSkinIsUnlockedAndItsPopupShowsItInTheShop()
 	{
