@@ -29,7 +29,6 @@ public static class Scenes
 	static void BuildLoader()
 	{
 		Transform canvas = Obj("Canvas").transform;
-		canvas.gameObject.AddComponent<Canvas>();
 		AutoLoadScene loader = Make<AutoLoadScene>("Loader", null);
 		loader.introSceneName = "Intro";
 		loader.sceneName = "Game";
@@ -94,7 +93,6 @@ public static class Scenes
 		camHandler.cam = cam;
 		camHandler.rewind = rewind;
 		Camera cameraUI = Make<Camera>("UI Camera", null);
-		cameraUI.depth = 1f;
 		Light light = Make<Light>("Directional Light", null);
 		light.transform.rotation = Quaternion.Euler(50f, -30f, 0f);
 		GameObject eventSystem = Obj("EventSystem");
@@ -105,7 +103,7 @@ public static class Scenes
 		WorldManager world = Make<WorldManager>("WorldManager", null);
 		world.mainLight = light;
 		world.mainCamera = cam;
-		world.floor = Make<MeshRenderer>("Floor", null);
+		world.floor = Make<Renderer>("Floor", null);
 		world.LevelObject = Obj("LevelObject");
 		world.extinguisherParticles = Engine.CreatePrefab("ExtinguisherParticles");
 		Make<SmokePlume>("Smoke", world.extinguisherParticles.transform);
@@ -145,7 +143,6 @@ public static class Scenes
 
 		// In-level HUD.
 		Transform hud = Obj("HUD").transform;
-		hud.gameObject.AddComponent<Canvas>();
 		GameMenu gameMenu = Make<GameMenu>("GameMenu", hud);
 		gameMenu.gameplay = gameplay;
 		gameMenu.stars = Images(3, gameMenu.transform, "Star", true);
@@ -204,7 +201,6 @@ public static class Scenes
 	static TabUIController BuildTabMenu()
 	{
 		GameObject root = Obj("TabMenu");
-		root.AddComponent<Canvas>();
 		TabUIController tabUi = root.AddComponent<TabUIController>();
 		tabUi.menuRoot = Obj("MenuRoot", root.transform, false);
 		tabUi.gMenuUi = tabUi.menuRoot.AddComponent<CanvasGroup>();

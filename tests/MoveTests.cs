@@ -23,10 +23,10 @@ public class MoveTests : Fresh
 		Run("right");
 		Assert.Equal(start + Vector2.right, At);
 		Run("swipe right");
-		Assert.Equal(start + 2 * Vector2.right, At);
+		Assert.Equal(start + Vector2.right * 2, At);
 		Assert.Equal(2, Moves);
 		Run("swipe up");
-		Assert.Equal(start + 2 * Vector2.right, At);
+		Assert.Equal(start + Vector2.right * 2, At);
 		Assert.Equal(2, Moves);
 	}
 

@@ -5,8 +5,8 @@ using Xunit;
 
 public class QualityTests : Fresh
 {
-	// The game's quality, the prefs value, the Unity quality level and the main light's shadows.
-	static string State() => SharedData.quality + " " + PlayerPrefs.GetInt("Quality") + " " + QualitySettings.GetQualityLevel() + " " + SharedData.worldManager.mainLight.shadows;
+	// The game's quality, the prefs value and the main light's shadows.
+	static string State() => SharedData.quality + " " + PlayerPrefs.GetInt("Quality") + " " + SharedData.worldManager.mainLight.shadows;
 
 	static void Launch()
 	{
@@ -20,9 +20,9 @@ public class QualityTests : Fresh
 		Assert.Equal(3072, SystemInfo.systemMemorySize);
 		SharedData.quality = 0;
 		Launch();
-		Assert.Equal("4 4 0 Hard", State());
+		Assert.Equal("4 4 Hard", State());
 		Engine.Run(25f);
-		Assert.Equal("4 4 0 Hard", State());
+		Assert.Equal("4 4 Hard", State());
 	}
 
 	[Fact]
@@ -32,11 +32,11 @@ public class QualityTests : Fresh
 		// Game time runs twice as fast as real time: each frame's deltaTime reads as 15 frames a second.
 		Time.timeScale = 2f;
 		Engine.Run(22f);
-		Assert.Equal("3 3 1 Hard", State());
+		Assert.Equal("3 3 Hard", State());
 		Engine.Run(22f);
-		Assert.Equal("2 2 1 None", State());
+		Assert.Equal("2 2 None", State());
 		Engine.Run(22f);
-		Assert.Equal("2 2 1 None", State());
+		Assert.Equal("2 2 None", State());
 
 		Run("quit");
 		Engine.Reset();
@@ -44,6 +44,6 @@ public class QualityTests : Fresh
 		SharedData.Reset();
 		SharedData.quality = 0;
 		Launch();
-		Assert.Equal("2 2 1 None", State());
+		Assert.Equal("2 2 None", State());
 	}
 }

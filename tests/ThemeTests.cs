@@ -47,8 +47,8 @@ public class ThemeTests : Fresh
 		bypass.floorColor = new Color32(20, 20, 20, 0);
 		bypass.thumbColor = new Color32(40, 40, 40, 0);
 		go.SetActive(true);
-		Color floor = sign == 0f ? (Color)bypass.floorColor : Row._floorColor + sign * (Color)bypass.floorColor;
-		Color thumbs = sign == 0f ? (Color)bypass.thumbColor : Row._thumbsColor + sign * (Color)bypass.thumbColor;
+		Color floor = sign == 0f ? (Color)bypass.floorColor : Row._floorColor + Ixmefen.Utils.Tools.MultiplyNoAlpha(bypass.floorColor, sign);
+		Color thumbs = sign == 0f ? (Color)bypass.thumbColor : Row._thumbsColor + Ixmefen.Utils.Tools.MultiplyNoAlpha(bypass.thumbColor, sign);
 		Assert.Equal(new Color(floor.r, floor.g, floor.b, sign == 0f ? 0f : 1f), World.floor.material.color);
 		Assert.Equal(new Color(thumbs.r, thumbs.g, thumbs.b, sign == 0f ? 0f : 1f), World.themeDataColors.thumbsColor);
 		go.SetActive(false);

@@ -4,7 +4,6 @@ namespace AppodealAds.Unity.Common
 	public interface IRewardedVideoAdListener
 	{
 		void onRewardedVideoLoaded();
-		void onRewardedVideoFailedToLoad();
 		void onRewardedVideoShown();
 		void onRewardedVideoClosed();
 		void onRewardedVideoFinished(int amount, string name);

@@ -47,13 +47,6 @@ namespace DG.Tweening
 			return n;
 		}
 
-		public static int KillAll(bool complete = false)
-		{
-			int n = 0;
-			foreach (var t in TweenManager.Matching(TweenManager.All)) { TweenManager.Kill(t, complete); n++; }
-			return n;
-		}
-
 		public static int Complete(object targetOrId, bool withCallbacks = false)
 		{
 			int n = 0;
@@ -248,9 +241,6 @@ namespace DG.Tweening.Core
 
 namespace DG.Tweening.Plugins.Options
 {
-	// Imported by the game's scripts; the shortcuts here carry their options as plain parameters.
-	public struct VectorOptions
-	{
-		public bool snapping;
-	}
+	// The game's scripts import this namespace, which needs a type to exist; the shortcuts here carry their options as plain parameters.
+	public struct VectorOptions { }
 }

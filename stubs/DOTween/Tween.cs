@@ -207,7 +207,6 @@ namespace DG.Tweening
 	{
 		public static T SetId<T>(this T t, object id) where T : Tween { if (t != null) t.id = id; return t; }
 		public static T SetTarget<T>(this T t, object target) where T : Tween { if (t != null) t.target = target; return t; }
-		public static T SetDelay<T>(this T t, float delay) where T : Tween { if (t != null && !t.startupDone) t.delay = Math.Max(0f, delay); return t; }
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { if (t != null) { t.ease = ease; t.curve = null; } return t; }
 		public static T SetEase<T>(this T t, UnityEngine.AnimationCurve animCurve) where T : Tween { if (t != null) t.curve = animCurve; return t; }
 		public static T SetLoops<T>(this T t, int loops) where T : Tween { return SetLoops(t, loops, t == null ? LoopType.Restart : t.loopType); }
@@ -223,7 +222,6 @@ namespace DG.Tweening
 		public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween { if (t != null && !t.startupDone) t.isRelative = isRelative; return t; }
 		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onStart = action; return t; }
 		public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onPlay = action; return t; }
-		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onUpdate = action; return t; }
 		public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onStepComplete = action; return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onComplete = action; return t; }
 
@@ -246,8 +244,6 @@ namespace DG.Tweening
 	{
 		public static void Kill(this Tween t, bool complete = false) { TweenManager.Kill(t, complete); }
 		public static void Complete(this Tween t, bool withCallbacks = false) { if (t != null) TweenManager.Complete(t, withCallbacks); }
-		public static bool IsActive(this Tween t) { return t != null && t.active; }
-		public static bool IsPlaying(this Tween t) { return t != null && t.active && !t.isComplete; }
 
 		public static float Duration(this Tween t, bool includeLoops = true)
 		{

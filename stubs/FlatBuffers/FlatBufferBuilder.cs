@@ -18,12 +18,10 @@ namespace FlatBuffers
 		public void StartObject(int numFields) { b.StartTable(numFields); }
 		public int EndObject() { return b.EndTable(); }
 
-		public void AddBool(bool x) { b.AddBool(x); }
 		public void AddByte(byte x) { b.AddByte(x); }
 		public void AddInt(int x) { b.AddInt(x); }
 		public void AddUint(uint x) { b.AddUint(x); }
 		public void AddLong(long x) { b.AddLong(x); }
-		public void AddFloat(float x) { b.AddFloat(x); }
 		public void AddOffset(int off) { b.AddOffset(off); }
 
 		public void AddBool(int o, bool x, bool d) { b.AddBool(o, x, d); }
@@ -34,19 +32,6 @@ namespace FlatBuffers
 		public void AddFloat(int o, float x, double d) { b.AddFloat(o, x, d); }
 		public void AddOffset(int o, int x, int d) { b.AddOffset(o, x, d); }
 
-		// For structs written inline (FBS_LevelState's 12-byte solution steps).
-		public void Prep(int size, int additionalBytes) { b.Prep(size, additionalBytes); }
-		public void Pad(int size) { b.Pad(size); }
-		public void PutBool(bool x) { b.PutBool(x); }
-		public void PutByte(byte x) { b.PutByte(x); }
-		public void PutShort(short x) { b.PutShort(x); }
-		public void PutInt(int x) { b.PutInt(x); }
-		public void PutUint(uint x) { b.PutUint(x); }
-		public void PutLong(long x) { b.PutLong(x); }
-		public void PutFloat(float x) { b.PutFloat(x); }
-
-		public void Finish(int rootTable) { b.Finish(rootTable); }
 		public void Finish(int rootTable, string fileIdentifier) { b.Finish(rootTable, fileIdentifier); }
-		public byte[] SizedByteArray() { return b.SizedByteArray(); }
 	}
 }

@@ -10,21 +10,12 @@ namespace GooglePlayGames
 		static PlayGamesPlatform instance;
 		bool authenticated;
 
-		public static bool DebugLogEnabled { get; set; }
-
 		public static PlayGamesPlatform Instance
 		{
 			get { return instance ?? (instance = new PlayGamesPlatform()); }
 		}
 
 		public ISavedGameClient SavedGame { get; } = new LocalSavedGameClient();
-
-		public static void InitializeInstance(PlayGamesClientConfiguration configuration) { }
-
-		public static PlayGamesPlatform Activate()
-		{
-			return Instance;
-		}
 
 		public void Authenticate(Action<bool> callback)
 		{
@@ -49,26 +40,5 @@ namespace GooglePlayGames.BasicApi
 	public enum DataSource
 	{
 		ReadCacheOrNetwork
-	}
-
-	public struct PlayGamesClientConfiguration
-	{
-		public bool EnableSavedGames { get; private set; }
-
-		public struct Builder
-		{
-			bool savedGames;
-
-			public Builder EnableSavedGames()
-			{
-				savedGames = true;
-				return this;
-			}
-
-			public PlayGamesClientConfiguration Build()
-			{
-				return new PlayGamesClientConfiguration { EnableSavedGames = savedGames };
-			}
-		}
 	}
 }

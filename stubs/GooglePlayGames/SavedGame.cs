@@ -28,14 +28,12 @@ namespace GooglePlayGames.BasicApi.SavedGame
 	{
 		void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy, Action<SavedGameRequestStatus, ISavedGameMetadata> completedCallback);
 		void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData, Action<SavedGameRequestStatus, ISavedGameMetadata> callback);
-		void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback);
 	}
 
 	public struct SavedGameMetadataUpdate
 	{
 		public bool IsDescriptionUpdated { get; private set; }
 		public string UpdatedDescription { get; private set; }
-		public bool IsPlayedTimeUpdated { get { return UpdatedPlayedTime.HasValue; } }
 		public TimeSpan? UpdatedPlayedTime { get; private set; }
 
 		public struct Builder
@@ -129,22 +127,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 				status = SavedGameRequestStatus.InternalError;
 			}
 			if (callback != null) callback(status, result);
-		}
-
-		public void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback)
-		{
-			SavedGameRequestStatus status = SavedGameRequestStatus.Success;
-			byte[] data = new byte[0];
-			try
-			{
-				string path = SlotPath(metadata.Filename, ".bin");
-				if (File.Exists(path)) data = File.ReadAllBytes(path);
-			}
-			catch (IOException)
-			{
-				status = SavedGameRequestStatus.InternalError;
-			}
-			if (completedCallback != null) completedCallback(status, data);
 		}
 	}
 }

@@ -48,8 +48,8 @@ namespace DarkTonic.MasterAudio
 		public static bool PlaylistsMuted { get; set; }
 		public static bool MixerMuted { get; set; }
 
-		public static void PausePlaylist() { playlist.IsPaused = true; }
-		public static void ResumePlaylist() { playlist.IsPaused = false; }
+		public static void PausePlaylist() { }
+		public static void ResumePlaylist() { }
 
 		public static void ChangePlaylistByName(string playlistName, bool playFirstClip = true)
 		{
@@ -77,8 +77,7 @@ namespace DarkTonic.MasterAudio
 		public enum AudioPlayType { PlayNow, Schedule, AlsoScheduleNext }
 
 		public string PlaylistName { get; internal set; }
-		public bool IsPaused { get; internal set; }
 
-		public void PlayARandomSong(AudioPlayType playType = AudioPlayType.PlayNow, bool isMidsong = false) { IsPaused = false; }
+		public void PlayARandomSong(AudioPlayType playType = AudioPlayType.PlayNow, bool isMidsong = false) { }
 	}
 }

@@ -79,20 +79,12 @@ namespace Rewired
 		}
 
 		public float GetAxis(string actionName) { return ReadAxis(actionName); }
-		public float GetAxisRaw(string actionName) { return ReadAxis(actionName); }
-		public float GetAxisPrev(string actionName) { return Prev(previous, actionName); }
 		public float GetAxisRawPrev(string actionName) { return Prev(previous, actionName); }
 
 		bool Off(string actionName)
 		{
 			bool on;
 			return gameplayActions.Contains(actionName) && controllers.maps.enabledCategories.TryGetValue("Gameplay", out on) && !on;
-		}
-
-		public bool GetButton(string actionName)
-		{
-			KeyCode k;
-			return !Off(actionName) && buttonKeys.TryGetValue(actionName, out k) && Input.GetKey(k);
 		}
 
 		public bool GetButtonDown(string actionName)
@@ -105,13 +97,6 @@ namespace Rewired
 		{
 			KeyCode k;
 			return !Off(actionName) && buttonKeys.TryGetValue(actionName, out k) && Input.GetKeyUp(k);
-		}
-
-		public bool GetAnyButton()
-		{
-			foreach (KeyCode k in buttonKeys.Values)
-				if (Input.GetKey(k)) return true;
-			return false;
 		}
 
 		public bool GetAnyButtonDown()

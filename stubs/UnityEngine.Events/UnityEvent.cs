@@ -1,32 +1,20 @@
-// Stand-in for UnityEngine.Events: UnityEvent and UnityEvent<T0> hold runtime listeners and call them in order on Invoke.
+// Stand-in for UnityEngine.Events: UnityEvent<T0> holds runtime listeners and calls them in order on Invoke.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
-	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
-	public abstract class UnityEventBase
+	// Nothing adds a listener to a UnityEvent here (a button's handler is called by the host's click), so Invoke calls none.
+	public class UnityEvent
 	{
-		public int GetPersistentEventCount() => 0;
+		public void Invoke() { }
 	}
 
-	public class UnityEvent : UnityEventBase
-	{
-		readonly List<UnityAction> calls = new List<UnityAction>();
-		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
-		public void Invoke() { foreach (UnityAction c in calls.ToArray()) c(); }
-	}
-
-	public class UnityEvent<T0> : UnityEventBase
+	public class UnityEvent<T0>
 	{
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in calls.ToArray()) c(arg0); }
 	}
 }

@@ -5,26 +5,16 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface IUserProfile
-	{
-		string userName { get; }
-		string id { get; }
-	}
-
-	public interface ILocalUser : IUserProfile
+	public interface ILocalUser
 	{
 		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
-		void Authenticate(Action<bool, string> callback);
 	}
 
 	public class LocalUser : ILocalUser
 	{
-		public string userName { get; set; } = "Player";
-		public string id { get; set; } = "local";
 		public bool authenticated { get; private set; }
 		public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
-		public void Authenticate(Action<bool, string> callback) { authenticated = true; callback?.Invoke(true, null); }
 	}
 }
 
@@ -38,7 +28,5 @@ namespace UnityEngine
 		public static ILocalUser localUser { get; } = new LocalUser();
 		public static void ReportScore(long score, string board, Action<bool> callback) { reports.Add("score " + score + " " + board); callback?.Invoke(true); }
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { reports.Add("progress " + achievementID + " " + progress); callback?.Invoke(true); }
-		public static void ShowAchievementsUI() { reports.Add("show achievements"); }
-		public static void ShowLeaderboardUI() { reports.Add("show leaderboard"); }
 	}
 }

@@ -15,12 +15,10 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
 		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
@@ -32,7 +30,6 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator root, string methodName)
 		{
 			this.owner = owner;
-			this.root = root;
 			this.methodName = methodName;
 			stack.Push(root);
 		}
@@ -55,25 +52,21 @@ namespace UnityEngine
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
-	public class WWW : IDisposable
+	public class WWW
 	{
 		byte[] data = new byte[0];
 		Texture2D tex;
 
 		public WWW(string url)
 		{
-			this.url = url;
-			try { Fetch(); }
+			try { Fetch(url); }
 			catch (Exception e) { error = e.Message; }
 			isDone = true;
 		}
 
-		public string url { get; }
 		public bool isDone { get; private set; }
-		public float progress => isDone ? 1f : 0f;
 		public string error { get; private set; }
 		public byte[] bytes => data;
 		public string text => Encoding.UTF8.GetString(data);
@@ -85,10 +78,9 @@ namespace UnityEngine
 				return tex;
 			}
 		}
-		public void Dispose() { }
 
 		// file:// URLs read the local file; other URLs read GAME_WEB_DIR/<file name of the URL path>, or fail as offline.
-		void Fetch()
+		void Fetch(string url)
 		{
 			string file;
 			if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))

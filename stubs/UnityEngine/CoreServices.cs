@@ -19,11 +19,9 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime => Frame * timeScale;
 		public static float smoothDeltaTime => deltaTime;
-		public static float unscaledDeltaTime => Frame;
 		public static float fixedDeltaTime { get; set; } = Frame;
 		public static float maximumDeltaTime { get; set; } = 1f / 3f;
 		public static float time => (float)now;
-		public static float unscaledTime => (float)unscaledNow;
 		public static float realtimeSinceStartup => (float)unscaledNow;
 		public static int frameCount => frames;
 	}
@@ -34,7 +32,6 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static bool isEditor => false;
-		public static bool isMobilePlatform => true;
 		public static bool genuine => true;
 		public static bool genuineCheckAvailable => false;
 		public static string bundleIdentifier => "com.example.puzzle";
@@ -57,9 +54,7 @@ namespace UnityEngine
 		public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 
 		public static int loadedLevel => Engine.sceneNames.IndexOf(Engine.currentScene);
-		public static string loadedLevelName => Engine.currentScene ?? "";
-		public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
-		public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
+		public static void LoadLevel(int index) => Engine.QueueSceneLoad(Engine.SceneName(index), true);
 
 		// There is no frame buffer: a blank 1x1 PNG stands for the screenshot (its folder is made when missing); as on
 		// Android, a relative name lands in persistentDataPath.
@@ -90,11 +85,7 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static int level = 1;
-		public static void SetQualityLevel(int index) => level = index;
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
-		public static int GetQualityLevel() => level;
-		internal static void Reset() => level = 1;
+		public static void SetQualityLevel(int index) { }
 	}
 
 	public static class Handheld
@@ -110,13 +101,9 @@ namespace UnityEngine
 			if (sink != null) sink(type, message == null ? "Null" : message.ToString());
 		}
 		public static void Log(object message) => Write(LogType.Log, message);
-		public static void Log(object message, Object context) => Write(LogType.Log, message);
 		public static void LogWarning(object message) => Write(LogType.Warning, message);
-		public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
 		public static void LogError(object message) => Write(LogType.Error, message);
-		public static void LogError(object message, Object context) => Write(LogType.Error, message);
 		public static void LogException(Exception exception) => Write(LogType.Exception, exception);
-		public static void LogException(Exception exception, Object context) => Write(LogType.Exception, exception);
 	}
 
 	public static class Resources
@@ -137,16 +124,11 @@ namespace UnityEngine
 	// Android bridge: every call is a no-op; object results are fresh placeholders so chained calls do not fail.
 	public class AndroidJavaObject : IDisposable
 	{
-		public readonly string className;
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) => Result<T>(methodName);
-		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) => Result<T>(methodName);
-		public T Get<T>(string fieldName) => Result<T>(fieldName);
-		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) => Result<T>(fieldName);
-		public void SetStatic<T>(string fieldName, T val) { }
 		public void Dispose() { }
 		static T Result<T>(string name)
 		{
@@ -165,8 +147,5 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		public static AsyncOperation LoadSceneAsync(string sceneName) => Engine.QueueSceneLoad(sceneName, false);
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => Engine.QueueSceneLoad(Engine.SceneName(sceneBuildIndex), false);
-		public static void LoadScene(string sceneName) => Engine.QueueSceneLoad(sceneName, true);
-		public static void LoadScene(int sceneBuildIndex) => Engine.QueueSceneLoad(Engine.SceneName(sceneBuildIndex), true);
 	}
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (!p) p = null;
@@ -49,23 +48,12 @@ namespace UnityEngine
 			return t;
 		}
 
-		List<Transform> Siblings => parentTf != null ? parentTf.children : null;
-		public int GetSiblingIndex()
+		public void SetAsLastSibling()
 		{
-			if (Siblings != null) return Siblings.IndexOf(this);
-			int i = 0;
-			foreach (GameObject g in Engine.objects) { if (g.tf == this) return i; if (g.tf.parentTf == null) i++; }
-			return 0;
+			if (parentTf == null) return;
+			parentTf.children.Remove(this);
+			parentTf.children.Add(this);
 		}
-		public void SetSiblingIndex(int index)
-		{
-			List<Transform> s = Siblings;
-			if (s == null) return;
-			s.Remove(this);
-			s.Insert(System.Math.Max(0, System.Math.Min(index, s.Count)), this);
-		}
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
@@ -99,7 +87,6 @@ namespace UnityEngine
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) => lr = lr * Quaternion.Euler(xAngle, yAngle, zAngle);
-		public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
 		public void Rotate(Vector3 axis, float angle) => lr = lr * Quaternion.AngleAxis(angle, axis);
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
@@ -108,15 +95,11 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
-		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
 			Vector3 dir = worldPosition - position;
 			if (dir.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(dir, worldUp);
 		}
-		public void Translate(Vector3 translation) => position += rotation * translation;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 
 		internal virtual void CopyPoseFrom(Transform o) { lp = o.lp; lr = o.lr; ls = o.ls; }
 		static Vector3 Divide(Vector3 a, Vector3 b) => new Vector3(b.x != 0f ? a.x / b.x : 0f, b.y != 0f ? a.y / b.y : 0f, b.z != 0f ? a.z / b.z : 0f);
@@ -125,16 +108,12 @@ namespace UnityEngine
 	public sealed class RectTransform : Transform
 	{
 		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
-		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchoredPosition { get { return new Vector2(lp.x, lp.y); } set { lp = new Vector3(value.x, value.y, lp.z); } }
-		public Vector3 anchoredPosition3D { get { return lp; } set { lp = value; } }
-		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 
+		// The pivot is the centre.
 		public void GetLocalCorners(Vector3[] corners)
 		{
-			float x0 = -pivot.x * sizeDelta.x, y0 = -pivot.y * sizeDelta.y, x1 = x0 + sizeDelta.x, y1 = y0 + sizeDelta.y;
+			float x0 = -0.5f * sizeDelta.x, y0 = -0.5f * sizeDelta.y, x1 = x0 + sizeDelta.x, y1 = y0 + sizeDelta.y;
 			corners[0] = new Vector3(x0, y0, 0f);
 			corners[1] = new Vector3(x0, y1, 0f);
 			corners[2] = new Vector3(x1, y1, 0f);
@@ -149,7 +128,7 @@ namespace UnityEngine
 		internal override void CopyPoseFrom(Transform o)
 		{
 			base.CopyPoseFrom(o);
-			if (o is RectTransform r) { sizeDelta = r.sizeDelta; anchorMin = r.anchorMin; anchorMax = r.anchorMax; pivot = r.pivot; }
+			if (o is RectTransform r) { sizeDelta = r.sizeDelta; }
 		}
 	}
 }

@@ -103,7 +103,6 @@ namespace UnityEngine
 			Application.targetFrameRate = 30;
 			Application.backgroundLoadingPriority = ThreadPriority.Normal;
 			Application.openedUrls.Clear();
-			QualitySettings.Reset();
 			PlayerPrefs.Reload();
 		}
 

@@ -1,22 +1,13 @@
-// Stand-in for UnityEngine.Camera: keeps its settings and maps screen, viewport and world points with plain perspective or orthographic math; renders nothing.
+// Stand-in for UnityEngine.Camera: keeps its settings and maps screen, viewport and world points with plain perspective math; renders nothing.
 using System;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	public class Camera : Behaviour
 	{
 		float? fixedAspect;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public bool orthographic;
-		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
-		public int cullingMask = -1;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public RenderTexture targetTexture;
 
 		// The first enabled camera tagged MainCamera on an active object, else the first enabled camera.
@@ -42,9 +33,8 @@ namespace UnityEngine
 			get => fixedAspect ?? (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f);
 			set => fixedAspect = value;
 		}
-		public void ResetAspect() { fixedAspect = null; }
 
-		float HalfHeightAt(float z) => orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+		float HalfHeightAt(float z) => z * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 
 		// Viewport (0..1, 0..1, distance along the view axis) to world.
 		public Vector3 ViewportToWorldPoint(Vector3 v)
@@ -62,16 +52,14 @@ namespace UnityEngine
 			return new Vector3((local.x / hw + 1f) * 0.5f, (local.y / hh + 1f) * 0.5f, local.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 s) => ViewportToWorldPoint(ScreenToViewportPoint(s));
 		public Vector3 WorldToScreenPoint(Vector3 p) => ViewportToScreenPoint(WorldToViewportPoint(p));
 		public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z);
 		public Vector3 ViewportToScreenPoint(Vector3 v) => new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
 
 		public Ray ViewportPointToRay(Vector3 v)
 		{
-			Vector3 near = ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane));
-			Vector3 dir = orthographic ? transform.rotation * Vector3.forward : near - transform.position;
-			return new Ray(near, dir);
+			Vector3 near = ViewportToWorldPoint(new Vector3(v.x, v.y, 0.3f));
+			return new Ray(near, near - transform.position);
 		}
 		public Ray ScreenPointToRay(Vector3 s) => ViewportPointToRay(ScreenToViewportPoint(s));
 	}

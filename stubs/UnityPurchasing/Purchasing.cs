@@ -11,7 +11,6 @@ namespace UnityEngine.Purchasing
 
 	public interface IStoreListener
 	{
-		void OnInitializeFailed(InitializationFailureReason error);
 		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 		void OnPurchaseFailed(Product product, PurchaseFailureReason reason);
 		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
@@ -21,7 +20,6 @@ namespace UnityEngine.Purchasing
 	{
 		ProductCollection products { get; }
 		void InitiatePurchase(Product product);
-		void InitiatePurchase(string productId);
 	}
 
 	public interface IStoreExtension { }
@@ -57,7 +55,7 @@ namespace UnityEngine.Purchasing
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
 			definitions.RemoveAll(d => d.id == id);
-			definitions.Add(new ProductDefinition(id, type));
+			definitions.Add(new ProductDefinition(id));
 			return this;
 		}
 	}
@@ -65,12 +63,10 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public string id { get; private set; }
-		public ProductType type { get; private set; }
 
-		public ProductDefinition(string id, ProductType type)
+		public ProductDefinition(string id)
 		{
 			this.id = id;
-			this.type = type;
 		}
 	}
 
@@ -80,8 +76,6 @@ namespace UnityEngine.Purchasing
 		public decimal localizedPrice { get; internal set; }
 		public string localizedPriceString { get; internal set; } = "";
 		public string isoCurrencyCode { get; internal set; } = "";
-		public string localizedTitle { get; internal set; } = "";
-		public string localizedDescription { get; internal set; } = "";
 	}
 
 	public class Product
@@ -91,7 +85,6 @@ namespace UnityEngine.Purchasing
 		public bool availableToPurchase { get { return true; } }
 		public bool hasReceipt { get; internal set; }
 		public string receipt { get; internal set; }
-		public string transactionID { get; internal set; }
 
 		internal Product(ProductDefinition definition)
 		{
@@ -107,13 +100,6 @@ namespace UnityEngine.Purchasing
 		internal ProductCollection(Product[] all)
 		{
 			this.all = all;
-		}
-
-		public Product WithID(string id)
-		{
-			foreach (Product p in all)
-				if (p.definition.id == id) return p;
-			return null;
 		}
 	}
 
@@ -152,11 +138,6 @@ namespace UnityEngine.Purchasing
 			products = new ProductCollection(all);
 		}
 
-		public void InitiatePurchase(string productId)
-		{
-			InitiatePurchase(products.WithID(productId));
-		}
-
 		public void InitiatePurchase(Product product)
 		{
 			if (product == null || !UnityPurchasing.PaymentApproves(product))
@@ -165,8 +146,7 @@ namespace UnityEngine.Purchasing
 				return;
 			}
 			product.hasReceipt = true;
-			product.transactionID = "local-" + (++transactions);
-			product.receipt = "{\"Store\":\"local\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"\"}";
+			product.receipt = "{\"Store\":\"local\",\"TransactionID\":\"local-" + (++transactions) + "\",\"Payload\":\"\"}";
 			listener.ProcessPurchase(new PurchaseEventArgs(product));
 		}
 
