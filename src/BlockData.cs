@@ -188,13 +188,13 @@ public class BlockData
 	}
 
 	// '█' wall, '▒' door wall, '▪' and '□' wall variants.
-	private static bool IsWall(char c)
+	public static bool IsWall(char c)
 	{
 		return c == '\u2588' || c == '\u2592' || c == '\u25AA' || c == '\u25A1';
 	}
 
 	// Block kinds of BlockType plus the receptor activator '◊'.
-	private static bool IsPushable(char c)
+	public static bool IsPushable(char c)
 	{
 		switch ((int)c)
 		{
@@ -221,7 +221,7 @@ public class BlockData
 	}
 
 	// Fire, air, ice and stone obstacles.
-	private static bool IsObstacle(char c)
+	public static bool IsObstacle(char c)
 	{
 		return c == '\u0192' || c == '\u00E2' || c == '\u00EE' || c == '\u015D';
 	}

@@ -519,7 +519,7 @@ public class TabUIController : MonoBehaviour
 	public void ShowAlert(AlertType type, string message)
 	{
 		Debug.Log("[Alert] " + type + ": " + message);
-		AlertBox box = GetAlertBox();
+		AlertBox box = PopupComponent(ref alertBox, PopupName.Alert);
 		if (box != null)
 		{
 			box.alertType = type;
@@ -752,30 +752,18 @@ public class TabUIController : MonoBehaviour
 		return (name == PopupName.ReloadUndos) ? ReloadUndosPageName : name.ToString();
 	}
 
-	private AlertBox GetAlertBox()
+	// The popup's component T, looked up under the popup page when the field is not set.
+	private T PopupComponent<T>(ref T field, PopupName name) where T : Component
 	{
-		if (alertBox == null)
+		if (field == null)
 		{
-			GameObject page = GetPopup(PopupName.Alert);
+			GameObject page = GetPopup(name);
 			if (page != null)
 			{
-				alertBox = page.GetComponentInChildren<AlertBox>(true);
+				field = page.GetComponentInChildren<T>(true);
 			}
 		}
-		return alertBox;
-	}
-
-	private UINewSkin GetNewSkinPopup()
-	{
-		if (newSkinPopup == null)
-		{
-			GameObject page = GetPopup(PopupName.NewSkin);
-			if (page != null)
-			{
-				newSkinPopup = page.GetComponentInChildren<UINewSkin>(true);
-			}
-		}
-		return newSkinPopup;
+		return field;
 	}
 
 	// Components of type T on the menu's own objects and on the listed ones, each once.
@@ -1115,28 +1103,6 @@ public class TabUIController : MonoBehaviour
 		Save();
 	}
 
-	// Door popup button: pays 600 bits per key of the door and opens it.
-	public void OpenDoorWithBits()
-	{
-		BlockData door = CurrentDoor();
-		if (door == null || SharedData.savedSharedData == null)
-		{
-			return;
-		}
-		int price = Mathf.Max(600, DoorKeyCost() * 600);
-		if (GetBits() < price)
-		{
-			RemovePagesType(MenuType.Popup, false);
-			ShowPopup(PopupName.GetMoreBits, string.Empty);
-			return;
-		}
-		RemoveBits(price);
-		MasterAudioPlay("Bits_Paid");
-		RemovePagesType(MenuType.Popup, true);
-		OpenDoorBlocks(door, false);
-		Save();
-	}
-
 	// Premium door popup button: buys the extra-levels gate.
 	public void BuyPremiumDoor()
 	{
@@ -1352,7 +1318,7 @@ public class TabUIController : MonoBehaviour
 
 	private void ShowNewSkin(string id)
 	{
-		UINewSkin popup = GetNewSkinPopup();
+		UINewSkin popup = PopupComponent(ref newSkinPopup, PopupName.NewSkin);
 		if (popup != null)
 		{
 			if (popup.skinImage != null)

@@ -71,8 +71,6 @@ public class WorldManager : MonoBehaviour
 
 	private readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
-	private readonly HashSet<string> missingPrefabs = new HashSet<string>();
-
 	private MiniBlockOnWay[] miniBlocks = new MiniBlockOnWay[0];
 
 	private Google2u.ThemeDataRow currentTheme;
@@ -94,7 +92,6 @@ public class WorldManager : MonoBehaviour
 	private const char ReceptorWall = '\u25CF';
 	private const char Receptor = '\u00A9';
 	private const char InfoChar = '\u2660';
-	private const char GotoChar = '\u2666';
 	private const char ToolChar = '@';
 
 	public void Init()
@@ -943,7 +940,7 @@ public class WorldManager : MonoBehaviour
 			{
 				lvl.receptors.Add(b);
 			}
-			else if (IsWallChar(b.type))
+			else if (BlockData.IsWall(b.type))
 			{
 				lvl.walls[b.x, b.y] = 1;
 				lvl.wallCount++;
@@ -982,13 +979,13 @@ public class WorldManager : MonoBehaviour
 			{
 				continue;
 			}
-			if (IsAloneChar(b.type))
+			if (!BlockData.IsPushable(b.type))
 			{
-				b.group = next++;
 				continue;
 			}
 			if (!IsGroupedChar(b.type))
 			{
+				b.group = next++;
 				continue;
 			}
 			b.group = next;
@@ -1339,63 +1336,15 @@ public class WorldManager : MonoBehaviour
 			prefab = Resources.Load<GameObject>(path);
 			prefabs[path] = prefab;
 		}
-		GameObject go;
-		if (prefab != null)
-		{
-			go = Instantiate(prefab, LevelObject.transform, false);
-			go.name = prefab.name;
-		}
-		else
-		{
-			go = Placeholder(path);
-		}
+		GameObject go = Instantiate(prefab, LevelObject.transform, false);
+		go.name = prefab.name;
 		go.transform.localPosition = SharedData.origin.ToLocal(x, y, 0f);
-		return go;
-	}
-
-	// Stands in for a resource the host did not register: an object with the four children and
-	// the components the game reaches for on that kind of object.
-	private GameObject Placeholder(string path)
-	{
-		if (missingPrefabs.Add(path))
-		{
-			Debug.LogError("WorldManager: resource " + path + " is missing; using a blank object");
-		}
-		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-		go.SetActive(false);
-		go.transform.SetParent(LevelObject.transform, false);
-		for (int i = 0; i < 4; i++)
-		{
-			new GameObject("Child" + i).transform.SetParent(go.transform, false);
-		}
-		GameObject first = go.transform.GetChild(0).gameObject;
-		GameObject second = go.transform.GetChild(1).gameObject;
-		switch (path)
-		{
-			case "Blocks/ReceptorWall":
-				go.AddComponent<MicroBlockAnim>().fullBlock = first;
-				break;
-			case "Blocks/Obstacle":
-				ObstacleState obstacle = go.AddComponent<ObstacleState>();
-				obstacle.GOn = first;
-				obstacle.GOff = second;
-				break;
-			case "Blocks/Door":
-				go.AddComponent<Animator>();
-				break;
-			case "Blocks/Exit":
-				ExitDoor door = go.AddComponent<ExitDoor>();
-				door.anim = go.AddComponent<Animator>();
-				door.particles = first;
-				break;
-		}
-		go.SetActive(true);
 		return go;
 	}
 
 	private static string PrefabPath(char c)
 	{
-		if (IsWallChar(c))
+		if (BlockData.IsWall(c))
 		{
 			return "Blocks/Wall";
 		}
@@ -1403,7 +1352,7 @@ public class WorldManager : MonoBehaviour
 		{
 			return "Blocks/Orb";
 		}
-		if (IsGroupedChar(c) || IsAloneChar(c))
+		if (BlockData.IsPushable(c))
 		{
 			return "Blocks/Block";
 		}
@@ -1415,7 +1364,7 @@ public class WorldManager : MonoBehaviour
 		{
 			return "Blocks/Receptor";
 		}
-		if (c == '\u0192' || c == '\u00EE' || c == '\u00E2' || c == '\u015D')
+		if (BlockData.IsObstacle(c))
 		{
 			return "Blocks/Obstacle";
 		}
@@ -1428,12 +1377,6 @@ public class WorldManager : MonoBehaviour
 			return "Blocks/Exit";
 		}
 		return "Blocks/Tile";
-	}
-
-	// '█' wall, '▒' door wall, '▪' and '□' wall variants.
-	private static bool IsWallChar(char c)
-	{
-		return c == '\u2588' || c == '\u2592' || c == '\u25AA' || c == '\u25A1';
 	}
 
 	// # $ § ¥ £ ¢ % ± Ŧ
@@ -1453,12 +1396,6 @@ public class WorldManager : MonoBehaviour
 				return true;
 		}
 		return false;
-	}
-
-	// + ← ↑ → ↓ ↔ ↕ and the receptor activator ◊
-	private static bool IsAloneChar(char c)
-	{
-		return c == '+' || (c >= '\u2190' && c <= '\u2195') || c == Orb;
 	}
 
 	// Tiles that do something when the player arrives (doors, shop shortcuts, exits, level links, arrows).

@@ -11,7 +11,6 @@
  * its file's hash, and the file is ignored until it is made again.
  * The enum, the name array and the order of the Rows.Add calls must stay in step.
  */
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -80,20 +79,6 @@ namespace Google2u
 			Rows.Add(new LevelDatasRow("LID7", "7", "██████████\n█..█..█.██\n¤..#...£.>\n█..█....██\n██████████", "2", "11", "20", "TRUE", "3", string.Empty, "1:1|4:1|5:3", string.Empty, "Garden", "Counted", "TID0", string.Empty, string.Empty, "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
 
 			Rows.Add(new LevelDatasRow("LID8", "8", "████████\n█...█..█\n¤.+.%..>\n█...█..█\n████████", "2", "11", "60", "TRUE", "3", string.Empty, "1:1|1:3|6:1", string.Empty, "Garden", "Bonus", "TID0", string.Empty, string.Empty, "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
-		}
-
-		public LevelDatasRow GetRow(rowIds in_RowID)
-		{
-			LevelDatasRow row = null;
-			try
-			{
-				row = Rows[(int)in_RowID];
-			}
-			catch (ArgumentException ex)
-			{
-				Debug.LogError(in_RowID + " not found: " + ex.Message);
-			}
-			return row;
 		}
 
 		// An unknown name is logged and returns null.

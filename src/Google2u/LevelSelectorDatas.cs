@@ -10,7 +10,6 @@
  * to ("A:SID9"); both selectors carry that char on the edges they meet at, so the player steps
  * straight across. The store's premium door is "SID9d0". The enum, the name array and the order of the Rows.Add calls must stay in step.
  */
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,20 +50,6 @@ namespace Google2u
 			Rows.Add(new LevelSelectorDatasRow("SID0", "0", "Tutorial", "First levels", "███████████████\n█......█...█..█\n¤.♠.♠..=.♠....A\n██♦█♦████♦█████", "0", "TID0", string.Empty, "A:SID9", "LID0|LID6|LID7", string.Empty, string.Empty, "1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
 
 			Rows.Add(new LevelSelectorDatasRow("SID9", "9", "Tutorial", "Extra levels", "███████\n¤..█..█\nA..≈.♠█\n█████♦█", "0", "TID0", string.Empty, "A:SID0", "LID8", string.Empty, string.Empty, "1", "FALSE", "0", "FALSE", "FALSE", string.Empty));
-		}
-
-		public LevelSelectorDatasRow GetRow(rowIds in_RowID)
-		{
-			LevelSelectorDatasRow row = null;
-			try
-			{
-				row = Rows[(int)in_RowID];
-			}
-			catch (ArgumentException ex)
-			{
-				Debug.LogError(in_RowID + " not found: " + ex.Message);
-			}
-			return row;
 		}
 
 		// An unknown name is logged and returns null.

@@ -4,7 +4,6 @@
  * and its position in rowNames. The enum, the name array and the order of the Rows.Add calls
  * must stay in step.
  */
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -40,20 +39,6 @@ namespace Google2u
 			// Arguments follow the row constructor: id, uid, name, ambiantSky, ambiantEquator,
 			// ambiantGround, lightColor, floorColor, thumbsColor.
 			Rows.Add(new ThemeDataRow("TID0", "0", "Default", "180, 200, 230, 255", "120, 140, 170, 255", "60, 70, 90, 255", "255, 244, 214, 255", "200, 190, 170, 255", "80, 120, 160, 255"));
-		}
-
-		public ThemeDataRow GetRow(rowIds in_RowID)
-		{
-			ThemeDataRow row = null;
-			try
-			{
-				row = Rows[(int)in_RowID];
-			}
-			catch (ArgumentException ex)
-			{
-				Debug.LogError(in_RowID + " not found: " + ex.Message);
-			}
-			return row;
 		}
 
 		// An unknown name is logged and returns null.

@@ -24,7 +24,6 @@ public sealed class FBS_BlockPos : Table
     return FBS_BlockPos.EndFBS_BlockPos(builder);
   }
 
-  public static void StartFBS_BlockPos(FlatBufferBuilder builder) { builder.StartObject(3); }
   public static void AddId(FlatBufferBuilder builder, int id) { builder.AddInt(0, id, 0); }
   public static void AddX(FlatBufferBuilder builder, int x) { builder.AddInt(1, x, 0); }
   public static void AddY(FlatBufferBuilder builder, int y) { builder.AddInt(2, y, 0); }

@@ -36,60 +36,12 @@ public sealed class FBS_CurrentLevel : Table
   public int BlockedCount { get { int o = __offset(42); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
   public uint HashCode { get { int o = __offset(44); return o != 0 ? bb.GetUint(o + bb_pos) : (uint)0; } }
 
-  public static Offset<FBS_CurrentLevel> CreateFBS_CurrentLevel(FlatBufferBuilder builder,
-      StringOffset uid = default(StringOffset),
-      bool freshStart = true,
-      int playerPositionX = 0,
-      int playerPositionY = 0,
-      VectorOffset blocks = default(VectorOffset),
-      bool levelSeletor = false,
-      StringOffset lastLevel = default(StringOffset),
-      StringOffset nextLevel = default(StringOffset),
-      int moveCount = 0,
-      int blockMoveCount = 0,
-      int undoCount = 0,
-      int resetCount = 0,
-      byte gameMode = 0,
-      float gameModeTimer = 0.0f,
-      VectorOffset gameModeCollects = default(VectorOffset),
-      VectorOffset undos = default(VectorOffset),
-      bool blocked = false,
-      float timer = 0.0f,
-      int blockedHistoryPos = -1,
-      int blockedCount = 0,
-      uint hashCode = 0) {
-    builder.StartObject(21);
-    FBS_CurrentLevel.AddHashCode(builder, hashCode);
-    FBS_CurrentLevel.AddBlockedCount(builder, blockedCount);
-    FBS_CurrentLevel.AddBlockedHistoryPos(builder, blockedHistoryPos);
-    FBS_CurrentLevel.AddTimer(builder, timer);
-    FBS_CurrentLevel.AddUndos(builder, undos);
-    FBS_CurrentLevel.AddGameModeCollects(builder, gameModeCollects);
-    FBS_CurrentLevel.AddGameModeTimer(builder, gameModeTimer);
-    FBS_CurrentLevel.AddResetCount(builder, resetCount);
-    FBS_CurrentLevel.AddUndoCount(builder, undoCount);
-    FBS_CurrentLevel.AddBlockMoveCount(builder, blockMoveCount);
-    FBS_CurrentLevel.AddMoveCount(builder, moveCount);
-    FBS_CurrentLevel.AddNextLevel(builder, nextLevel);
-    FBS_CurrentLevel.AddLastLevel(builder, lastLevel);
-    FBS_CurrentLevel.AddBlocks(builder, blocks);
-    FBS_CurrentLevel.AddPlayerPositionY(builder, playerPositionY);
-    FBS_CurrentLevel.AddPlayerPositionX(builder, playerPositionX);
-    FBS_CurrentLevel.AddUid(builder, uid);
-    FBS_CurrentLevel.AddBlocked(builder, blocked);
-    FBS_CurrentLevel.AddGameMode(builder, gameMode);
-    FBS_CurrentLevel.AddLevelSeletor(builder, levelSeletor);
-    FBS_CurrentLevel.AddFreshStart(builder, freshStart);
-    return FBS_CurrentLevel.EndFBS_CurrentLevel(builder);
-  }
-
   public static void StartFBS_CurrentLevel(FlatBufferBuilder builder) { builder.StartObject(21); }
   public static void AddUid(FlatBufferBuilder builder, StringOffset uidOffset) { builder.AddOffset(0, uidOffset.Value, 0); }
   public static void AddFreshStart(FlatBufferBuilder builder, bool freshStart) { builder.AddBool(1, freshStart, true); }
   public static void AddPlayerPositionX(FlatBufferBuilder builder, int playerPositionX) { builder.AddInt(2, playerPositionX, 0); }
   public static void AddPlayerPositionY(FlatBufferBuilder builder, int playerPositionY) { builder.AddInt(3, playerPositionY, 0); }
   public static void AddBlocks(FlatBufferBuilder builder, VectorOffset blocksOffset) { builder.AddOffset(4, blocksOffset.Value, 0); }
-  public static VectorOffset CreateBlocksVector(FlatBufferBuilder builder, Offset<FBS_BlockPos>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartBlocksVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static void AddLevelSeletor(FlatBufferBuilder builder, bool levelSeletor) { builder.AddBool(5, levelSeletor, false); }
   public static void AddLastLevel(FlatBufferBuilder builder, StringOffset lastLevelOffset) { builder.AddOffset(6, lastLevelOffset.Value, 0); }
@@ -101,10 +53,8 @@ public sealed class FBS_CurrentLevel : Table
   public static void AddGameMode(FlatBufferBuilder builder, byte gameMode) { builder.AddByte(12, gameMode, 0); }
   public static void AddGameModeTimer(FlatBufferBuilder builder, float gameModeTimer) { builder.AddFloat(13, gameModeTimer, 0.0f); }
   public static void AddGameModeCollects(FlatBufferBuilder builder, VectorOffset gameModeCollectsOffset) { builder.AddOffset(14, gameModeCollectsOffset.Value, 0); }
-  public static VectorOffset CreateGameModeCollectsVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartGameModeCollectsVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static void AddUndos(FlatBufferBuilder builder, VectorOffset undosOffset) { builder.AddOffset(15, undosOffset.Value, 0); }
-  public static VectorOffset CreateUndosVector(FlatBufferBuilder builder, Offset<FBS_MoveHistory>[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddOffset(data[i].Value); return builder.EndVector(); }
   public static void StartUndosVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static void AddBlocked(FlatBufferBuilder builder, bool blocked) { builder.AddBool(16, blocked, false); }
   public static void AddTimer(FlatBufferBuilder builder, float timer) { builder.AddFloat(17, timer, 0.0f); }

@@ -25,41 +25,6 @@ public sealed class FBS_LevelData : Table
   public float FastestTime { get { int o = __offset(30); return o != 0 ? bb.GetFloat(o + bb_pos) : (float)0.0f; } }
   public int BlockedCount { get { int o = __offset(32); return o != 0 ? bb.GetInt(o + bb_pos) : (int)0; } }
 
-  public static Offset<FBS_LevelData> CreateFBS_LevelData(FlatBufferBuilder builder,
-      StringOffset uid = default(StringOffset),
-      bool finished = false,
-      int playCount = 0,
-      int moveCount = 0,
-      int blockMoveCount = 0,
-      int undoCount = 0,
-      int resetCount = 0,
-      long startedDate = 0,
-      long lastPlayedDate = 0,
-      long finishDate = 0,
-      int gameModeMoveCount = 0,
-      float gameModeCollected = 0.0f,
-      float gameModeTimer = 0.0f,
-      float fastestTime = 0.0f,
-      int blockedCount = 0) {
-    builder.StartObject(15);
-    FBS_LevelData.AddFinishDate(builder, finishDate);
-    FBS_LevelData.AddLastPlayedDate(builder, lastPlayedDate);
-    FBS_LevelData.AddStartedDate(builder, startedDate);
-    FBS_LevelData.AddBlockedCount(builder, blockedCount);
-    FBS_LevelData.AddFastestTime(builder, fastestTime);
-    FBS_LevelData.AddGameModeTimer(builder, gameModeTimer);
-    FBS_LevelData.AddGameModeCollected(builder, gameModeCollected);
-    FBS_LevelData.AddGameModeMoveCount(builder, gameModeMoveCount);
-    FBS_LevelData.AddResetCount(builder, resetCount);
-    FBS_LevelData.AddUndoCount(builder, undoCount);
-    FBS_LevelData.AddBlockMoveCount(builder, blockMoveCount);
-    FBS_LevelData.AddMoveCount(builder, moveCount);
-    FBS_LevelData.AddPlayCount(builder, playCount);
-    FBS_LevelData.AddUid(builder, uid);
-    FBS_LevelData.AddFinished(builder, finished);
-    return FBS_LevelData.EndFBS_LevelData(builder);
-  }
-
   public static void StartFBS_LevelData(FlatBufferBuilder builder) { builder.StartObject(15); }
   public static void AddUid(FlatBufferBuilder builder, StringOffset uidOffset) { builder.AddOffset(0, uidOffset.Value, 0); }
   public static void AddFinished(FlatBufferBuilder builder, bool finished) { builder.AddBool(1, finished, false); }

@@ -28,12 +28,10 @@ public sealed class FBS_MoveHistory : Table
     return FBS_MoveHistory.EndFBS_MoveHistory(builder);
   }
 
-  public static void StartFBS_MoveHistory(FlatBufferBuilder builder) { builder.StartObject(4); }
   public static void AddPosX(FlatBufferBuilder builder, int posX) { builder.AddInt(0, posX, 0); }
   public static void AddPosY(FlatBufferBuilder builder, int posY) { builder.AddInt(1, posY, 0); }
   public static void AddDir(FlatBufferBuilder builder, byte dir) { builder.AddByte(2, dir, 0); }
   public static void AddBlocks(FlatBufferBuilder builder, VectorOffset blocksOffset) { builder.AddOffset(3, blocksOffset.Value, 0); }
-  public static VectorOffset CreateBlocksVector(FlatBufferBuilder builder, int[] data) { builder.StartVector(4, data.Length, 4); for (int i = data.Length - 1; i >= 0; i--) builder.AddInt(data[i]); return builder.EndVector(); }
   public static void StartBlocksVector(FlatBufferBuilder builder, int numElems) { builder.StartVector(4, numElems, 4); }
   public static Offset<FBS_MoveHistory> EndFBS_MoveHistory(FlatBufferBuilder builder) {
     int o = builder.EndObject();

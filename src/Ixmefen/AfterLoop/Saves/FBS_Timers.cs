@@ -27,7 +27,6 @@ public sealed class FBS_Timers : Table
     return FBS_Timers.EndFBS_Timers(builder);
   }
 
-  public static void StartFBS_Timers(FlatBufferBuilder builder) { builder.StartObject(4); }
   public static void AddAction(FlatBufferBuilder builder, int action) { builder.AddInt(0, action, 0); }
   public static void AddStartedDate(FlatBufferBuilder builder, long startedDate) { builder.AddLong(1, startedDate, 0); }
   public static void AddFinishDate(FlatBufferBuilder builder, long finishDate) { builder.AddLong(2, finishDate, 0); }
