@@ -280,7 +280,7 @@ public static class Commands
 		uint state;
 		save.levels_states.TryGetValue(level.uid, out state);
 		sb.AppendLine("player " + Cell(SharedData.player != null ? SharedData.player.position : new Vector2(-1, -1)) + (current != null ? "  moves " + current.moveCount + "  block moves " + current.blockMoveCount + "  undo history " + SharedData.gameplay.history.Count : ""));
-		sb.AppendLine("undo " + save.undoCount + "/" + save.undoMax + "  bits " + save.bitsCount + "  keys " + save.keyCount + "  stars " + Stars(level.uid) + "/" + save.stars.Count + " total  level state " + state + " (" + States(state) + ")");
+		sb.AppendLine("undo " + save.undoCount + "/" + save.undoMax + "  bits " + save.bitsCount + "  keys " + save.keyCount + "  stars " + SharedData.tabMenu.GetStars(level.uid) + "/" + save.stars.Count + " total  level state " + state + " (" + States(state) + ")");
 		sb.Append(Theme(world) + Displays());
 		sb.Append(Menu());
 		sb.AppendLine("settings music " + OnOff(save.settingMusic, !DarkTonic.MasterAudio.MasterAudio.PlaylistsMuted) + "  sound " + OnOff(save.settingSoundFX, !DarkTonic.MasterAudio.MasterAudio.MixerMuted)
@@ -294,12 +294,6 @@ public static class Commands
 	static string OnOff(bool saved, bool live) => (saved ? "on" : "off") + (saved == live ? "" : " (audio/cloud " + (live ? "on" : "off") + ")");
 
 	static string Cell(Vector2 p) => "(" + (int)p.x + "," + (int)p.y + ")";
-
-	static int Stars(string uid)
-	{
-		try { return SharedData.tabMenu.GetStars(uid); }
-		catch (Exception) { return SharedData.savedSharedData.stars.Count(s => s.StartsWith(uid + "c", StringComparison.Ordinal)); }
-	}
 
 	static string States(uint s)
 	{
