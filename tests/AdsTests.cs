@@ -10,7 +10,7 @@ public class AdsTests : Fresh
 	static _SavedSharedData Save => SharedData.savedSharedData;
 
 	[Fact]
-	public void AWatchedRewardedAdRefillsTheTimeCoinsAndOpensTheReloadedPopup()
+	public void AWatchedRewardedAdRefillsTheTimeCoinsAndWithoutAReadyAdTheReloadUndoPopupOpens()
 	{
 		Commands.Start();
 		Save.undoMax = 3;
@@ -21,16 +21,7 @@ public class AdsTests : Fresh
 		Assert.Equal(3, Save.undoCount);
 		Assert.True(SharedData.tabMenu.IsPopupOpen(PopupName.ReloadedUndos));
 		Assert.True(SharedData.isEnabled);
-	}
-
-	[Fact]
-	public void WithoutAReadyAdTheReloadUndoPopupOpens()
-	{
-		Commands.Start();
-		Save.undoMax = 3;
-		Save.undoCount = 0;
-		SharedData.tabMenu.WatchAdForUndos();
-		Engine.Run(2f);
+		// The ad is used up: without a ready ad the reload-undo popup opens.
 		SharedData.tabMenu.RemoveAllPages();
 		Save.undoCount = 0;
 		SharedData.tabMenu.WatchAdForUndos();

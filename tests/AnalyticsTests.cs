@@ -1,4 +1,4 @@
-// Analytics: progression, design and error events are sent to GameAnalytics, and the usage counters in the save rise.
+// Analytics: progression and design events are sent to GameAnalytics, and the usage counters in the save rise.
 using System;
 using System.IO;
 using System.Linq;
@@ -48,15 +48,5 @@ public class AnalyticsTests : Fresh
 		Assert.Equal(DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear, SharedData.analytics[AnalyticsData.LastDayUpdate]);
 		QuitAndLaunch();
 		Assert.Equal(1, SharedData.analytics[AnalyticsData.DayPlayed]);
-	}
-
-	[Fact]
-	public void ASavedLevelThatCannotBeRestoredSendsACriticalError()
-	{
-		Launch();
-		SharedData.savedCurrentLevel.uid = "LID999";
-		QuitAndLaunch();
-		Sent("error:Critical:SaveCorrupted");
-		Assert.Equal("LID0", SharedData.worldManager.level.uid);
 	}
 }

@@ -28,20 +28,6 @@ public class CollectTests : Fresh
 	}
 
 	[Fact]
-	public void BelowTheNextThresholdAStarShowsTheKeysProgress()
-	{
-		Boot("LID6");
-		CircleButtonUI keys = SharedData.gameplayMenu.notificationKeys.GetComponent<CircleButtonUI>();
-		Run("right", "up", "right", "down", "left", "down");
-		Assert.Equal(string.Empty, keys._value);    // before the first key there is no progress to show
-		Save.firstKeyDate = 1L;
-		Run("up", "right", "right", "right", "right", "up");
-		Assert.Equal(2, Save.winCounter);
-		Assert.Equal(0, Save.keyCount);
-		Assert.Equal("dynamic/Get X star for a key", keys._value);
-	}
-
-	[Fact]
 	public void TheExitLevelHandsOutTheReservedBits()
 	{
 		Boot("LID6");

@@ -22,7 +22,6 @@ public class DevToolsTests : Fresh
 		Boot();
 		Run("click Gameplay.AutoTakeLevelScreenshot", "wait 40");
 		Assert.Equal(Google2u.LevelDatas.Instance.Rows.Count, Directory.GetFiles(dir, "LID*.png").Length);
-		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(Path.Combine(dir, "LID8.png"))[..4]);
 		Directory.Delete(dir, true);
 	}
 

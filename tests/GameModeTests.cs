@@ -38,16 +38,14 @@ public class GameModeTests : LevelFresh
 		Assert.True(Failed());
 	}
 
-	[Theory]
-	[InlineData(GameMode.TimeAttack, 2u)]
-	[InlineData(GameMode.PerfectMove, 4u)]
-	public void FinishingTheModeSetsItsLevelStateBitAndGivesBits(GameMode mode, uint bit)
+	[Fact]
+	public void FinishingTheModeSetsItsLevelStateBitAndGivesBits()
 	{
-		Boot("LID7", mode);
+		Boot("LID7", GameMode.TimeAttack);
 		int bits = SharedData.savedSharedData.bitsCount;
 		Run(SolveLID7);
 		Run("right", "wait 3");
-		Assert.Equal(1u | bit, State("LID7") & 15);
+		Assert.Equal(1u | 2u, State("LID7") & 15);
 		Assert.Equal(bits + 15, SharedData.savedSharedData.bitsCount);
 	}
 

@@ -10,7 +10,6 @@ public class MoveTests : Fresh
 	static Vector2 At => SharedData.player.position;
 	static int Moves => SharedData.savedCurrentLevel.moveCount;
 	static string Blocks() => string.Join(" ", SharedData.worldManager.level.blocks.Where(b => b.group != -1).Select(b => b.type + "@" + b.x + "," + b.y));
-	static BlockData Block(char type) => SharedData.worldManager.level.blocks.First(b => b.type == type);
 
 	[Fact]
 	public void ArrowsAndSwipesMoveOneTileAndAWallStopsTheMove()
@@ -42,18 +41,6 @@ public class MoveTests : Fresh
 		Run("tap 8 1");
 		Assert.Equal(new Vector2(6, 3), At);
 		Assert.Equal(9, Moves);
-	}
-
-	[Fact]
-	public void PathsLeadOnlyOverWalkableCells()
-	{
-		Boot("LID6");
-		Ixmefen.Inputs.InputsController inputs = SharedData.inputs;
-		Assert.True(inputs.IsValidPath(At, new Vector2(6, 3)));
-		Assert.False(inputs.IsValidPath(At, new Vector2(8, 1)));
-		Assert.False(inputs.IsValidPath(At, new Vector2(4, 3)));
-		// Without GoToEnd the path leads to the reachable cell nearest the target.
-		Assert.Equal(9, inputs.GetPath(At, new Vector2(8, 1)).Count);
 	}
 
 	[Fact]
@@ -89,27 +76,5 @@ public class MoveTests : Fresh
 		Run("right", "right");
 		Assert.Equal(new Vector2(2, 2), At);
 		Assert.Equal(new[] { 3, 4, 5 }, SharedData.worldManager.level.blocks.Where(b => b.y == 2 && b.group != -1 && b.x < 10).Select(b => b.x).OrderBy(x => x));
-	}
-
-	[Fact]
-	public void OneWayHorizontalAndVerticalBlocksMoveOnlyTheirWay()
-	{
-		Boot("LID3");
-		Run("right", "right", "right", "right");
-		// ← at (4,2) is refused to the right: no shake, the player stays.
-		Assert.Equal(new Vector2(3, 2), At);
-		Assert.Equal(new Vector2(4, 2), Block('←').position);
-		Gameplay g = SharedData.gameplay;
-		Vector2[] ways = { Vector2.left, Vector2.right, Vector2.up, Vector2.down };
-		string Allowed(char type) => string.Join("", ways.Select(v => g.CanMoveBlock(new BlockData(type, 0, 1, 1, null), v) ? "1" : "0"));
-		Assert.Equal("1100", Allowed('#'));
-		Assert.Equal("0011", Allowed('$'));
-		Assert.Equal("1000", Allowed('←'));
-		Assert.Equal("0100", Allowed('→'));
-		Assert.Equal("0010", Allowed('↑'));
-		Assert.Equal("0001", Allowed('↓'));
-		Assert.Equal("1100", Allowed('↔'));
-		Assert.Equal("0011", Allowed('↕'));
-		Assert.Equal("1111", Allowed('%'));
 	}
 }

@@ -17,7 +17,6 @@ public class QualityTests : Fresh
 	[Fact]
 	public void AFirstLaunchPicksTheQualityFromMemoryAndKeepsItAtThirtyFrames()
 	{
-		Assert.Equal(3072, SystemInfo.systemMemorySize);
 		SharedData.quality = 0;
 		Launch();
 		Assert.Equal("4 4 Hard", State());

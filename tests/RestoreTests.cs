@@ -76,14 +76,16 @@ public class RestoreTests : Fresh
 		Assert.Equal("ALSF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(SaveFile), 4, 4));
 	}
 
-	// A save naming a level the game no longer has: the saved level is dropped for the default one, the rest of the save is kept.
+	// A save naming a level the game no longer has: a critical error is sent, the saved level is dropped for the default one, the rest of the save is kept.
 	[Fact]
 	public void ASaveOfAnUnknownLevelFallsBackToTheDefaultLevelAndKeepsTheProgress()
 	{
 		PlayAndPause();
 		SharedData.savedCurrentLevel.uid = "LID99";
 		SharedData.savedSharedData.Save();
+		GameAnalyticsSDK.GameAnalytics.events.Clear();
 		Relaunch();
+		Assert.Contains(GameAnalyticsSDK.GameAnalytics.events, e => e.StartsWith("error:Critical:SaveCorrupted"));
 		Assert.Equal("LID0", SharedData.worldManager.level.uid);
 		Assert.Equal(new Vector2(SharedData.startX, SharedData.startY), SharedData.player.position);
 		Assert.Equal(3, SharedData.savedSharedData.undoMax);

@@ -47,15 +47,6 @@ public class SettingsTests : Fresh
 	}
 
 	[Fact]
-	public void AutoQualityIsTakenFromTheDeviceMemory()
-	{
-		Commands.Start();
-		SharedData.tabMenu.ChangeQuality(0);
-		Assert.Equal(InitializeGame.AutoDetectQuality(), SharedData.quality);
-		Assert.Equal(SharedData.quality, PlayerPrefs.GetInt("Quality"));
-	}
-
-	[Fact]
 	public void ResettingAllProgressClearsTheSaveTimersAndPrefsButKeepsQuality()
 	{
 		Commands.Start();

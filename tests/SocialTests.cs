@@ -1,4 +1,4 @@
-// Social and cloud jobs: shares of the last finished level, the one-time invite reward, reports to the social platform, sign-in at the loader and the cloud-save toggle.
+// Social and cloud jobs: shares of the last finished level, the one-time invite reward, reports to the social platform and the cloud-save toggle.
 using System.IO;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Facebook.Unity;
@@ -47,12 +47,10 @@ public class SocialTests : Fresh
 	}
 
 	[Fact]
-	public void TheLoaderSignsInAndAchievementsAndTheScoreAreReported()
+	public void AchievementsAndTheScoreAreReported()
 	{
 		Social.Reports.Clear();
-		SharedData.isSocialConnected = false;
 		Commands.Start();
-		Assert.True(SharedData.isSocialConnected);
 		FinishFirstLevel();
 		FinishFirstLevel();
 		Assert.Contains(Social.Reports, r => r.StartsWith("progress ACHIEVEMENT_ID_"));

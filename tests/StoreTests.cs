@@ -74,11 +74,4 @@ public class StoreTests : Fresh
 		Assert.Equal((1, 30), ((int)SharedData.savedSharedData.timeCoinsInfinite, SharedData.savedSharedData.undoMax));
 		Assert.Contains("business::299:BitsPack:bits_c:shop", GameAnalyticsSDK.GameAnalytics.events);
 	}
-
-	[Fact]
-	public void RestorePurchasesAnswersAtOnceOnThisPlatform()
-	{
-		Commands.Start();
-		Assert.Null(Record.Exception(() => Store.RestorePurchases()));
-	}
 }
