@@ -12,7 +12,6 @@
  * its file's hash, and the file is ignored until it is made again.
  * The enum, the name array and the order of the Rows.Add calls must stay in step.
  */
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -97,20 +96,6 @@ namespace Google2u
 			Rows.Add(new LevelDatasRow("LID20", "20", "█████\n██..>\n¤.#.█\n█████", "2", "5", "60", "FALSE", "1", string.Empty, string.Empty, string.Empty, "Garden", "Gift", "TID0", string.Empty, "LID24", "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
 
 			Rows.Add(new LevelDatasRow("LID24", "24", "█████\n¤.#.█\n██..>\n█████", "2", "5", "60", "FALSE", "1", string.Empty, string.Empty, string.Empty, "China", "Far Gate", "TID0", string.Empty, string.Empty, "TRUE", "0", "0", "FALSE", "TRUE", string.Empty, string.Empty, string.Empty));
-		}
-
-		public LevelDatasRow GetRow(rowIds in_RowID)
-		{
-			LevelDatasRow row = null;
-			try
-			{
-				row = Rows[(int)in_RowID];
-			}
-			catch (ArgumentException ex)
-			{
-				Debug.LogError(in_RowID + " not found: " + ex.Message);
-			}
-			return row;
 		}
 
 		// An unknown name is logged and returns null.
