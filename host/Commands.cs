@@ -7,7 +7,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using AppodealAds.Unity.Api;
 using Area730.Notifications;
+using Facebook.Unity;
+using GameAnalyticsSDK;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -69,6 +72,7 @@ public static class Commands
 				case "wait": Engine.Run(Num(w[1])); break;
 				case "focus": Engine.Focus(OnOff(w[1])); Engine.Step(); break;
 				case "pause": Engine.Pause(OnOff(w[1])); Engine.Step(); break;
+				case "fps": Engine.FrameRate(Math.Max(1, int.Parse(w[1], Inv))); break;
 				case "show": output.Write(Show()); break;
 				case "quit": Engine.Quit(); return false;
 				default: output.WriteLine("unknown command: " + w[0]); break;
@@ -147,32 +151,37 @@ public static class Commands
 	// A tap on a grid cell: the finger goes down and up within a few frames.
 	public static void Tap(Vector2 cell)
 	{
+		Engine.Touch(true);
 		Engine.Step(3);
 		Vector2 s = ScreenOf(cell);
 		EasyTouch.RaiseTouchUp(Finger(s, s));
 		EasyTouch.RaiseSimpleTap(Finger(s, s));
+		Engine.Touch(false);
 		Settle(10f);
 	}
 
 	// A finger held on a cell: the long tap starts after a second, the finger lifts half a second later.
 	public static void LongPress(Vector2 cell)
 	{
+		Engine.Touch(true);
 		Engine.Run(1f);
 		Vector2 s = ScreenOf(cell);
 		EasyTouch.RaiseLongTapStart(Finger(s, s));
 		Engine.Run(0.5f);
 		EasyTouch.RaiseLongTapEnd(Finger(s, s));
 		EasyTouch.RaiseTouchUp(Finger(s, s));
+		Engine.Touch(false);
 		Settle(10f);
 	}
 
-	// A swipe of about 1.5 cm from the player, held until the move is taken (as for keys), then the finger lifts.
+	// A swipe of about 1.5 cm from the player, raised once; the finger stays down until the move is taken (as for keys), then lifts.
 	public static void Swipe(string dir)
 	{
 		EasyTouch.SwipeDirection swipe = (EasyTouch.SwipeDirection)Enum.Parse(typeof(EasyTouch.SwipeDirection), dir, true);
 		Vector2 step = swipe == EasyTouch.SwipeDirection.Left ? Vector2.left : swipe == EasyTouch.SwipeDirection.Right ? Vector2.right
 			: swipe == EasyTouch.SwipeDirection.Up ? Vector2.up : swipe == EasyTouch.SwipeDirection.Down ? Vector2.down : throw new FormatException("left, right, up or down");
 		MainPlayer player = SharedData.player;
+		Engine.Touch(true);
 		Engine.Step();
 		Vector2 s = player != null ? ScreenOf(player.position) : new Vector2(Screen.width / 2f, Screen.height / 2f);
 		Vector2 e = s + step * (1.5f * Screen.dpi / 2.54f);
@@ -191,6 +200,7 @@ public static class Commands
 		}
 		EasyTouch.RaiseSwipeEnd(Finger(s, e, swipe));
 		EasyTouch.RaiseTouchUp(Finger(s, e, swipe));
+		Engine.Touch(false);
 		Settle(3f);
 	}
 
@@ -281,13 +291,42 @@ public static class Commands
 		save.levels_states.TryGetValue(level.uid, out state);
 		sb.AppendLine("player " + Cell(SharedData.player != null ? SharedData.player.position : new Vector2(-1, -1)) + (current != null ? "  moves " + current.moveCount + "  block moves " + current.blockMoveCount + "  undo history " + SharedData.gameplay.history.Count : ""));
 		sb.AppendLine("undo " + save.undoCount + "/" + save.undoMax + "  bits " + save.bitsCount + "  keys " + save.keyCount + "  stars " + Stars(level.uid) + "/" + save.stars.Count + " total  level state " + state + " (" + States(state) + ")");
-		sb.Append(Theme(world) + Displays());
+		sb.Append(Theme(world) + Displays() + Hud());
 		sb.Append(Menu());
 		sb.AppendLine("settings music " + OnOff(save.settingMusic, !DarkTonic.MasterAudio.MasterAudio.PlaylistsMuted) + "  sound " + OnOff(save.settingSoundFX, !DarkTonic.MasterAudio.MasterAudio.MixerMuted)
 			+ "  cloud save " + OnOff(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("ActivateCloudSave"), GoogleCloud.Data.saveGames) + "  quality " + SharedData.quality + " (prefs " + PlayerPrefs.GetInt("Quality") + ")  language " + I2.Loc.LocalizationManager.CurrentLanguage
 			+ (SharedData.tabMenu != null && SharedData.tabMenu.hackDoorTimer != null && SharedData.tabMenu.hackDoorTimer.activeSelf ? "  door hack " + SharedData.savedSharedData.currentDoorHack + " in " + SharedData.tabMenu.hackDoorTimerText.text : ""));
 		sb.AppendLine("notifications " + AndroidNotifications.scheduled.Count + (AndroidNotifications.scheduled.Count == 0 ? "" : ": " + string.Join("; ", AndroidNotifications.scheduled.Select(n => n.Id + " \"" + n.Title + "\" in " + (n.Delay / 1000 / 60) + " min"))));
+		sb.AppendLine("ads rewarded " + Appodeal.Shown.Count(a => a == "rewarded_video") + ", interstitial " + Appodeal.Shown.Count(a => a == "interstitial"));
+		sb.AppendLine("analytics " + Last(GameAnalytics.events.Select(e => string.Join(" ", e.Split(':', StringSplitOptions.RemoveEmptyEntries)))));
+		sb.AppendLine("social " + Last(Social.Reports) + "\nfacebook " + Last(FB.Calls) + "\nopened url " + Last(Application.openedUrls, 1));
 		return sb.ToString();
+	}
+
+	// The last entries of a service's record, oldest first.
+	static string Last(IEnumerable<string> record, int count = 5)
+	{
+		List<string> all = record.ToList();
+		return all.Count == 0 ? "none" : string.Join(", ", all.Skip(Math.Max(0, all.Count - count)));
+	}
+
+	// The in-level HUD as shown: the header (GameMenu), the undo button and its gauges, the circle notifications, the share button
+	// and the solution hint.
+	static string Hud()
+	{
+		GameMenu header = SharedData.gameplay != null ? SharedData.gameplay.gameMenu : null;
+		GameplayMenuController menu = SharedData.gameplayMenu;
+		if (header == null || menu == null) return "";
+		UndoButtonUI undo = menu.UndoButton;
+		GameObject step = SharedData.gameplay.solutionStepObject;
+		List<CircleButtonUI> notes = menu.GetComponentsInChildren<CircleButtonUI>().ToList();
+		return "hud header " + (!header.gameObject.activeSelf ? "hidden" : "\"" + header.titleText.text + "\"" + (header.starsStats.activeSelf ? " stars " + header.stars.Count(i => i.color.a >= 0.5f) + "/3" : "")
+				+ (header.gameModeStats.activeSelf ? " counter " + header.gameModeText.text : "")) + "\n"
+			+ "hud undo " + (!undo.isVisible ? "hidden" : (undo.imgTimeCoinsAmount.sprite == undo.infiniteCircle ? "∞" : undo.value.text) + " fills "
+				+ string.Join(",", new[] { undo.imgTimeCoinsAmount.fillAmount, undo.imgTimeCoinsLimit.fillAmount, undo.circle.enabled ? undo.circle.fillAmount : 0f }.Select(f => f.ToString("0.##", Inv)))) + "\n"
+			+ (notes.Count == 0 ? "hud notification none\n" : string.Concat(notes.Select(n => "hud notification \"" + n.value.text.Replace("\n", " | ") + "\"\n")))
+			+ "hud share button " + (menu.shareButton.activeSelf ? "shown" : "hidden") + "\n"
+			+ "hud solution " + (step.activeSelf ? "step " + SharedData.solutionsCurrentStep + " at " + Cell(SharedData.origin.ToCoordinate(step.transform.position)) : "none") + "\n";
 	}
 
 	// A setting as saved, and as the service holds it.
@@ -345,9 +384,10 @@ public static class Commands
 
 	static string Rgb(Color c) => (int)Math.Round(c.r * 255f) + "," + (int)Math.Round(c.g * 255f) + "," + (int)Math.Round(c.b * 255f);
 
-	static readonly string[] DisplayNames = { "TouchHint", "PadHint", "TouchHelp", "PadHelp", "SwipeHint", "Play", "Back", "Header" };
+	static readonly string[] DisplayNames = { "TouchHint", "PadHint", "TouchHelp", "PadHelp", "SwipeHint", "Play", "Back", "Header", "Hint0", "Hint1", "Hint2" };
 
-	// The input device, the shown device- and level-dependent displays, and the debug texts (FPSDisplay, FPS's box, KeyCodeTester).
+	// The input device, the shown device- and level-dependent displays and tutorial hints (TutoDisplay), and the debug texts (FPSDisplay,
+	// FPS's box, KeyCodeTester).
 	static string Displays()
 	{
 		if (SharedData.inputs == null) return "";

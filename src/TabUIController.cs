@@ -716,7 +716,7 @@ public class TabUIController : MonoBehaviour
 	private void UpdateStatus()
 	{
 		menuStatus = (menuOpen || openPages.Count > 0) ? MenuStatus.Open : MenuStatus.Closed;
-		// The gameplay actions (rewind, auto exit) are off while the menu is open.
+		// The gameplay actions (moves, rewind, auto exit) are off while the menu is open.
 		if (SharedData.inputs != null && SharedData.inputs.rewiredInput != null)
 		{
 			SharedData.inputs.PlayerMenu((menuStatus == MenuStatus.Open) ? InputsMode.Menu : InputsMode.Gameplay);

@@ -14,7 +14,7 @@ public class DisplayTests : Fresh
 	{
 		Boot();
 		Run("tap 1 2");
-		Assert.Equal(InputType.Mouse, SharedData.inputs.lastInputType);
+		Assert.Equal(InputType.Touch, SharedData.inputs.lastInputType);
 		Assert.False(SharedData.usePad);
 		Assert.True(Shown("TouchHint"));
 		Assert.False(Shown("PadHint"));

@@ -41,6 +41,23 @@ public class MenuTests : Fresh
 	}
 
 	[Fact]
+	public void AnOpenMenuStopsTheRobotAndARewindHeldIntoAPopupStopsWhenItsKeyIsReleased()
+	{
+		Commands.Start();
+		Run("click TabUIController.FreeUndoLimit false", "right", "right", "right", "right");
+		Vector2 at = SharedData.player.position;
+		Run("key M", "right");
+		Assert.Equal(at, SharedData.player.position);
+		Run("key Escape");
+		// past the anti-cheat limit the rewind opens the Mint alert as it starts
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Mint", 25);
+		int history = SharedData.gameplay.history.Count;
+		Run("key Backspace 0.15", "wait 3");
+		Assert.Equal("Alert:Alert", Pages);
+		Assert.InRange(SharedData.gameplay.history.Count, 1, history - 1);
+	}
+
+	[Fact]
 	public void CancelClosesTheTopPopupFirstAndTheRewindButtonInTheMenuClosesIt()
 	{
 		Commands.Start();

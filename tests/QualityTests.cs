@@ -29,8 +29,7 @@ public class QualityTests : Fresh
 	public void ALowFrameRateLowersTheQualityAndALaunchKeepsIt()
 	{
 		Launch();
-		// Game time runs twice as fast as real time: each frame's deltaTime reads as 15 frames a second.
-		Time.timeScale = 2f;
+		Run("fps 15");
 		Engine.Run(22f);
 		Assert.Equal("3 3 1 Hard", State());
 		Engine.Run(22f);

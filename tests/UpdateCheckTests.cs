@@ -1,5 +1,6 @@
 // The update check at the loader: the data file served from GAME_WEB_DIR gives a locked version, a new version and the
-// cross-promotion popup, whose image shows in the game; offline or on a failed request nothing is read.
+// cross-promotion popup, whose image shows in the game and whose button opens its link; offline or on a failed request
+// nothing is read.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,7 +39,7 @@ public class UpdateCheckTests : Fresh, IDisposable
 	}
 
 	[Fact]
-	public void ANewerVersionLocksThisOneAndShowsThePopupWithItsImage()
+	public void ANewerVersionLocksThisOneAndShowsThePopupWithItsImageAndLink()
 	{
 		Serve("{\"target\": [\"android\"], \"version\": \"1.2.0\", \"lock_version\": \"1.1.0\", \"cloud_save\": true, " + Popup + "}");
 		Commands.Start();
@@ -51,6 +52,8 @@ public class UpdateCheckTests : Fresh, IDisposable
 		Assert.Equal(4, SharedData.tabMenu.crossPromotion.img.sprite.texture.width);
 		Assert.True(File.Exists(Path.Combine(dataDir, "promo.png")));
 		Assert.False(SharedData.showCrossPromotionPopup);
+		Run("click DiscoverSkin.OpenLink");
+		Assert.Equal(new[] { "https://store.example/app" }, Application.openedUrls);
 	}
 
 	[Fact]

@@ -18,8 +18,9 @@ namespace Rewired
 			{ "Click", KeyCode.Space },
 		};
 
-		// Actions of the "Gameplay" map category: they read as released while that category is off (menu open).
-		static readonly HashSet<string> gameplayActions = new HashSet<string> { "Rewind", "AutoExit" };
+		// Actions of the "Gameplay" map category: they read as released (axes 0) while that category is off (menu open); a button
+		// released meanwhile still reports its release.
+		static readonly HashSet<string> gameplayActions = new HashSet<string> { "Horizontal", "Vertical", "Rewind", "AutoExit" };
 
 		// Axis actions: negative key, positive key. Others (PitchController, RotateController) read 0.
 		static readonly Dictionary<string, KeyCode[]> axisKeys = new Dictionary<string, KeyCode[]>
@@ -45,7 +46,7 @@ namespace Rewired
 				float value;
 				current.TryGetValue(axis, out value);
 				previous[axis] = value;
-				current[axis] = ReadAxis(axis);
+				current[axis] = Axis(axis);
 			}
 		}
 
@@ -78,8 +79,10 @@ namespace Rewired
 			return value;
 		}
 
-		public float GetAxis(string actionName) { return ReadAxis(actionName); }
-		public float GetAxisRaw(string actionName) { return ReadAxis(actionName); }
+		float Axis(string actionName) { return Off(actionName) ? 0f : ReadAxis(actionName); }
+
+		public float GetAxis(string actionName) { return Axis(actionName); }
+		public float GetAxisRaw(string actionName) { return Axis(actionName); }
 		public float GetAxisPrev(string actionName) { return Prev(previous, actionName); }
 		public float GetAxisRawPrev(string actionName) { return Prev(previous, actionName); }
 
@@ -104,7 +107,7 @@ namespace Rewired
 		public bool GetButtonUp(string actionName)
 		{
 			KeyCode k;
-			return !Off(actionName) && buttonKeys.TryGetValue(actionName, out k) && Input.GetKeyUp(k);
+			return buttonKeys.TryGetValue(actionName, out k) && Input.GetKeyUp(k);
 		}
 
 		public bool GetAnyButton()

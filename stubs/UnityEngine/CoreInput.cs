@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Input and KeyCode: a keyboard that the host presses and releases through Engine; no touches, no joysticks.
+// Stand-in for UnityEngine.Input and KeyCode: a keyboard that the host presses and releases through Engine, and the host's finger on
+// the screen while its gesture lasts (touchCount); no joysticks.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -23,18 +24,19 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		internal static int touches;
 
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 		public static bool anyKey => held.Count > 0;
 		public static bool anyKeyDown => down.Count > 0;
-		public static int touchCount => 0;
+		public static int touchCount => touches;
 		public static string[] GetJoystickNames() => new string[0];
 
 		internal static void Press(KeyCode key) { if (held.Add(key)) down.Add(key); }
 		internal static void Release(KeyCode key) { if (held.Remove(key)) up.Add(key); }
 		internal static void EndFrame() { down.Clear(); up.Clear(); }
-		internal static void Reset() { held.Clear(); EndFrame(); }
+		internal static void Reset() { held.Clear(); touches = 0; EndFrame(); }
 	}
 }

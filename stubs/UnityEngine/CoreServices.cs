@@ -12,7 +12,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal const float Frame = 1f / 30f;
+		internal static float Frame = 1f / 30f;
 		internal static double now, unscaledNow;
 		internal static int frames;
 

@@ -67,6 +67,10 @@ namespace UnityEngine
 
 		public static void KeyDown(KeyCode key) => Input.Press(key);
 		public static void KeyUp(KeyCode key) => Input.Release(key);
+		// The host's finger on the screen (Input.touchCount) while a gesture lasts.
+		public static void Touch(bool down) => Input.touches = down ? 1 : 0;
+		// The device's frame rate: each frame is 1/fps s of game time (30 until set).
+		public static void FrameRate(int fps) => Time.fixedDeltaTime = Time.Frame = 1f / fps;
 
 		public static void Focus(bool focus) => Broadcast(m => m.Focus, focus);
 		public static void Pause(bool paused) => Broadcast(m => m.Pause, paused);
@@ -98,7 +102,7 @@ namespace UnityEngine
 			Time.now = Time.unscaledNow = 0;
 			Time.frames = 0;
 			Time.timeScale = 1f;
-			Time.fixedDeltaTime = Time.Frame;
+			Time.fixedDeltaTime = Time.Frame = 1f / 30f;
 			Time.maximumDeltaTime = 1f / 3f;
 			Application.targetFrameRate = 30;
 			Application.backgroundLoadingPriority = ThreadPriority.Normal;
