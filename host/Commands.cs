@@ -320,7 +320,7 @@ public static class Commands
 		UndoButtonUI undo = menu.UndoButton;
 		GameObject step = SharedData.gameplay.solutionStepObject;
 		List<CircleButtonUI> notes = menu.GetComponentsInChildren<CircleButtonUI>().ToList();
-		return "hud header " + (!header.gameObject.activeSelf ? "hidden" : "\"" + header.titleText.text + "\"" + (header.starsStats.activeSelf ? " stars " + header.stars.Count(i => i.color.a >= 0.5f) + "/3" : "")
+		return "hud header " + (!header.gameObject.activeSelf || header.titleCanvasGroup.alpha + header.statsCanvasGroup.alpha == 0f ? "hidden" : "\"" + header.titleText.text + "\"" + (header.starsStats.activeSelf ? " stars " + header.stars.Count(i => i.color.a >= 0.5f) + "/3" : "")
 				+ (header.gameModeStats.activeSelf ? " counter " + header.gameModeText.text : "")) + "\n"
 			+ "hud undo " + (!undo.isVisible ? "hidden" : (undo.imgTimeCoinsAmount.sprite == undo.infiniteCircle ? "∞" : undo.value.text) + " fills "
 				+ string.Join(",", new[] { undo.imgTimeCoinsAmount.fillAmount, undo.imgTimeCoinsLimit.fillAmount, undo.circle.enabled ? undo.circle.fillAmount : 0f }.Select(f => f.ToString("0.##", Inv)))) + "\n"

@@ -198,6 +198,8 @@ public static class Scenes
 		init.adsHandler = ads;
 
 		foreach (GameObject root in RootsSince(start)) FillAll(root);
+		// The level header starts transparent until GameMenu.Show fades it in.
+		gameMenu.titleCanvasGroup.alpha = gameMenu.statsCanvasGroup.alpha = 0f;
 	}
 
 	// The tab menu: tab bar and tab pages under menuRoot, popups and the level page beside it; pages start closed (inactive).
