@@ -15,10 +15,4 @@ public class DiscoverSkin : MonoBehaviour
 		sequence.Append(img.rectTransform.DOShakePosition(1.5f, 20f, 10, 90f, false).SetEase(curve));
 		sequence.Append(img.DOColor(Color.white, 0.2f));
 	}
-
-	// The cross-promotion popup's button: opens the link the update check gave (SharedData.popupLink).
-	public void OpenLink()
-	{
-		Application.OpenURL(SharedData.popupLink);
-	}
 }

@@ -1382,6 +1382,12 @@ public class TabUIController : MonoBehaviour
 		ShowPopup(PopupName.InviteFriends, string.Empty);
 	}
 
+	// CrossPromotion popup button: opens the link the update check gave.
+	public void OpenPopupLink()
+	{
+		Application.OpenURL(SharedData.popupLink);
+	}
+
 	// InviteFriends popup button: sends the Facebook app invite (InitalizeSocial rewards it).
 	public void InviteFriendsFacebook()
 	{

@@ -52,7 +52,7 @@ public class UpdateCheckTests : Fresh, IDisposable
 		Assert.Equal(4, SharedData.tabMenu.crossPromotion.img.sprite.texture.width);
 		Assert.True(File.Exists(Path.Combine(dataDir, "promo.png")));
 		Assert.False(SharedData.showCrossPromotionPopup);
-		Run("click DiscoverSkin.OpenLink");
+		Run("click TabUIController.OpenPopupLink");
 		Assert.Equal(new[] { "https://store.example/app" }, Application.openedUrls);
 	}
 
