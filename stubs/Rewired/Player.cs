@@ -46,7 +46,7 @@ namespace Rewired
 				float value;
 				current.TryGetValue(axis, out value);
 				previous[axis] = value;
-				current[axis] = Axis(axis);
+				current[axis] = GetAxis(axis);
 			}
 		}
 
@@ -79,9 +79,7 @@ namespace Rewired
 			return value;
 		}
 
-		float Axis(string actionName) { return Off(actionName) ? 0f : ReadAxis(actionName); }
-
-		public float GetAxis(string actionName) { return Axis(actionName); }
+		public float GetAxis(string actionName) { return Off(actionName) ? 0f : ReadAxis(actionName); }
 		public float GetAxisRawPrev(string actionName) { return Prev(previous, actionName); }
 
 		bool Off(string actionName)
