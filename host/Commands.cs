@@ -12,6 +12,7 @@ using Area730.Notifications;
 using Facebook.Unity;
 using GameAnalyticsSDK;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Commands
@@ -409,9 +410,18 @@ public static class Commands
 			+ string.Concat(Live("ShopSkin").Cast<ShopSkin>().Select(s => "skin shop " + s.goList.Count + " skins (" + s.goList.Count(e => e.state) + " owned), viewing \"" + s.title.text + "\""
 				+ (s.buyButton.activeSelf ? ", buy \"" + s.buyButton.GetComponentInChildren<Text>().text + "\" price " + Price(s) : "") + (s.applyButton.activeSelf ? ", apply" : "")
 				+ "; player skin " + (SharedData.player != null ? SharedData.player.skinName : "none") + ", saved " + SharedData.savedSharedData.currentSkin + "\n"))
+			+ string.Concat(Live("ShopBundle").Cast<ShopBundle>().Select(b => Shop("ShopBundle", b.cells)))
+			+ string.Concat(Live("ShopKeys").Cast<ShopKeys>().Select(k => Shop("ShopKeys", k.cells)))
 			+ string.Concat(Live("RefillUndosHandler").Cast<RefillUndosHandler>().Select(r => "refill with bits: " + (r.ScreenBits.activeSelf ? r.bitsBefore.text + " -> " + r.bitsAfter.text + " (" + r.bitsCost.text + ")" : "") + (r.ScreenNotEnougtBits.activeSelf ? "not enough bits (" + r.bitsQuantity.text + ")" : "") + "\n"))
 			+ string.Concat(Live("AlertBox").Cast<AlertBox>().Select(a => "alert box " + (a.screenInfo.activeSelf ? "Info" : a.screenError.activeSelf ? "Error" : a.screenSuccess.activeSelf ? "Success" : "no") + " screen: " + a.text.text + "\n"));
 	}
+
+	// A pack shop's cells in order: title and price, "best value" where the stick shows; ">" before the selected one.
+	static string Shop(string name, List<GameObject> cells) => "shop " + name + ":" + string.Concat(cells.Select(c => (c == EventSystem.current.currentSelectedGameObject ? " > " : " ")
+		+ (c.GetComponent<UiBundleElement>() is UiBundleElement b ? Pack(b.title, b.price, b.bestValueStick)
+			: c.GetComponent<UiValuePackElement>() is UiValuePackElement v ? Pack(v.title, v.price, v.bestValueStick) : ""))) + "\n";
+
+	static string Pack(Text title, Text price, GameObject stick) => "[" + title.text + " " + price.text + (stick.activeSelf ? " best value" : "") + "]";
 
 	// The viewed skin's price: bits (its Tag) or the store's price string.
 	static string Price(ShopSkin s) => typeof(ShopSkin).GetField("selectedData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(s) is StoreProduct p ? (p.Tag is int bits ? bits + " bits" : p.GetPriceString()) : "?";

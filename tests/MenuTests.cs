@@ -41,14 +41,10 @@ public class MenuTests : Fresh
 	}
 
 	[Fact]
-	public void AnOpenMenuStopsTheRobotAndARewindHeldIntoAPopupStopsWhenItsKeyIsReleased()
+	public void ARewindHeldIntoAPopupStopsWhenItsKeyIsReleased()
 	{
 		Commands.Start();
 		Run("click TabUIController.FreeUndoLimit false", "right", "right", "right", "right");
-		Vector2 at = SharedData.player.position;
-		Run("key M", "right");
-		Assert.Equal(at, SharedData.player.position);
-		Run("key Escape");
 		// past the anti-cheat limit the rewind opens the Mint alert as it starts
 		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Mint", 25);
 		int history = SharedData.gameplay.history.Count;

@@ -1,7 +1,8 @@
-// The shop jobs: the skin shop (grid, preview with price, buying with bits, applying a skin) and the bits footer
-// with the refill of time coins for 50 bits.
+// The shop jobs: the skin shop (grid, preview with price, buying with bits, applying a skin), the bundle shop stepped by
+// the arrows, and the bits footer with the refill of time coins for 50 bits.
 using System.Linq;
 using Ixmefen.Utils;
+using UnityEngine.EventSystems;
 using Xunit;
 
 public class ShopTests : Fresh
@@ -26,6 +27,19 @@ public class ShopTests : Fresh
 		SharedData.savedLevels.Clear();
 		_SavedSharedData.Load();
 		Assert.Equal("skin_default_glasses", SharedData.savedSharedData.currentSkin);
+	}
+
+	[Fact]
+	public void UnderTheOpenMenuTheArrowsStepThroughTheBundleShopAndStopAtItsFirstCell()
+	{
+		Commands.Start();
+		Run("click TabUIController.ShowMenu 4", "key RightArrow");
+		ShopBundle shop = (ShopBundle)Commands.FindComponent("ShopBundle");
+		Assert.Equal(shop.cells[1], EventSystem.current.currentSelectedGameObject);
+		Run("key LeftArrow", "key LeftArrow");
+		Assert.Equal(shop.cells[0], EventSystem.current.currentSelectedGameObject);
+		Run("key RightArrow");
+		Assert.Equal(shop.cells[1], EventSystem.current.currentSelectedGameObject);
 	}
 
 	[Fact]

@@ -18,9 +18,9 @@ namespace Rewired
 			{ "Click", KeyCode.Space },
 		};
 
-		// Actions of the "Gameplay" map category: they read as released (axes 0) while that category is off (menu open); a button
-		// released meanwhile still reports its release.
-		static readonly HashSet<string> gameplayActions = new HashSet<string> { "Horizontal", "Vertical", "Rewind", "AutoExit" };
+		// Actions of the "Gameplay" map category: they read as released while that category is off (menu open); a button released
+		// meanwhile still reports its release. The axes are in the orientation maps ("Default", "DefaultReverse"), which stay on.
+		static readonly HashSet<string> gameplayActions = new HashSet<string> { "Rewind", "AutoExit" };
 
 		// Axis actions: negative key, positive key. Others (PitchController, RotateController) read 0.
 		static readonly Dictionary<string, KeyCode[]> axisKeys = new Dictionary<string, KeyCode[]>
