@@ -352,6 +352,7 @@ public class WorldManager : MonoBehaviour
 			}
 			blockedStates = states;
 		}
+		SharedData.gameplay.CheckIfLevelUnlocked(SharedData.player.position, true);
 	}
 
 	private static FBS_LevelState ReadLevelState(byte[] bytes)

@@ -1,5 +1,5 @@
 // The save-and-restore job: pausing saves, and the next launch (after the app was killed) restores the level, the player,
-// the moved blocks and the undo history; a save made for another map rebuilds the level; a corrupt save starts on the default level.
+// the moved blocks, the undo history and the open exit; a save made for another map rebuilds the level; a corrupt save starts on the default level.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -39,6 +39,11 @@ public class RestoreTests : Fresh
 		// The restored history rewinds the push.
 		Run("key Backspace 1", "wait 1");
 		Assert.Contains("#@3,2", Blocks());
+		// A level saved with its exit open comes back with it open.
+		Run("right", "right", "right", "right", "pause on");
+		Assert.True(SharedData.exitDoor.isOpen);
+		Relaunch();
+		Assert.True(SharedData.exitDoor.isOpen);
 	}
 
 	// An update changed the map: the save's hash no longer matches, so the level starts over, with no moves to rewind,

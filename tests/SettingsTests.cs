@@ -10,15 +10,6 @@ using Xunit;
 
 public class SettingsTests : Fresh
 {
-	static void Relaunch()
-	{
-		Run("quit");
-		Engine.Reset();
-		SharedData.Reset();
-		LocalizationManager.CurrentLanguage = "English";
-		Commands.Start();
-	}
-
 	[Fact]
 	public void SettingsChangeTheSaveAndTheAudioAndAreKeptAcrossLaunches()
 	{
@@ -32,6 +23,8 @@ public class SettingsTests : Fresh
 		Assert.Equal(LightShadows.None, SharedData.worldManager.mainLight.shadows);
 		Assert.Equal("Medium", SharedData.tabMenu.qualityText.text);
 		Assert.Equal("fr", LocalizationManager.CurrentLanguageCode);
+		Run("quit");
+		LocalizationManager.CurrentLanguage = "English";
 		Relaunch();
 		Assert.False(SharedData.savedSharedData.settingSoundFX);
 		Assert.False(SharedData.tabMenu.SettingMusic.isOn);
