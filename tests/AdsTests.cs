@@ -44,7 +44,7 @@ public class AdsTests : Fresh
 		SharedData.isAdRequested = true;
 		new RewardedAdsHandler().onRewardedVideoFailedToLoad();
 		Engine.Run(0.5f);
-		Assert.Equal("dynamic/Full Ad for TimeCoins", SharedData.tabMenu.alertBox.message);
+		Assert.Equal("Watch the whole video to get your time coins.", SharedData.tabMenu.alertBox.message);
 		Assert.False(SharedData.isAdRequested);
 	}
 

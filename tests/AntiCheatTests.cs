@@ -20,7 +20,7 @@ public class AntiCheatTests : Fresh
 		Assert.True(string.IsNullOrEmpty(SharedData.tabMenu.alertBox.message));
 		Run("key Backspace");
 		Assert.Equal(AlertType.Error, SharedData.tabMenu.alertBox.alertType);
-		Assert.Equal("dynamic/Mint", SharedData.tabMenu.alertBox.message);
+		Assert.Equal("Unusual amounts of time coins or bits were found, so the robot stays blocked.", SharedData.tabMenu.alertBox.message);
 		SharedData.player.SetBlockedState(false);
 		Assert.True(SharedData.player.IsBlocked());
 	}

@@ -74,7 +74,7 @@ public class DoorKeyTests : Fresh
 		Commands.Start();
 		HackEndsNow();
 		Assert.Equal(1L, SharedData.savedSharedData.doors[Door]);
-		Assert.Equal("dynamic/HackingOver", Tab.alertBox.message);
+		Assert.Equal("Your door hack is over: the door is open.", Tab.alertBox.message);
 		Assert.True(Tab.IsPopupOpen(PopupName.Alert));
 	}
 

@@ -73,7 +73,7 @@ public class HudTests : Fresh
 		// LID7 allows 3 block moves: two pushes right, round the block, two pushes back left
 		Run("right", "right", "right", "right", "down", "right", "right", "up", "left", "left", "wait 0.5");
 		Assert.True(Undo.isReset);
-		Assert.Equal("dynamic/Restart", Undo.value.text);
+		Assert.Equal("Restart", Undo.value.text);
 		Assert.Same(Undo.sprite[1], Undo.icon.sprite);
 		// the reset button restarts at once, well inside the header's 1 s fade-out
 		Run("click UndoButtonUI.StopUndo", "wait 3");
@@ -148,7 +148,7 @@ public class HudTests : Fresh
 		Run("wait 2", "right", "wait 1");
 		Assert.Equal("LID1", SharedData.worldManager.level.uid);
 		Assert.True(Shown("NotificationMoves"));
-		Assert.Equal("dynamic/Finished in T\ndynamic/With X moves", Note("NotificationMoves")._value);
+		Assert.Matches(@"^Finished in \d+ sec\nWith 5 block moves$", Note("NotificationMoves")._value);
 		Assert.Equal("LID0", SharedData.tabMenu.shareUid);
 		Run("wait 5");
 		Assert.False(Shown("NotificationMoves"));

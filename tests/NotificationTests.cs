@@ -24,7 +24,7 @@ public class NotificationTests : Fresh
 	public void ALaunchSchedulesTheGiftInFiveDaysWithinTheDay()
 	{
 		Launch();
-		Assert.Contains("notifications 1: 300 \"dynamic/Gift Title\"", Commands.Show());
+		Assert.Contains("notifications 1: 300 \"A gift for you\"", Commands.Show());
 		var gift = AndroidNotifications.scheduled.Single();
 		DateTime fire = DateTime.Now.AddMilliseconds(gift.Delay);
 		Assert.InRange(fire.Hour, 9, 20);

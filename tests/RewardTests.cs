@@ -60,7 +60,7 @@ public class RewardTests : Fresh
 		Run("click UINewSkin.HighlightAndShowSkin", "wait 1");
 		Assert.False(Tab.IsPopupOpen(PopupName.NewSkin));
 		Assert.Equal(TabName.Customize, Tab.CurrentTab);
-		Assert.Equal("robots/" + StoreManager.Instance.Get(skin).GetName(), Tab.shopSkin.title.text);
+		Assert.Equal(StoreManager.Instance.Get(skin).GetName(), Tab.shopSkin.title.text);
 		Assert.True(Tab.shopSkin.applyButton.activeSelf);
 	}
 

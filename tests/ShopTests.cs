@@ -15,7 +15,7 @@ public class ShopTests : Fresh
 		Commands.Start();
 		Run("click TabUIController.ShowMenu 1");
 		Assert.Equal(StoreManager.Instance.GetByType(IAPs.IAPType.Skin).Count(), Shop.goList.Count);
-		Assert.Contains("viewing \"robots/Hipster PR8\", buy \"dynamic/Get it for\" price 1000 bits;", Run("click UiSkinElement#1.OnClick", "show"));
+		Assert.Contains("viewing \"Hipster PR8\", buy \"Get it for 1000 bits\" price 1000 bits;", Run("click UiSkinElement#1.OnClick", "show"));
 		Run("click ShopSkin.GetSkin");
 		Assert.True(SharedData.tabMenu.IsPopupOpen(PopupName.GetMoreBits));
 		Assert.Equal((50, false), (SharedData.savedSharedData.bitsCount, SharedData.savedSharedData.unlocked_skins.Contains("skin_default_glasses")));

@@ -1,5 +1,8 @@
-// Stand-in for I2 Localization: keeps the current language; there is no language data, so a term translates to itself.
+// Stand-in for I2 Localization: keeps the current language; a term translates to its English text from the game's language
+// source (I2Languages.txt beside the build), or to itself where the source lacks it.
+using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace I2.Loc
 {
@@ -35,6 +38,22 @@ namespace I2.Loc
 			}
 		}
 
-		public static string GetTermTranslation(string Term) { return Term ?? string.Empty; }
+		private static Dictionary<string, string> texts;
+
+		public static string GetTermTranslation(string Term)
+		{
+			if (texts == null)
+			{
+				texts = new Dictionary<string, string>();
+				string path = Path.Combine(AppContext.BaseDirectory, "I2Languages.txt");
+				foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : new string[0])
+				{
+					int tab = line.IndexOf('\t');
+					if (tab > 0) texts[line.Substring(0, tab)] = line.Substring(tab + 1);
+				}
+			}
+			string text;
+			return Term != null && texts.TryGetValue(Term, out text) ? text : Term ?? string.Empty;
+		}
 	}
 }
