@@ -64,14 +64,6 @@ namespace Rewired
 			return Input.GetKey(k) || Input.GetKeyDown(k) || Input.GetKeyUp(k);
 		}
 
-		static float ReadAxis(string name)
-		{
-			KeyCode[] pair;
-			if (!axisKeys.TryGetValue(name, out pair))
-				return 0f;
-			return (Input.GetKey(pair[1]) ? 1f : 0f) - (Input.GetKey(pair[0]) ? 1f : 0f);
-		}
-
 		static float Prev(Dictionary<string, float> values, string name)
 		{
 			float value;
@@ -79,7 +71,14 @@ namespace Rewired
 			return value;
 		}
 
-		public float GetAxis(string actionName) { return Off(actionName) ? 0f : ReadAxis(actionName); }
+		public float GetAxis(string actionName)
+		{
+			KeyCode[] pair;
+			if (!axisKeys.TryGetValue(actionName, out pair))
+				return 0f;
+			return (Input.GetKey(pair[1]) ? 1f : 0f) - (Input.GetKey(pair[0]) ? 1f : 0f);
+		}
+
 		public float GetAxisRawPrev(string actionName) { return Prev(previous, actionName); }
 
 		bool Off(string actionName)
