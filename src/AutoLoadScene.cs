@@ -116,7 +116,7 @@ public class AutoLoadScene : MonoBehaviour
 		if (ObscuredPrefs.HasKey("versionChecked") && (currentVersion.Build != ObscuredPrefs.GetInt("versionChecked"))) {
 			ObscuredPrefs.SetInt("Mint", 0);
 		}
-		PlayerPrefs.SetInt("versionChecked", currentVersion.Build);
+		ObscuredPrefs.SetInt("versionChecked", currentVersion.Build);
 		
 		try
 		{

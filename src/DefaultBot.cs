@@ -149,7 +149,7 @@ public class DefaultBot : MonoBehaviour, SkinInterface
 
 	public void InternalUpdate () {
     if (player.magnitude > 0 && wheels != null) {
-      wheels.transform.Rotate (player.undoAnimation ? -player.magnitude : player.magnitude * 100, 0, 0);
+      wheels.transform.Rotate (player.undoAnimation ? -player.magnitude * 100 : player.magnitude * 100, 0, 0);
     }
 
     // The lerp rate is 10 for normal moves and 3 for undo. At 60 fps the normal rate gives about

@@ -13,7 +13,7 @@ public class DeleteIfPlateform : MonoBehaviour {
 		if (platform == GamePlatform.ANDROID) {
 			gameObject.SetActive(false);
 			if (!hideOnly) {
-				Destroy(this);
+				Destroy(gameObject);
 			}
 		} else {
 			gameObject.SetActive(true);

@@ -140,7 +140,7 @@ public class Gameplay : MonoBehaviour
         }
         else
         {
-            if (Singleton<TimerManager>.Instance.HasTimeActions(TimerManager.TimerActions.GET_HELPCALLBACK) && !Singleton<TimerManager>.Instance.EndingSoon(TimerManager.TimerActions.GET_HELPCALLBACK))
+            if (!SharedData.savedCurrentLevel.isBlocked && Singleton<TimerManager>.Instance.HasTimeActions(TimerManager.TimerActions.GET_HELPCALLBACK) && !Singleton<TimerManager>.Instance.EndingSoon(TimerManager.TimerActions.GET_HELPCALLBACK))
             {
                 Singleton<TimerManager>.Instance.Remove(TimerManager.TimerActions.GET_HELPCALLBACK);
                 SharedData.initGame.RefreshNotificationsList();
@@ -602,7 +602,7 @@ public class Gameplay : MonoBehaviour
                 if (coinsValueBefore == 0 && coinsValueAfter > coinsValueBefore)
                     SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_FIRST_BIT", 100f);
                 if (coinsValueAfter <= 3000f)
-                    SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_BITS", Mathf.Clamp(Mathf.Round(coinsValueAfter / 3000f) * 100f, 0f, 100f));
+                    SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_BITS", Mathf.Clamp(Mathf.Round(coinsValueAfter / 3000f * 100f), 0f, 100f));
                 MasterAudio.PlaySound3DAndForget(strSound, item.gameObject.transform, true, 1f, 1f, 0f, null);
             }
         }

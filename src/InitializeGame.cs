@@ -198,9 +198,9 @@ public class InitializeGame : MonoBehaviour
             
             //Fixing place made impossible to reach after update bug 
             BlockData tileObstacle = worldManager.getNonWalkableTile(new Vector2(SharedData.savedCurrentLevel.playerPositionX, SharedData.savedCurrentLevel.playerPositionY));
-            // When the tile found at the saved position is non-null and its walkable flag is set,
-            // the player is sent back to the level start coordinates.
-            if (tileObstacle != null && tileObstacle.walkable)
+            // When a tile that cannot be walked on stands at the saved position, the player is sent
+            // back to the level start coordinates.
+            if (tileObstacle != null && !tileObstacle.walkable)
             {
                 SharedData.savedCurrentLevel.playerPositionX = SharedData.startX;
                 SharedData.savedCurrentLevel.playerPositionY = SharedData.startY;
@@ -398,11 +398,12 @@ public class InitializeGame : MonoBehaviour
             WWW www = new WWW(SharedData.popupImage);
             yield return www;
 
-            // When nothing was loaded locally, the downloaded bytes are turned into a sprite and
-            // written to the cache path, replacing any unreadable local file.
+            // When nothing was loaded locally, the downloaded bytes are turned into a sprite and,
+            // when the download succeeded, written to the cache path, replacing any unreadable local file.
             sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
         
-            System.IO.File.WriteAllBytes(localName, www.bytes);
+            if (string.IsNullOrEmpty(www.error))
+                System.IO.File.WriteAllBytes(localName, www.bytes);
         }
         
         

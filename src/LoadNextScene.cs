@@ -36,7 +36,7 @@ public class LoadNextScene : MonoBehaviour
 		{
 			if (skipCamera.transform.position.x < 0f)
 			{
-				skipCamera.transform.position += new Vector3(speed * Time.maximumDeltaTime, 0f, 0f);
+				skipCamera.transform.position += new Vector3(speed * Time.deltaTime, 0f, 0f);
 				yield return new WaitForEndOfFrame();
 				continue;
 			}

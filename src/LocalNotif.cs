@@ -14,7 +14,7 @@ public class LocalNotif : MonoBehaviour
 	public void createCustomLocalNotification(string title, string message, DateTime fireDate, int keyValue, Color color, string soundName = "")
 	{
 		DateTime now = DateTime.Now;
-		if (fireDate.DayOfYear > now.DayOfYear && fireDate.Hour < 9)
+		if (fireDate.Date > now.Date && fireDate.Hour < 9)
 		{
 			fireDate = fireDate.AddHours(9 - fireDate.Hour);
 		}

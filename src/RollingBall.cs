@@ -62,7 +62,7 @@ public class RollingBall : MonoBehaviour, SkinInterface
       // example, 0.5 units in +x gives -45 about Z, applied on top of the child's current
       // rotation.
       Transform body = transform.GetChild(0).transform;
-      body.localRotation = Quaternion.Euler(new Vector3 ((-player.lastPos.z + transform.position.z) * 90, 0 ,-(-player.lastPos.x + transform.position.x) * 90)) * transform.GetChild(0).transform.rotation;
+      body.localRotation = Quaternion.Euler(new Vector3 ((-player.lastPos.z + transform.position.z) * 90, 0 ,-(-player.lastPos.x + transform.position.x) * 90)) * transform.GetChild(0).transform.localRotation;
     }
   }
 

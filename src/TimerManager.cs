@@ -27,7 +27,7 @@ public class TimerManager : Singleton<TimerManager> {
     }
     
     //backgroundTime defined as 5 minutes, if timer ended during this backgroundTime => timer.probablyClicked = true
-    public TimerManager() {
+    void Awake() {
         actions = new Dictionary<TimerActions, Action<TimerData>>();
         timers = new List<TimerData>();
         coroutineUpdateTimers = StartCoroutine(CoroutineUpdateTimers());

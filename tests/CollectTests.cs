@@ -37,7 +37,11 @@ public class CollectTests : Fresh
 		Run("right", "wait 3");
 		Assert.Equal(LevelType.Exit, SharedData.worldManager.level.type);
 		Assert.Equal(3, SharedData.worldManager.level.collectibles.Count);
+		// the bits achievement grows with the bits collected: 300 of 3000 is 10%
+		SharedData.analytics[AnalyticsData.BitsRandomlyCollected] = 299;
+		Social.Reports.Clear();
 		Run("right", "right");
+		Assert.Contains("progress ACHIEVEMENT_ID_BITS 10", Social.Reports);
 		Assert.Equal(bits + 2, Save.bitsCount);
 		Assert.Equal(4, Save.reservedBits);
 		Assert.Equal(3, Save.winCounter);

@@ -56,4 +56,12 @@ public class ExitTests : LevelFresh
 		Assert.Equal("LID6", SharedData.worldManager.level.uid);
 		Assert.Equal((new Vector2(0, 2), Directions.RIGHT), (SharedData.player.position, SharedData.player.direction));
 	}
+
+	// The exit table's list columns read back as their text, by index and by name.
+	[Fact]
+	public void AnExitRowGivesItsListColumnsAsText()
+	{
+		Google2u.ExitLevelDatasRow row = Google2u.ExitLevelDatas.Instance.Rows[2];
+		Assert.Equal(("Xid2", "Xid2", ""), (row.GetStringDataByIndex(4), row.GetStringData("prefab"), row.GetStringData("padding")));
+	}
 }

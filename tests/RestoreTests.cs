@@ -1,5 +1,6 @@
 // The save-and-restore job: pausing saves, and the next launch (after the app was killed) restores the level, the player,
-// the moved blocks, the undo history and the open exit; a save made for another map rebuilds the level; a corrupt save starts on the default level.
+// the moved blocks, the undo history and the open exit; a save made for another map rebuilds the level; a saved position on a wall
+// goes back to the start; a corrupt save starts on the default level.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -67,6 +68,19 @@ public class RestoreTests : Fresh
 		Run("right", "right", "pause on");
 		Relaunch();
 		Assert.Equal(new Vector2(SharedData.startX + 2, SharedData.startY), SharedData.player.position);
+	}
+
+	// A save that puts the player on a wall (a cell an update walled off) sends him back to the level start.
+	[Fact]
+	public void ASavedPositionOnAWallRestoresThePlayerAtTheStart()
+	{
+		PlayAndPause();
+		SharedData.savedCurrentLevel.playerPositionX = 3;
+		SharedData.savedCurrentLevel.playerPositionY = 0;
+		SharedData.savedSharedData.Save();
+		Relaunch();
+		Assert.Equal(new Vector2(SharedData.startX, SharedData.startY), SharedData.player.position);
+		Assert.Contains("#@4,2", Blocks());
 	}
 
 	[Fact]

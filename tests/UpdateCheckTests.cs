@@ -46,6 +46,7 @@ public class UpdateCheckTests : Fresh, IDisposable
 		Assert.True(SharedData.isVersionLocked);
 		Assert.False(ObscuredPrefs.GetBool("enableCloudSave", true));
 		Assert.True(SharedData.isNewVersionAvailable);
+		Assert.Equal(0, ObscuredPrefs.GetInt("versionChecked", -1));
 		Assert.Equal("https://store.example/app", SharedData.popupLink);
 		Engine.Run(6f);
 		Assert.Contains("Popup:CrossPromotion", SharedData.tabMenu.OpenPageNames());
@@ -79,8 +80,8 @@ public class UpdateCheckTests : Fresh, IDisposable
 		Engine.LogSink = (type, message) => { if (type == LogType.Error) errors.Add(message); };
 		try { Commands.Start(); }
 		finally { Engine.LogSink = (type, message) => Console.Out.WriteLine("[" + type + "] " + message); }
-		Assert.False(PlayerPrefs.HasKey("enableCloudSave"));
-		Assert.False(PlayerPrefs.HasKey("versionChecked"));
+		Assert.False(ObscuredPrefs.HasKey("enableCloudSave"));
+		Assert.False(ObscuredPrefs.HasKey("versionChecked"));
 		Assert.False(SharedData.showCrossPromotionPopup);
 		Assert.Equal(online, errors.Exists(e => e.StartsWith("Update check failed", StringComparison.Ordinal)));
 	}

@@ -125,7 +125,7 @@ namespace Google2u
 					returnVal = this._level.ToString();
 					break;
 				case 3:
-					returnVal = this._prefab.ToString();
+					returnVal = string.Join("|", this._prefab);
 					break;
 				case 4:
 					returnVal = this._theme.ToString();
@@ -134,7 +134,7 @@ namespace Google2u
 					returnVal = this._autoClose.ToString();
 					break;
 				case 6:
-					returnVal = this._padding.ToString();
+					returnVal = string.Join(",", this._padding);
 					break;
 				case 7:
 					returnVal = this._messages.ToString();
@@ -165,7 +165,7 @@ namespace Google2u
 					returnVal = this._level.ToString();
 					break;
 				case "prefab":
-					returnVal = this._prefab.ToString();
+					returnVal = string.Join("|", this._prefab);
 					break;
 				case "theme":
 					returnVal = this._theme.ToString();
@@ -174,7 +174,7 @@ namespace Google2u
 					returnVal = this._autoClose.ToString();
 					break;
 				case "padding":
-					returnVal = this._padding.ToString();
+					returnVal = string.Join(",", this._padding);
 					break;
 				case "messages":
 					returnVal = this._messages.ToString();
@@ -196,10 +196,10 @@ namespace Google2u
 			returnVal += "{uid : " + this._uid.ToString() + "} ";
 			returnVal += "{pack : " + this._pack.ToString() + "} ";
 			returnVal += "{level : " + this._level.ToString() + "} ";
-			returnVal += "{prefab : " + this._prefab.ToString() + "} ";
+			returnVal += "{prefab : " + string.Join("|", this._prefab) + "} ";
 			returnVal += "{theme : " + this._theme.ToString() + "} ";
 			returnVal += "{autoClose : " + this._autoClose.ToString() + "} ";
-			returnVal += "{padding : " + this._padding.ToString() + "} ";
+			returnVal += "{padding : " + string.Join(",", this._padding) + "} ";
 			returnVal += "{messages : " + this._messages.ToString() + "} ";
 			returnVal += "{follow : " + this._follow.ToString() + "} ";
 			return returnVal;

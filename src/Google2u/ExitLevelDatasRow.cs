@@ -151,13 +151,13 @@ namespace Google2u
 					returnVal = this._theme.ToString();
 					break;
 				case 4:
-					returnVal = this._prefab.ToString();
+					returnVal = string.Join("|", this._prefab);
 					break;
 				case 5:
-					returnVal = this._links.ToString();
+					returnVal = string.Join("|", this._links);
 					break;
 				case 6:
-					returnVal = this._bonus.ToString();
+					returnVal = string.Join("|", this._bonus);
 					break;
 				case 7:
 					returnVal = this._autoClose.ToString();
@@ -169,7 +169,7 @@ namespace Google2u
 					returnVal = this._difficulty.ToString();
 					break;
 				case 10:
-					returnVal = this._padding.ToString();
+					returnVal = string.Join(",", this._padding);
 					break;
 				case 11:
 					returnVal = this._messages.ToString();
@@ -200,13 +200,13 @@ namespace Google2u
 					returnVal = this._theme.ToString();
 					break;
 				case "prefab":
-					returnVal = this._prefab.ToString();
+					returnVal = string.Join("|", this._prefab);
 					break;
 				case "links":
-					returnVal = this._links.ToString();
+					returnVal = string.Join("|", this._links);
 					break;
 				case "bonus":
-					returnVal = this._bonus.ToString();
+					returnVal = string.Join("|", this._bonus);
 					break;
 				case "autoClose":
 					returnVal = this._autoClose.ToString();
@@ -218,7 +218,7 @@ namespace Google2u
 					returnVal = this._difficulty.ToString();
 					break;
 				case "padding":
-					returnVal = this._padding.ToString();
+					returnVal = string.Join(",", this._padding);
 					break;
 				case "messages":
 					returnVal = this._messages.ToString();
@@ -237,13 +237,13 @@ namespace Google2u
 			returnVal += "{pack : " + this._pack.ToString() + "} ";
 			returnVal += "{level : " + this._level.ToString() + "} ";
 			returnVal += "{theme : " + this._theme.ToString() + "} ";
-			returnVal += "{prefab : " + this._prefab.ToString() + "} ";
-			returnVal += "{links : " + this._links.ToString() + "} ";
-			returnVal += "{bonus : " + this._bonus.ToString() + "} ";
+			returnVal += "{prefab : " + string.Join("|", this._prefab) + "} ";
+			returnVal += "{links : " + string.Join("|", this._links) + "} ";
+			returnVal += "{bonus : " + string.Join("|", this._bonus) + "} ";
 			returnVal += "{autoClose : " + this._autoClose.ToString() + "} ";
 			returnVal += "{follow : " + this._follow.ToString() + "} ";
 			returnVal += "{difficulty : " + this._difficulty.ToString() + "} ";
-			returnVal += "{padding : " + this._padding.ToString() + "} ";
+			returnVal += "{padding : " + string.Join(",", this._padding) + "} ";
 			returnVal += "{messages : " + this._messages.ToString() + "} ";
 			return returnVal;
 		}

@@ -191,10 +191,10 @@ namespace Google2u {
                     ret = _blockMoves.ToString();
                     break;
 			case 7:
-                    ret = _prefab.ToString();
+                    ret = string.Join("|", _prefab);
                     break;
 			case 8:
-                    ret = _collectibe.ToString();
+                    ret = string.Join("|", _collectibe);
                     break;
 			case 9:
                     ret = _mask.ToString();
@@ -209,7 +209,7 @@ namespace Google2u {
                     ret = _theme.ToString();
                     break;
 			case 13:
-                    ret = _links.ToString();
+                    ret = string.Join("|", _links);
                     break;
 			case 14:
                     ret = _nextLevel.ToString();
@@ -230,7 +230,7 @@ namespace Google2u {
                     ret = _autoClose.ToString();
                     break;
 			case 20:
-                    ret = _padding.ToString();
+                    ret = string.Join(",", _padding);
                     break;
 			case 21:
                     ret = _savebot.ToString();
@@ -269,10 +269,10 @@ namespace Google2u {
                     ret = _blockMoves.ToString();
                     break;
         	case "prefab":
-                    ret = _prefab.ToString();
+                    ret = string.Join("|", _prefab);
                     break;
         	case "collectibe":
-                    ret = _collectibe.ToString();
+                    ret = string.Join("|", _collectibe);
                     break;
         	case "mask":
                     ret = _mask.ToString();
@@ -287,7 +287,7 @@ namespace Google2u {
                     ret = _theme.ToString();
                     break;
         	case "links":
-                    ret = _links.ToString();
+                    ret = string.Join("|", _links);
                     break;
         	case "nextLevel":
                     ret = _nextLevel.ToString();
@@ -308,7 +308,7 @@ namespace Google2u {
                     ret = _autoClose.ToString();
                     break;
         	case "padding":
-                    ret = _padding.ToString();
+                    ret = string.Join(",", _padding);
                     break;
         	case "savebot":
                     ret = _savebot.ToString();
@@ -330,20 +330,20 @@ namespace Google2u {
         	returnString += "{time : " + _time.ToString() + "} ";
         	returnString += "{stuckable : " + _stuckable.ToString() + "} ";
         	returnString += "{blockMoves : " + _blockMoves.ToString() + "} ";
-        	returnString += "{prefab : " + _prefab.ToString() + "} ";
-        	returnString += "{collectibe : " + _collectibe.ToString() + "} ";
+        	returnString += "{prefab : " + string.Join("|", _prefab) + "} ";
+        	returnString += "{collectibe : " + string.Join("|", _collectibe) + "} ";
         	returnString += "{mask : " + _mask.ToString() + "} ";
         	returnString += "{pack : " + _pack.ToString() + "} ";
         	returnString += "{name : " + _name.ToString() + "} ";
         	returnString += "{theme : " + _theme.ToString() + "} ";
-        	returnString += "{links : " + _links.ToString() + "} ";
+        	returnString += "{links : " + string.Join("|", _links) + "} ";
         	returnString += "{nextLevel : " + _nextLevel.ToString() + "} ";
         	returnString += "{levelSel : " + _levelSel.ToString() + "} ";
         	returnString += "{movesMax : " + _movesMax.ToString() + "} ";
         	returnString += "{movesAvg : " + _movesAvg.ToString() + "} ";
         	returnString += "{follow : " + _follow.ToString() + "} ";
         	returnString += "{autoClose : " + _autoClose.ToString() + "} ";
-        	returnString += "{padding : " + _padding.ToString() + "} ";
+        	returnString += "{padding : " + string.Join(",", _padding) + "} ";
         	returnString += "{savebot : " + _savebot.ToString() + "} ";
         	returnString += "{dlc : " + _dlc.ToString() + "} ";
         return returnString;

@@ -197,17 +197,17 @@ case 2: data = _Comment.ToString(); break;
 case 3: data = _level.ToString(); break;
 case 4: data = _key.ToString(); break;
 case 5: data = _theme.ToString(); break;
-case 6: data = _prefab.ToString(); break;
-case 7: data = _links.ToString(); break;
-case 8: data = _levelList.ToString(); break;
+case 6: data = string.Join("|", _prefab); break;
+case 7: data = string.Join("|", _links); break;
+case 8: data = string.Join("|", _levelList); break;
 case 9: data = _savebot.ToString(); break;
 case 10: data = _progress.ToString(); break;
-case 11: data = _doors.ToString(); break;
+case 11: data = string.Join(",", _doors); break;
 case 12: data = _Temple.ToString(); break;
 case 13: data = _Door.ToString(); break;
 case 14: data = _follow.ToString(); break;
 case 15: data = _persistent.ToString(); break;
-case 16: data = _padding.ToString(); break;
+case 16: data = string.Join(",", _padding); break;
 
 			}
 			return data;
@@ -224,17 +224,17 @@ case "Comment": data = _Comment.ToString(); break;
 case "level": data = _level.ToString(); break;
 case "key": data = _key.ToString(); break;
 case "theme": data = _theme.ToString(); break;
-case "prefab": data = _prefab.ToString(); break;
-case "links": data = _links.ToString(); break;
-case "levelList": data = _levelList.ToString(); break;
+case "prefab": data = string.Join("|", _prefab); break;
+case "links": data = string.Join("|", _links); break;
+case "levelList": data = string.Join("|", _levelList); break;
 case "savebot": data = _savebot.ToString(); break;
 case "progress": data = _progress.ToString(); break;
-case "doors": data = _doors.ToString(); break;
+case "doors": data = string.Join(",", _doors); break;
 case "Temple": data = _Temple.ToString(); break;
 case "Door": data = _Door.ToString(); break;
 case "follow": data = _follow.ToString(); break;
 case "persistent": data = _persistent.ToString(); break;
-case "padding": data = _padding.ToString(); break;
+case "padding": data = string.Join(",", _padding); break;
 
 			}
 			return data;
@@ -251,17 +251,17 @@ result += "{Comment : " + _Comment.ToString() + "} ";
 result += "{level : " + _level.ToString() + "} ";
 result += "{key : " + _key.ToString() + "} ";
 result += "{theme : " + _theme.ToString() + "} ";
-result += "{prefab : " + _prefab.ToString() + "} ";
-result += "{links : " + _links.ToString() + "} ";
-result += "{levelList : " + _levelList.ToString() + "} ";
+result += "{prefab : " + string.Join("|", _prefab) + "} ";
+result += "{links : " + string.Join("|", _links) + "} ";
+result += "{levelList : " + string.Join("|", _levelList) + "} ";
 result += "{savebot : " + _savebot.ToString() + "} ";
 result += "{progress : " + _progress.ToString() + "} ";
-result += "{doors : " + _doors.ToString() + "} ";
+result += "{doors : " + string.Join(",", _doors) + "} ";
 result += "{Temple : " + _Temple.ToString() + "} ";
 result += "{Door : " + _Door.ToString() + "} ";
 result += "{follow : " + _follow.ToString() + "} ";
 result += "{persistent : " + _persistent.ToString() + "} ";
-result += "{padding : " + _padding.ToString() + "} ";
+result += "{padding : " + string.Join(",", _padding) + "} ";
 
 	        return result;
 		}

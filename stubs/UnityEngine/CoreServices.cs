@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static float deltaTime => Frame * timeScale;
 		public static float smoothDeltaTime => deltaTime;
 		public static float fixedDeltaTime { get; set; } = Frame;
-		public static float maximumDeltaTime { get; set; } = 1f / 3f;
 		public static float time => (float)now;
 		public static float realtimeSinceStartup => (float)unscaledNow;
 		public static int frameCount => frames;

@@ -103,7 +103,6 @@ namespace UnityEngine
 			Time.frames = 0;
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = Time.Frame = 1f / 30f;
-			Time.maximumDeltaTime = 1f / 3f;
 			Application.targetFrameRate = 30;
 			Application.backgroundLoadingPriority = ThreadPriority.Normal;
 			Application.openedUrls.Clear();
@@ -330,7 +329,11 @@ namespace UnityEngine
 		{
 			if (routine == null) return null;
 			Coroutine c = new Coroutine(mb, routine, methodName);
-			if (!mb.attached) { routines.Add(c); return c; }   // started from the component's constructor: first step at the next coroutine phase
+			if (!mb.attached)   // Unity refuses a coroutine started from a component's constructor
+			{
+				Debug.LogError("Coroutine couldn't be started from the constructor of " + mb.GetType().Name + "; start it in Awake or Start");
+				return null;
+			}
 			if (mb.destroyed || !mb.go.IsLive)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
@@ -369,7 +372,7 @@ namespace UnityEngine
 		internal static void Advance(Coroutine c)
 		{
 			if (c.done) return;
-			if (c.owner.destroyed || !c.owner.attached || !c.owner.go.IsLive) { if (c.started) c.Stop(); return; }
+			if (c.owner.destroyed || !c.owner.go.IsLive) { if (c.started) c.Stop(); return; }
 			c.started = true;
 			c.stepFrame = Time.frames;
 			c.wait = null;

@@ -580,9 +580,9 @@ namespace Ixmefen.Inputs
 
                         hitBlock = this.worldManager.getNonWalkableTile(_x, _y);
 
-                        if (check.x < 0 || check.x >= SharedData.width || check.y < 0 || check.y >= SharedData.height)
+                        if (_x < 0 || _x >= SharedData.width || _y < 0 || _y >= SharedData.height)
                         {
-                            break;
+                            continue;
                         }
                         else if (hitBlock == null || hitBlock.walkable == true)
                         {
