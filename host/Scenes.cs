@@ -263,7 +263,10 @@ public static class Scenes
 		tabUi.newSkinPopup = p[(int)PopupName.NewSkin].AddComponent<UINewSkin>();
 		tabUi.receivedBitsText = Make<Text>("ReceivedBits", p[(int)PopupName.RecivedBits].transform);
 		tabUi.alertBox = p[(int)PopupName.Alert].AddComponent<AlertBox>();
-		p[(int)PopupName.ResetAllProgress].AddComponent<GameProgressInit>();
+		GameProgressInit progress = p[(int)PopupName.ResetAllProgress].AddComponent<GameProgressInit>();
+		progress.AlertMenu = Obj("Alert", progress.transform, false);
+		progress.GameProgressMenu = Obj("Progress", progress.transform);
+		progress.canvaGroup = progress.gameObject.AddComponent<CanvasGroup>();
 		HowToGetMoreBits howTo = p[(int)PopupName.HowToGetBits].AddComponent<HowToGetMoreBits>();
 		howTo.elements = new[] { Obj("Play", howTo.transform), Obj("Invite", howTo.transform), Obj("Buy", howTo.transform) };
 		howTo.bitPrices = new[] { Make<Text>("PlayPrice", howTo.transform), Make<Text>("InvitePrice", howTo.transform), Make<Text>("BuyPrice", howTo.transform) };

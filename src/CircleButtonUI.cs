@@ -62,7 +62,7 @@ public class CircleButtonUI : MonoBehaviour
 
 	private void DeclareSequence(bool reinit = false)
 	{
-		if (reinit || seq == null)
+		if (reinit || seq == null || !seq.IsActive())
 		{
 			seq = DOTween.Sequence();
 		}

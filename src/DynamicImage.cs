@@ -35,6 +35,13 @@ public class DynamicImage : MonoBehaviour
 		SharedData.tabMenu.cameraUI3DHandler.SetActive(false);
 	}
 
+	public void OnDestroy()
+	{
+		if (rt != null) {
+			rt.Release();
+		}
+	}
+
 	public void OnEnable()
 	{
 		isEnabled = true;

@@ -36,8 +36,9 @@ public class FPSDisplay : MonoBehaviour {
             // Get FPS
             float fps = accum / frames;
 
-            // Display FPS as String
-            fpsText.text = fps.ToString("f" + Mathf.Clamp(nbDecimal, 0, 10)) + " FPS";
+            // Display FPS as String, once a frame was counted
+            if (frames > 0)
+                fpsText.text = fps.ToString("f" + Mathf.Clamp(nbDecimal, 0, 10)) + " FPS";
 
             // Reset variables between calculation
             accum = 0.0f;

@@ -62,11 +62,11 @@ public class GameMenu : MonoBehaviour {
             for (int i = 0; i < 3; i++) {
                 stars [i].gameObject.SetActive (true);
                 if (startCount < i + 1) {
-                    // Unearned stars are cleared and earned ones made opaque. The glow
-                    // child is hidden for all three until UpdateStar turns it on.
+                    // Unearned stars are cleared, and earned ones too until they fade in after the
+                    // stats. The glow child is hidden for all three until UpdateStar turns it on.
                     stars [i].color = new UnityEngine.Color (stars [i].color.r, stars [i].color.g, stars [i].color.b, 0);
                 } else {
-                    stars [i].color = new UnityEngine.Color (stars [i].color.r, stars [i].color.g, stars [i].color.b, 1);
+                    stars [i].color = new UnityEngine.Color (stars [i].color.r, stars [i].color.g, stars [i].color.b, 0);
                 }
                 Tools.Enabled (stars [i].transform.GetChild (0).gameObject, false);
             }

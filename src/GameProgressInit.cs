@@ -1,6 +1,7 @@
 /*
  * Switches between a progress panel and an alert panel. While the alert is up the canvas group
- * stops taking input, and enabling the object always starts with the alert hidden.
+ * stops taking input, and enabling the object always starts with the alert hidden and the progress
+ * panel shown and taking input.
  */
 using UnityEngine;
 using Ixmefen.Utils;
@@ -15,7 +16,7 @@ public class GameProgressInit : MonoBehaviour
 	// Use this for initialization
 	void OnEnable ()
 	{
-		Tools.Enabled (AlertMenu, false);
+		HideAlertMenu ();
 	}
 
 	public void ShowAlertMenu()

@@ -35,13 +35,16 @@ public class ScrollContenerWithPad : MonoBehaviour
     public void SetNumber(int _num)
     {
         num = _num;
-        ScrollValue(Mathf.Lerp(scrollBar.value, (float)num / (float)amount, Time.deltaTime * 5f));
+        ScrollValue(Mathf.Lerp(scrollBar.value, (float)num / (float)Mathf.Max(1, amount), Time.deltaTime * 5f));
     }
 
     private void OnDisable()
     {
         usePad = false;
-        SharedData.tabMenu.onCancel -= OnCancel;
+        if (SharedData.tabMenu)
+        {
+            SharedData.tabMenu.onCancel -= OnCancel;
+        }
     }
 
     private void OnCancel()
@@ -85,7 +88,7 @@ public class ScrollContenerWithPad : MonoBehaviour
         }
         if (usePad || idControl)
         {
-            ScrollValue(Mathf.Lerp(scrollBar.value, (float)num / (float)amount, Time.deltaTime * 5f));
+            ScrollValue(Mathf.Lerp(scrollBar.value, (float)num / (float)Mathf.Max(1, amount), Time.deltaTime * 5f));
         }
     }
 

@@ -80,8 +80,8 @@ public class ShopKeys : MonoBehaviour
         if (dailyIndex < promotions.Count)
         {
             AddCell(promotions[dailyIndex], count, true);
+            count++;
         }
-        count++;
         foreach (StoreProduct product in products)
         {
             if (!(product.Tag as PriceData).promotion)

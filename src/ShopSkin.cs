@@ -169,7 +169,7 @@ public class ShopSkin : MonoBehaviour {
 		menuElement.btnFocusBottom = btn[btn.Count-1];
 		maxGo = goList.Count ;
 		if(ScollPad!= null){
-			ScollPad.amount = (int)Mathf.Floor (maxGo / gridLayoutGroup.constraintCount) - 1;
+			ScollPad.amount = (int)Mathf.Ceil ((float)maxGo / gridLayoutGroup.constraintCount) - 1;
 		}
 
 		PreviousId = -1;

@@ -31,8 +31,10 @@ public class ThemeColorsHelper : MonoBehaviour
 		ambiantEquator = RenderSettings.ambientEquatorColor;
 		ambiantGround = RenderSettings.ambientGroundColor;
 		
-		lightColor = mainLight.color;
-		floorColor = floorMaterial.color;
+		if (mainLight != null)
+			lightColor = mainLight.color;
+		if (floorMaterial != null)
+			floorColor = floorMaterial.color;
 	}
 	
 	void Update ()

@@ -2,7 +2,7 @@
  * Shows and hides tutorial hints, where hint n means elements[n], for the tutorial chosen by
  * TutoNum (0–4 or 7). Gameplay events drive it: taps, moves, restarts and unlocks, plus blocked
  * moves and rewinds for tutorial 7. OnEnable subscribes the handlers and calls Starting for the
- * initial state, and OnDestroy unsubscribes them. playerPos holds the last reported move, target
+ * initial state, and OnDisable unsubscribes them. playerPos holds the last reported move, target
  * and target2 record tutorial progress, and delayedTutorial holds a pending timed hint.
  */
 using UnityEngine;
@@ -24,7 +24,7 @@ public class TutoDisplay : MonoBehaviour
 	/// </summary>
 	public Coroutine delayedTutorial;
 
-	void OnDestroy()
+	void OnDisable()
 	{
 		if (this.gameObject != null)
 		{

@@ -25,7 +25,7 @@ public class UiRotation : MonoBehaviour
 
 	public void Init()
 	{
-		DOTween.Kill("UiRotation-" + base.gameObject.name, true);
+		DOTween.Kill("UiRotation" + base.gameObject.name, true);
 		Sequence sequence = DOTween.Sequence().SetId("UiRotation" + base.gameObject.name).SetEase(Ease.OutCubic);
 		if (this.transforming == null)
 		{

@@ -15,7 +15,9 @@ public class UndoAlertMenuController : MonoBehaviour {
 	}
 
 	public void ShowMessage2(){
-		message1.GetComponent<CanvasGroup> ().alpha = 1f;
+		message2.GetComponent<CanvasGroup> ().alpha = 1f;
+		Tools.Enabled (message1, false);
+		Tools.Enabled (message2, true);
 	}
 
 	public void ShowMessage1(){

@@ -136,6 +136,7 @@ public class UndoButtonUI : MonoBehaviour
 		icon.sprite = sprite[0];
 
 		if (!arm) return;
+		arm = false;
 
 		DeclareSequence();
 
@@ -247,6 +248,8 @@ public class UndoButtonUI : MonoBehaviour
 			Hide();
 		}
 		
-		UpdateAmount();
+		if (SharedData.savedSharedData != null) {
+			UpdateAmount();
+		}
 	}
 }

@@ -98,6 +98,8 @@ public class HudTests : Fresh
 		Run("right", "right", "right", "click UndoButtonUI.StartUndo", "click UndoButtonUI.StopUndo", "wait 1");
 		Assert.Equal(2, SharedData.savedSharedData.undoCount);
 		Assert.Equal("x2", Undo.value.text);
+		// the rewind arms the circle again after an empty history disarmed it
+		Assert.True(Undo.circle.enabled);
 		Assert.Equal(2 / 30f, Undo.imgTimeCoinsAmount.fillAmount);
 		Assert.Equal(3 / 30f, Undo.imgTimeCoinsLimit.fillAmount);
 		Run("click TabUIController.ShowMenu 4");
@@ -168,6 +170,12 @@ public class HudTests : Fresh
 		Run("right", "right");
 		Assert.True(Shown("NotificationKeys"));
 		Assert.Equal(SharedData.savedSharedData.winCounter / (float)SharedData.savedSharedData.winCounterMax, Note("NotificationKeys")._fill);
+		Run("wait 6");
+		Assert.False(Shown("NotificationKeys"));
+		// shown again once hidden, it comes in and hides once more
+		Note("NotificationKeys").Show();
+		Run("wait 1");
+		Assert.Equal(Vector2.zero, Note("NotificationKeys").rect.anchoredPosition);
 		Run("wait 6");
 		Assert.False(Shown("NotificationKeys"));
 	}

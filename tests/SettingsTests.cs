@@ -62,4 +62,17 @@ public class SettingsTests : Fresh
 		Assert.Equal(2, SharedData.quality);
 		Assert.False(MasterAudio.MixerMuted);
 	}
+
+	// The reset popup closed on its alert opens again on the progress panel, taking input.
+	[Fact]
+	public void TheResetPopupReopensOnItsProgressPanel()
+	{
+		Commands.Start();
+		Run("key M", "click TabUIController.ShowMenu 5", "click TabUIController.ShowPopupId 20", "click GameProgressInit.ShowAlertMenu");
+		GameProgressInit popup = UnityEngine.Object.FindObjectOfType<GameProgressInit>();
+		Assert.False(popup.GameProgressMenu.activeSelf || popup.canvaGroup.interactable);
+		Run("key C", "key M", "click TabUIController.ShowMenu 5", "click TabUIController.ShowPopupId 20");
+		Assert.True(popup.gameObject.activeInHierarchy);
+		Assert.Equal((false, true, true), (popup.AlertMenu.activeSelf, popup.GameProgressMenu.activeSelf, popup.canvaGroup.interactable));
+	}
 }

@@ -42,6 +42,18 @@ public class ShopTests : Fresh
 		Assert.Equal(shop.cells[1], EventSystem.current.currentSelectedGameObject);
 	}
 
+	// A day with no promotion to show: the bits shop starts on its first pack, and the arrows step over its cells alone.
+	[Fact]
+	public void WithoutAPromotionTheBitsShopListsItsPacksFromTheFirstCell()
+	{
+		Commands.Start();
+		foreach (StoreProduct pack in StoreManager.Instance.GetByType(IAPs.IAPType.BitsPack)) ((PriceData)pack.Tag).promotion = false;
+		Run("click TabUIController.ShowPopup GetMoreBits");
+		ShopKeys shop = (ShopKeys)Commands.FindComponent("ShopKeys");
+		Assert.Equal((8, 7), (shop.cells.Count, shop.ScollPad.amount));
+		Assert.Same(shop.cells[0].GetComponent<UnityEngine.UI.Button>(), shop.menuElement.btnFocusTop);
+	}
+
 	[Fact]
 	public void AStorePricedSkinIsNotGivenAndAnUnownedSkinIsNotApplied()
 	{

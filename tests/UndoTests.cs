@@ -64,6 +64,11 @@ public class UndoTests : Fresh
 		Assert.Equal(new Vector2(3, 2), Player);
 		Assert.Equal(2, SharedData.gameplay.history.Count);
 		Assert.Equal(new[] { "Popup:Reload Undos" }, SharedData.tabMenu.OpenPageNames());
+		// the popup opens on its first message; its button switches to the second
+		UndoAlertMenuController alert = UnityEngine.Object.FindObjectOfType<UndoAlertMenuController>();
+		Assert.True(alert.message1.activeSelf && !alert.message2.activeSelf);
+		Run("click UndoAlertMenuController.ShowMessage2");
+		Assert.True(!alert.message1.activeSelf && alert.message2.activeSelf);
 	}
 
 	[Fact]

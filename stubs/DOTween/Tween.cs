@@ -243,6 +243,7 @@ namespace DG.Tweening
 	public static class TweenExtensions
 	{
 		public static void Kill(this Tween t, bool complete = false) { TweenManager.Kill(t, complete); }
+		public static bool IsActive(this Tween t) { return t != null && t.active; }
 		public static void Complete(this Tween t, bool withCallbacks = false) { if (t != null) TweenManager.Complete(t, withCallbacks); }
 
 		public static float Duration(this Tween t, bool includeLoops = true)

@@ -58,6 +58,7 @@ namespace UnityEngine
 		}
 		public bool Create() { created = true; return true; }
 		public bool IsCreated() => created;
+		public void Release() { created = false; }
 	}
 
 	public class Sprite : Object
