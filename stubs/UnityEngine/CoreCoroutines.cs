@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal object wait;
 		internal double resumeAt;
 		internal int stepFrame = -1;
-		internal bool done, started;
+		internal bool done;
 		internal List<Coroutine> waiters;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator root, string methodName)

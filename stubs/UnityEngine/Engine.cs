@@ -227,7 +227,7 @@ namespace UnityEngine
 			bool want = live && mb.enabledFlag;
 			if (want && !mb.enableSent) { mb.enableSent = true; Call(mb, For(mb).OnEnable); }
 			else if (!want && mb.enableSent) { mb.enableSent = false; Call(mb, For(mb).OnDisable); }
-			if (!mb.go.IsLive) StopRoutines(mb, r => r.started);
+			if (!mb.go.IsLive) StopRoutines(mb, r => true);
 		}
 
 		internal static void Refresh(GameObject g)
@@ -328,7 +328,6 @@ namespace UnityEngine
 		internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine, string methodName)
 		{
 			if (routine == null) return null;
-			Coroutine c = new Coroutine(mb, routine, methodName);
 			if (!mb.attached)   // Unity refuses a coroutine started from a component's constructor
 			{
 				Debug.LogError("Coroutine couldn't be started from the constructor of " + mb.GetType().Name + "; start it in Awake or Start");
@@ -339,6 +338,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
+			Coroutine c = new Coroutine(mb, routine, methodName);
 			routines.Add(c);
 			Advance(c);
 			return c;
@@ -358,7 +358,6 @@ namespace UnityEngine
 
 		static bool IsDue(Coroutine c, bool endOfFrame)
 		{
-			if (!c.started) return !endOfFrame;
 			if (c.wait is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame || c.stepFrame == Time.frames) return false;
 			if (c.wait is WaitForSeconds) return Time.now >= c.resumeAt - 1e-6;
@@ -372,8 +371,7 @@ namespace UnityEngine
 		internal static void Advance(Coroutine c)
 		{
 			if (c.done) return;
-			if (c.owner.destroyed || !c.owner.go.IsLive) { if (c.started) c.Stop(); return; }
-			c.started = true;
+			if (c.owner.destroyed || !c.owner.go.IsLive) { c.Stop(); return; }
 			c.stepFrame = Time.frames;
 			c.wait = null;
 			while (!c.done)
