@@ -1,4 +1,4 @@
-// Job 6: stars in Adventure count towards keys (RewardsData) and reserve bits, which the exit level then hands out.
+// Collecting: stars in Adventure count towards keys (RewardsData) and reserve bits, which the exit level then hands out.
 using System.Linq;
 using UnityEngine;
 using Xunit;

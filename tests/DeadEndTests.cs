@@ -1,4 +1,4 @@
-// Job 10: a dead-end layout is known by its hash, the player shows blocked, help comes after the third block, and solution hints follow correct pushes.
+// Dead ends: a dead-end layout is known by its hash, the player shows blocked, help comes after the third block, and solution hints follow correct pushes.
 using System.Linq;
 using DamienG.Security.Cryptography;
 using UnityEngine;

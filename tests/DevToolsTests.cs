@@ -1,4 +1,4 @@
-// Job 7: the developer tools replay solutions, take the level images and show the frame rate and held keys.
+// The developer tools replay solutions, take the level images and show the frame rate and held keys.
 using System.IO;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 6: displays chosen by input device, platform and level type.
+// Displays chosen by input device, platform and level type.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// HUD jobs 1-3: the level header (GameMenu), the undo button and time-coin gauges, the notifications and the share button.
+// The HUD: the level header (GameMenu), the undo button and time-coin gauges, the notifications and the share button.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

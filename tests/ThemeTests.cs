@@ -1,4 +1,4 @@
-// Job 5: the level's theme colours are applied, and a ByPassThemeColor on a level prefab changes them while it is enabled.
+// Themes: the level's theme colours are applied, and a ByPassThemeColor on a level prefab changes them while it is enabled.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

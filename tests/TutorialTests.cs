@@ -1,4 +1,4 @@
-// Job 4: the tutorial hints (TutoDisplay) follow the player's taps, moves, restarts and the exit opening, and hide with a pad.
+// The tutorial hints (TutoDisplay) follow the player's taps, moves, restarts and the exit opening, and hide with a pad.
 using System.Linq;
 using UnityEngine;
 using Xunit;

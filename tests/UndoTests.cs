@@ -1,4 +1,4 @@
-// Jobs 4-5: holding Rewind takes moves and pushes back (a time coin a rewind); restarting puts the level back at its start.
+// Rewind and restart: holding Rewind takes moves and pushes back (a time coin a rewind); restarting puts the level back at its start.
 using System.IO;
 using System.Linq;
 using UnityEngine;
