@@ -120,18 +120,18 @@ public class AutoLoadScene : MonoBehaviour
 		
 		try
 		{
-			Hashtable serailizedResult = (Hashtable)GA_MiniJSON.JsonDecode(rawResult);
+			Hashtable serializedResult = (Hashtable)GA_MiniJSON.JsonDecode(rawResult);
 			
-			if (serailizedResult == null || serailizedResult.Count <= 0) {
-				if (serailizedResult != null) {
-					Debug.LogError("Error file empty !\n" + string.Format("{0}", serailizedResult.Count));
+			if (serializedResult == null || serializedResult.Count <= 0) {
+				if (serializedResult != null) {
+					Debug.LogError("Error file empty !\n" + string.Format("{0}", serializedResult.Count));
 				}
 				if (callback != null) { callback(); }
 				yield break;
 			}			
 
-			if (serailizedResult.ContainsKey(Application.bundleIdentifier)) {
-				ArrayList projectParam = (ArrayList)serailizedResult[Application.bundleIdentifier];
+			if (serializedResult.ContainsKey(Application.bundleIdentifier)) {
+				ArrayList projectParam = (ArrayList)serializedResult[Application.bundleIdentifier];
 				for (int i = 0; i < projectParam.Count; ++i) {
 					Hashtable res = (Hashtable)projectParam[i];
 					ArrayList targetParam = (ArrayList)res["target"];

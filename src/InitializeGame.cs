@@ -65,8 +65,8 @@ public class InitializeGame : MonoBehaviour
         // only AudioListener; ChangeQuality later runs its coroutine on this component, so it must
         // exist before that call.
         GameObject o = new GameObject("MainPlayer");
-        o.gameObject.AddComponent<AudioListener>();
-        SharedData.player = o.gameObject.AddComponent<MainPlayer>();
+        o.AddComponent<AudioListener>();
+        SharedData.player = o.AddComponent<MainPlayer>();
 
         // Starts empty on every launch; the per-level lookup near the end of Awake reads from it.
         SharedData.savedLevels = new Dictionary<string, _SavedLevelData>();
@@ -325,18 +325,18 @@ public class InitializeGame : MonoBehaviour
         analytics.LogGameEvent("GameStart");
         // Encodes the calendar day as year times 1000 plus day of year; DayOfYear never exceeds
         // 366, so each day gets a distinct value, for example day 45 gives year*1000+45.
-        int years = (DateTime.Now.Year * 1000) + DateTime.Now.DayOfYear;
+        int today = (DateTime.Now.Year * 1000) + DateTime.Now.DayOfYear;
         // On the first launch of a new day the stored day is updated and the counter is
         // incremented. A stored value of zero or less is only initialised, and a launch on the
         // same day changes nothing.
-        if (SharedData.analytics[AnalyticsData.LastDayUpdate] > 0 && SharedData.analytics[AnalyticsData.LastDayUpdate] != years)
+        if (SharedData.analytics[AnalyticsData.LastDayUpdate] > 0 && SharedData.analytics[AnalyticsData.LastDayUpdate] != today)
         {
-            SharedData.analytics[AnalyticsData.LastDayUpdate] = years;
+            SharedData.analytics[AnalyticsData.LastDayUpdate] = today;
             //Trigger update on day change 
             SharedData.analytics[AnalyticsData.DayPlayed]++;
         } else if (SharedData.analytics[AnalyticsData.LastDayUpdate] <= 0)
         {
-            SharedData.analytics[AnalyticsData.LastDayUpdate] = years;
+            SharedData.analytics[AnalyticsData.LastDayUpdate] = today;
         }
     }
 
@@ -372,8 +372,7 @@ public class InitializeGame : MonoBehaviour
     IEnumerator ShowCrossPromotionPopup()
     {
         // Waits three seconds after Start before fetching the image.
-        float bbb = 3 ;
-        yield return new WaitForSeconds(bbb);
+        yield return new WaitForSeconds(3f);
         string justFilename = System.IO.Path.GetFileName(SharedData.popupImage);
         // The image is cached in persistentDataPath under the file name of its URL, so later
         // launches read the local copy instead of downloading it.

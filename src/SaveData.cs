@@ -5,7 +5,6 @@ public static class SaveData
 	public static byte[] ReadFully(Stream input)
 	{
 		byte[] buffer = new byte[16384];
-		byte[] result;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			int count;
@@ -13,9 +12,8 @@ public static class SaveData
 			{
 				memoryStream.Write(buffer, 0, count);
 			}
-			result = memoryStream.ToArray();
+			return memoryStream.ToArray();
 		}
-		return result;
 	}
 
 	public static string GetPath(string fileName)
