@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Ixmefen.Utils;
+using ixmeFen.AfterLoop.Saves;
 using FlatBuffers;
 using UnityEngine;
 
@@ -15,16 +16,11 @@ public class _SavedSharedData
 
 	public static bool Exists()
 	{
-		bool result;
 		if (Tools.IsTvOS)
 		{
-			result = PlayerPrefs.HasKey("saveData");
+			return PlayerPrefs.HasKey("saveData");
 		}
-		else
-		{
-			result = File.Exists(SaveData.GetPath("SaveFile.xii"));
-		}
-		return result;
+		return File.Exists(SaveData.GetPath("SaveFile.xii"));
 	}
 
 	public static void Load()
@@ -44,8 +40,8 @@ public class _SavedSharedData
 		{
 			bb = new ByteBuffer(File.ReadAllBytes(SaveData.GetPath("SaveFile.xii")));
 		}
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData rootAsFBS_SharedData = global::ixmeFen.AfterLoop.Saves.FBS_SharedData.GetRootAsFBS_SharedData(bb);
-		if (!global::ixmeFen.AfterLoop.Saves.FBS_SharedData.FBS_SharedDataBufferHasIdentifier(bb))
+		FBS_SharedData rootAsFBS_SharedData = FBS_SharedData.GetRootAsFBS_SharedData(bb);
+		if (!FBS_SharedData.FBS_SharedDataBufferHasIdentifier(bb))
 		{
 			throw new Exception("Load failed : FBS_SharedDataBufferHasIdentifier failed");
 		}
@@ -60,7 +56,7 @@ public class _SavedSharedData
 		savedSharedData.currentSkin = rootAsFBS_SharedData.CurrentSkin;
 		savedSharedData.winCounter = rootAsFBS_SharedData.WinCounter;
 		savedSharedData.winCounterMax = rootAsFBS_SharedData.WinCounterMax;
-		savedSharedData.timeCoinsInfinite = (ObscuredInt)rootAsFBS_SharedData.TimeCoinsInfinite;
+		savedSharedData.timeCoinsInfinite = rootAsFBS_SharedData.TimeCoinsInfinite;
 		for (int i = 0; i < rootAsFBS_SharedData.StarsLength; i++)
 		{
 			savedSharedData.stars.Add(rootAsFBS_SharedData.GetStars(i));
@@ -131,10 +127,10 @@ public class _SavedSharedData
 			savedCurrentLevel.blockedCount = rootAsFBS_SharedData.LevelCurrent.BlockedCount;
 			for (int blockIndex = 0; blockIndex < rootAsFBS_SharedData.LevelCurrent.BlocksLength; blockIndex++)
 			{
-				global::ixmeFen.AfterLoop.Saves.FBS_BlockPos blocks = rootAsFBS_SharedData.LevelCurrent.GetBlocks(blockIndex);
-				savedCurrentLevel.blockIds.Add(blocks.Id);
-				savedCurrentLevel.blockX.Add(blocks.X);
-				savedCurrentLevel.blockY.Add(blocks.Y);
+				FBS_BlockPos block = rootAsFBS_SharedData.LevelCurrent.GetBlocks(blockIndex);
+				savedCurrentLevel.blockIds.Add(block.Id);
+				savedCurrentLevel.blockX.Add(block.X);
+				savedCurrentLevel.blockY.Add(block.Y);
 			}
 			savedCurrentLevel.gameModeCollects = new List<int>(rootAsFBS_SharedData.LevelCurrent.GameModeCollectsLength);
 			for (int collectIndex = 0; collectIndex < rootAsFBS_SharedData.LevelCurrent.GameModeCollectsLength; collectIndex++)
@@ -144,47 +140,47 @@ public class _SavedSharedData
 			savedCurrentLevel.undos = new List<MoveHistory>(rootAsFBS_SharedData.LevelCurrent.UndosLength);
 			for (int undoIndex = 0; undoIndex < rootAsFBS_SharedData.LevelCurrent.UndosLength; undoIndex++)
 			{
-				global::ixmeFen.AfterLoop.Saves.FBS_MoveHistory undos = rootAsFBS_SharedData.LevelCurrent.GetUndos(undoIndex);
-				int[] undoBlocks = new int[undos.BlocksLength];
+				FBS_MoveHistory undo = rootAsFBS_SharedData.LevelCurrent.GetUndos(undoIndex);
+				int[] undoBlocks = new int[undo.BlocksLength];
 				for (int undoBlockIndex = 0; undoBlockIndex < undoBlocks.Length; undoBlockIndex++)
 				{
-					undoBlocks[undoBlockIndex] = undos.GetBlocks(undoBlockIndex);
+					undoBlocks[undoBlockIndex] = undo.GetBlocks(undoBlockIndex);
 				}
-				savedCurrentLevel.undos.Add(new MoveHistory(new Vector2((float)undos.PosX, (float)undos.PosY), (Directions)undos.Dir, undoBlocks));
+				savedCurrentLevel.undos.Add(new MoveHistory(new Vector2(undo.PosX, undo.PosY), (Directions)undo.Dir, undoBlocks));
 			}
 			SharedData.savedCurrentLevel = savedCurrentLevel;
 		}
 		Singleton<TimerManager>.Instance.timers = new List<TimerManager.TimerData>(rootAsFBS_SharedData.TimersLength);
 		for (int timerIndex = 0; timerIndex < rootAsFBS_SharedData.TimersLength; timerIndex++)
 		{
-			global::ixmeFen.AfterLoop.Saves.FBS_Timers timers = rootAsFBS_SharedData.GetTimers(timerIndex);
+			FBS_Timers timer = rootAsFBS_SharedData.GetTimers(timerIndex);
 			Singleton<TimerManager>.Instance.timers.Add(new TimerManager.TimerData
 			{
-				action = (TimerManager.TimerActions)timers.Action,
-				startTime = timers.StartedDate,
-				endTime = timers.FinishDate,
-				value = timers.Value
+				action = (TimerManager.TimerActions)timer.Action,
+				startTime = timer.StartedDate,
+				endTime = timer.FinishDate,
+				value = timer.Value
 			});
 		}
 		for (int levelIndex = 0; levelIndex < rootAsFBS_SharedData.LevelsLength; levelIndex++)
 		{
 			_SavedLevelData savedLevelData = new _SavedLevelData();
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData levels = rootAsFBS_SharedData.GetLevels(levelIndex);
-			savedLevelData.uid = levels.Uid;
-			savedLevelData.finished = levels.Finished;
-			savedLevelData.playCount = levels.PlayCount;
-			savedLevelData.moveCount = levels.MoveCount;
-			savedLevelData.blockMoveCount = levels.BlockMoveCount;
-			savedLevelData.undoCount = levels.UndoCount;
-			savedLevelData.resetCount = levels.ResetCount;
-			savedLevelData.startedDate = levels.StartedDate;
-			savedLevelData.lastPlayedDate = levels.LastPlayedDate;
-			savedLevelData.finishDate = levels.FinishDate;
-			savedLevelData.gameModeMoveCount = levels.GameModeMoveCount;
-			savedLevelData.gameModeCollected = levels.GameModeCollected;
-			savedLevelData.gameModeTimer = levels.GameModeTimer;
-			savedLevelData.fastestTime = levels.FastestTime;
-			savedLevelData.blockedCount = levels.BlockedCount;
+			FBS_LevelData level = rootAsFBS_SharedData.GetLevels(levelIndex);
+			savedLevelData.uid = level.Uid;
+			savedLevelData.finished = level.Finished;
+			savedLevelData.playCount = level.PlayCount;
+			savedLevelData.moveCount = level.MoveCount;
+			savedLevelData.blockMoveCount = level.BlockMoveCount;
+			savedLevelData.undoCount = level.UndoCount;
+			savedLevelData.resetCount = level.ResetCount;
+			savedLevelData.startedDate = level.StartedDate;
+			savedLevelData.lastPlayedDate = level.LastPlayedDate;
+			savedLevelData.finishDate = level.FinishDate;
+			savedLevelData.gameModeMoveCount = level.GameModeMoveCount;
+			savedLevelData.gameModeCollected = level.GameModeCollected;
+			savedLevelData.gameModeTimer = level.GameModeTimer;
+			savedLevelData.fastestTime = level.FastestTime;
+			savedLevelData.blockedCount = level.BlockedCount;
 			SharedData.savedLevels.Add(savedLevelData.uid, savedLevelData);
 		}
 		SharedData.savedSharedData = savedSharedData;
@@ -213,14 +209,14 @@ public class _SavedSharedData
 		Singleton<StoreManager>.Instance.Save();
 		this.GetTotalTime();
 		FlatBufferBuilder flatBufferBuilder = new FlatBufferBuilder(1);
-		Offset<global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel> currentLevelOffset = default(Offset<global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel>);
+		Offset<FBS_CurrentLevel> currentLevelOffset = default(Offset<FBS_CurrentLevel>);
 		_SavedCurrentLevel savedCurrentLevel = SharedData.savedCurrentLevel;
 		if (savedCurrentLevel != null)
 		{
 			StringOffset uidOffset = flatBufferBuilder.CreateString(savedCurrentLevel.uid);
 			StringOffset lastLevelOffset = flatBufferBuilder.CreateString(savedCurrentLevel.lastLevel);
 			StringOffset nextLevelOffset = flatBufferBuilder.CreateString(savedCurrentLevel.nextLevel);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.StartGameModeCollectsVector(flatBufferBuilder, savedCurrentLevel.gameModeCollects.Count);
+			FBS_CurrentLevel.StartGameModeCollectsVector(flatBufferBuilder, savedCurrentLevel.gameModeCollects.Count);
 			for (int i = savedCurrentLevel.gameModeCollects.Count - 1; i >= 0; i--)
 			{
 				flatBufferBuilder.AddInt(savedCurrentLevel.gameModeCollects[i]);
@@ -229,7 +225,7 @@ public class _SavedSharedData
 			VectorOffset[] undoBlocksVectors = new VectorOffset[savedCurrentLevel.undos.Count];
 			for (int j = undoBlocksVectors.Length - 1; j >= 0; j--)
 			{
-				global::ixmeFen.AfterLoop.Saves.FBS_MoveHistory.StartBlocksVector(flatBufferBuilder, savedCurrentLevel.undos[j].blocks.Length);
+				FBS_MoveHistory.StartBlocksVector(flatBufferBuilder, savedCurrentLevel.undos[j].blocks.Length);
 				for (int k = savedCurrentLevel.undos[j].blocks.Length - 1; k >= 0; k--)
 				{
 					flatBufferBuilder.AddInt(savedCurrentLevel.undos[j].blocks[k]);
@@ -239,9 +235,9 @@ public class _SavedSharedData
 			int[] undoOffsets = new int[savedCurrentLevel.undos.Count];
 			for (int l = undoOffsets.Length - 1; l >= 0; l--)
 			{
-				undoOffsets[l] = global::ixmeFen.AfterLoop.Saves.FBS_MoveHistory.CreateFBS_MoveHistory(flatBufferBuilder, (int)savedCurrentLevel.undos[l].pos.x, (int)savedCurrentLevel.undos[l].pos.y, (byte)savedCurrentLevel.undos[l].dir, undoBlocksVectors[l]).Value;
+				undoOffsets[l] = FBS_MoveHistory.CreateFBS_MoveHistory(flatBufferBuilder, (int)savedCurrentLevel.undos[l].pos.x, (int)savedCurrentLevel.undos[l].pos.y, (byte)savedCurrentLevel.undos[l].dir, undoBlocksVectors[l]).Value;
 			}
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.StartUndosVector(flatBufferBuilder, savedCurrentLevel.undos.Count);
+			FBS_CurrentLevel.StartUndosVector(flatBufferBuilder, savedCurrentLevel.undos.Count);
 			for (int m = savedCurrentLevel.undos.Count - 1; m >= 0; m--)
 			{
 				flatBufferBuilder.AddOffset(undoOffsets[m]);
@@ -250,37 +246,37 @@ public class _SavedSharedData
 			int[] blockOffsets = new int[savedCurrentLevel.blockIds.Count];
 			for (int n = blockOffsets.Length - 1; n >= 0; n--)
 			{
-				blockOffsets[n] = global::ixmeFen.AfterLoop.Saves.FBS_BlockPos.CreateFBS_BlockPos(flatBufferBuilder, savedCurrentLevel.blockIds[n], savedCurrentLevel.blockX[n], savedCurrentLevel.blockY[n]).Value;
+				blockOffsets[n] = FBS_BlockPos.CreateFBS_BlockPos(flatBufferBuilder, savedCurrentLevel.blockIds[n], savedCurrentLevel.blockX[n], savedCurrentLevel.blockY[n]).Value;
 			}
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.StartBlocksVector(flatBufferBuilder, blockOffsets.Length);
+			FBS_CurrentLevel.StartBlocksVector(flatBufferBuilder, blockOffsets.Length);
 			for (int blockIndex = blockOffsets.Length - 1; blockIndex >= 0; blockIndex--)
 			{
 				flatBufferBuilder.AddOffset(blockOffsets[blockIndex]);
 			}
 			VectorOffset blocksVector = flatBufferBuilder.EndVector();
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.StartFBS_CurrentLevel(flatBufferBuilder);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddUid(flatBufferBuilder, uidOffset);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddFreshStart(flatBufferBuilder, savedCurrentLevel.freshStart);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddPlayerPositionX(flatBufferBuilder, savedCurrentLevel.playerPositionX);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddPlayerPositionY(flatBufferBuilder, savedCurrentLevel.playerPositionY);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddBlocks(flatBufferBuilder, blocksVector);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddLevelSeletor(flatBufferBuilder, savedCurrentLevel.levelSeletor);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddLastLevel(flatBufferBuilder, lastLevelOffset);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddNextLevel(flatBufferBuilder, nextLevelOffset);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddMoveCount(flatBufferBuilder, savedCurrentLevel.moveCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddBlockMoveCount(flatBufferBuilder, savedCurrentLevel.blockMoveCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddUndoCount(flatBufferBuilder, savedCurrentLevel.undoCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddResetCount(flatBufferBuilder, savedCurrentLevel.resetCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddGameMode(flatBufferBuilder, (byte)savedCurrentLevel.gameMode);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddGameModeTimer(flatBufferBuilder, savedCurrentLevel.gameModeTimer);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddGameModeCollects(flatBufferBuilder, collectsVector);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddUndos(flatBufferBuilder, undosVector);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddBlocked(flatBufferBuilder, savedCurrentLevel.isBlocked);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddTimer(flatBufferBuilder, savedCurrentLevel.timer);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddBlockedHistoryPos(flatBufferBuilder, savedCurrentLevel.blockedHistoryPos);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddBlockedCount(flatBufferBuilder, savedCurrentLevel.blockedCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.AddHashCode(flatBufferBuilder, savedCurrentLevel.hashCode);
-			currentLevelOffset = global::ixmeFen.AfterLoop.Saves.FBS_CurrentLevel.EndFBS_CurrentLevel(flatBufferBuilder);
+			FBS_CurrentLevel.StartFBS_CurrentLevel(flatBufferBuilder);
+			FBS_CurrentLevel.AddUid(flatBufferBuilder, uidOffset);
+			FBS_CurrentLevel.AddFreshStart(flatBufferBuilder, savedCurrentLevel.freshStart);
+			FBS_CurrentLevel.AddPlayerPositionX(flatBufferBuilder, savedCurrentLevel.playerPositionX);
+			FBS_CurrentLevel.AddPlayerPositionY(flatBufferBuilder, savedCurrentLevel.playerPositionY);
+			FBS_CurrentLevel.AddBlocks(flatBufferBuilder, blocksVector);
+			FBS_CurrentLevel.AddLevelSeletor(flatBufferBuilder, savedCurrentLevel.levelSeletor);
+			FBS_CurrentLevel.AddLastLevel(flatBufferBuilder, lastLevelOffset);
+			FBS_CurrentLevel.AddNextLevel(flatBufferBuilder, nextLevelOffset);
+			FBS_CurrentLevel.AddMoveCount(flatBufferBuilder, savedCurrentLevel.moveCount);
+			FBS_CurrentLevel.AddBlockMoveCount(flatBufferBuilder, savedCurrentLevel.blockMoveCount);
+			FBS_CurrentLevel.AddUndoCount(flatBufferBuilder, savedCurrentLevel.undoCount);
+			FBS_CurrentLevel.AddResetCount(flatBufferBuilder, savedCurrentLevel.resetCount);
+			FBS_CurrentLevel.AddGameMode(flatBufferBuilder, (byte)savedCurrentLevel.gameMode);
+			FBS_CurrentLevel.AddGameModeTimer(flatBufferBuilder, savedCurrentLevel.gameModeTimer);
+			FBS_CurrentLevel.AddGameModeCollects(flatBufferBuilder, collectsVector);
+			FBS_CurrentLevel.AddUndos(flatBufferBuilder, undosVector);
+			FBS_CurrentLevel.AddBlocked(flatBufferBuilder, savedCurrentLevel.isBlocked);
+			FBS_CurrentLevel.AddTimer(flatBufferBuilder, savedCurrentLevel.timer);
+			FBS_CurrentLevel.AddBlockedHistoryPos(flatBufferBuilder, savedCurrentLevel.blockedHistoryPos);
+			FBS_CurrentLevel.AddBlockedCount(flatBufferBuilder, savedCurrentLevel.blockedCount);
+			FBS_CurrentLevel.AddHashCode(flatBufferBuilder, savedCurrentLevel.hashCode);
+			currentLevelOffset = FBS_CurrentLevel.EndFBS_CurrentLevel(flatBufferBuilder);
 		}
 		Dictionary<string, _SavedLevelData> savedLevels = SharedData.savedLevels;
 		StringOffset[] levelUidOffsets = new StringOffset[savedLevels.Count];
@@ -296,25 +292,25 @@ public class _SavedSharedData
 		for (int levelIndex = levelOffsets.Length - 1; levelIndex >= 0; levelIndex--)
 		{
 			_SavedLevelData lvlData = levelDatas[levelIndex];
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.StartFBS_LevelData(flatBufferBuilder);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddUid(flatBufferBuilder, levelUidOffsets[levelIndex]);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddFinished(flatBufferBuilder, lvlData.finished);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddPlayCount(flatBufferBuilder, lvlData.playCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddMoveCount(flatBufferBuilder, lvlData.moveCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddBlockMoveCount(flatBufferBuilder, lvlData.blockMoveCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddUndoCount(flatBufferBuilder, lvlData.undoCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddResetCount(flatBufferBuilder, lvlData.resetCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddStartedDate(flatBufferBuilder, lvlData.startedDate);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddLastPlayedDate(flatBufferBuilder, lvlData.lastPlayedDate);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddFinishDate(flatBufferBuilder, lvlData.finishDate);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddGameModeMoveCount(flatBufferBuilder, lvlData.gameModeMoveCount);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddGameModeCollected(flatBufferBuilder, lvlData.gameModeCollected);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddGameModeTimer(flatBufferBuilder, lvlData.gameModeTimer);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddFastestTime(flatBufferBuilder, lvlData.fastestTime);
-			global::ixmeFen.AfterLoop.Saves.FBS_LevelData.AddBlockedCount(flatBufferBuilder, lvlData.blockedCount);
-			levelOffsets[levelIndex] = global::ixmeFen.AfterLoop.Saves.FBS_LevelData.EndFBS_LevelData(flatBufferBuilder).Value;
+			FBS_LevelData.StartFBS_LevelData(flatBufferBuilder);
+			FBS_LevelData.AddUid(flatBufferBuilder, levelUidOffsets[levelIndex]);
+			FBS_LevelData.AddFinished(flatBufferBuilder, lvlData.finished);
+			FBS_LevelData.AddPlayCount(flatBufferBuilder, lvlData.playCount);
+			FBS_LevelData.AddMoveCount(flatBufferBuilder, lvlData.moveCount);
+			FBS_LevelData.AddBlockMoveCount(flatBufferBuilder, lvlData.blockMoveCount);
+			FBS_LevelData.AddUndoCount(flatBufferBuilder, lvlData.undoCount);
+			FBS_LevelData.AddResetCount(flatBufferBuilder, lvlData.resetCount);
+			FBS_LevelData.AddStartedDate(flatBufferBuilder, lvlData.startedDate);
+			FBS_LevelData.AddLastPlayedDate(flatBufferBuilder, lvlData.lastPlayedDate);
+			FBS_LevelData.AddFinishDate(flatBufferBuilder, lvlData.finishDate);
+			FBS_LevelData.AddGameModeMoveCount(flatBufferBuilder, lvlData.gameModeMoveCount);
+			FBS_LevelData.AddGameModeCollected(flatBufferBuilder, lvlData.gameModeCollected);
+			FBS_LevelData.AddGameModeTimer(flatBufferBuilder, lvlData.gameModeTimer);
+			FBS_LevelData.AddFastestTime(flatBufferBuilder, lvlData.fastestTime);
+			FBS_LevelData.AddBlockedCount(flatBufferBuilder, lvlData.blockedCount);
+			levelOffsets[levelIndex] = FBS_LevelData.EndFBS_LevelData(flatBufferBuilder).Value;
 		}
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartLevelsVector(flatBufferBuilder, levelOffsets.Length);
+		FBS_SharedData.StartLevelsVector(flatBufferBuilder, levelOffsets.Length);
 		for (int i = levelOffsets.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddOffset(levelOffsets[i]);
@@ -327,72 +323,72 @@ public class _SavedSharedData
 		StringOffset[] levelStateIdOffsets = new StringOffset[this.levels_states.Count];
 		uint[] levelStateValues = new uint[this.levels_states.Count];
 		index = 0;
-		foreach (KeyValuePair<string, uint> keyValuePair2 in this.levels_states)
+		foreach (KeyValuePair<string, uint> levelState in this.levels_states)
 		{
-			levelStateIdOffsets[index] = flatBufferBuilder.CreateString(keyValuePair2.Key);
-			levelStateValues[index] = keyValuePair2.Value;
+			levelStateIdOffsets[index] = flatBufferBuilder.CreateString(levelState.Key);
+			levelStateValues[index] = levelState.Value;
 			index++;
 		}
 		StringOffset[] starOffsets = new StringOffset[this.stars.Count];
 		index = 0;
-		foreach (string value in this.stars)
+		foreach (string star in this.stars)
 		{
-			starOffsets[index] = flatBufferBuilder.CreateString(value);
+			starOffsets[index] = flatBufferBuilder.CreateString(star);
 			index++;
 		}
 		StringOffset[] doorIdOffsets = new StringOffset[this.doors.Count];
 		long[] doorValues = new long[this.doors.Count];
 		index = 0;
-		foreach (KeyValuePair<string, long> keyValuePair3 in this.doors)
+		foreach (KeyValuePair<string, long> door in this.doors)
 		{
-			doorIdOffsets[index] = flatBufferBuilder.CreateString(keyValuePair3.Key);
-			doorValues[index] = keyValuePair3.Value;
+			doorIdOffsets[index] = flatBufferBuilder.CreateString(door.Key);
+			doorValues[index] = door.Value;
 			index++;
 		}
 		StringOffset[] skinOffsets = new StringOffset[this.unlocked_skins.Count];
 		index = 0;
-		foreach (string value2 in this.unlocked_skins)
+		foreach (string skin in this.unlocked_skins)
 		{
-			skinOffsets[index] = flatBufferBuilder.CreateString(value2);
+			skinOffsets[index] = flatBufferBuilder.CreateString(skin);
 			index++;
 		}
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartStarsVector(flatBufferBuilder, starOffsets.Length);
+		FBS_SharedData.StartStarsVector(flatBufferBuilder, starOffsets.Length);
 		for (int i = starOffsets.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddOffset(starOffsets[i].Value);
 		}
 		VectorOffset starsVector = flatBufferBuilder.EndVector();
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartStarsVector(flatBufferBuilder, skinOffsets.Length);
+		FBS_SharedData.StartStarsVector(flatBufferBuilder, skinOffsets.Length);
 		for (int i = skinOffsets.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddOffset(skinOffsets[i].Value);
 		}
 		VectorOffset skinsVector = flatBufferBuilder.EndVector();
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartLevelStatesIdsVector(flatBufferBuilder, levelStateIdOffsets.Length);
+		FBS_SharedData.StartLevelStatesIdsVector(flatBufferBuilder, levelStateIdOffsets.Length);
 		for (int i = levelStateIdOffsets.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddOffset(levelStateIdOffsets[i].Value);
 		}
 		VectorOffset levelStatesIdsVector = flatBufferBuilder.EndVector();
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartLevelStatesVector(flatBufferBuilder, levelStateIdOffsets.Length);
+		FBS_SharedData.StartLevelStatesVector(flatBufferBuilder, levelStateIdOffsets.Length);
 		for (int i = levelStateValues.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddUint(levelStateValues[i]);
 		}
 		VectorOffset levelStatesVector = flatBufferBuilder.EndVector();
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartDoorsIdsVector(flatBufferBuilder, doorIdOffsets.Length);
+		FBS_SharedData.StartDoorsIdsVector(flatBufferBuilder, doorIdOffsets.Length);
 		for (int i = doorIdOffsets.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddOffset(doorIdOffsets[i].Value);
 		}
 		VectorOffset doorsIdsVector = flatBufferBuilder.EndVector();
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartDoorsVector(flatBufferBuilder, doorValues.Length);
+		FBS_SharedData.StartDoorsVector(flatBufferBuilder, doorValues.Length);
 		for (int i = doorValues.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddLong(doorValues[i]);
 		}
 		VectorOffset doorsVector = flatBufferBuilder.EndVector();
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartDoorsVector(flatBufferBuilder, this.analytics.Length);
+		FBS_SharedData.StartDoorsVector(flatBufferBuilder, this.analytics.Length);
 		for (int i = this.analytics.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddLong(this.analytics[i]);
@@ -407,9 +403,9 @@ public class _SavedSharedData
 		for (int i = timerOffsets.Length - 1; i >= 0; i--)
 		{
 			TimerManager.TimerData timerData = Singleton<TimerManager>.Instance.timers[i];
-			timerOffsets[i] = global::ixmeFen.AfterLoop.Saves.FBS_Timers.CreateFBS_Timers(flatBufferBuilder, (int)timerData.action, timerData.startTime, timerData.endTime, timerValueOffsets[i]).Value;
+			timerOffsets[i] = FBS_Timers.CreateFBS_Timers(flatBufferBuilder, (int)timerData.action, timerData.startTime, timerData.endTime, timerValueOffsets[i]).Value;
 		}
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartTimersVector(flatBufferBuilder, timerOffsets.Length);
+		FBS_SharedData.StartTimersVector(flatBufferBuilder, timerOffsets.Length);
 		for (int i = timerOffsets.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddOffset(timerOffsets[i]);
@@ -420,72 +416,64 @@ public class _SavedSharedData
 		{
 			robotOffsets[i] = flatBufferBuilder.CreateString(this.savedRobots[i]);
 		}
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartSavedRobotsVector(flatBufferBuilder, robotOffsets.Length);
+		FBS_SharedData.StartSavedRobotsVector(flatBufferBuilder, robotOffsets.Length);
 		for (int i = robotOffsets.Length - 1; i >= 0; i--)
 		{
 			flatBufferBuilder.AddOffset(robotOffsets[i].Value);
 		}
 		VectorOffset robotsVector = flatBufferBuilder.EndVector();
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.StartFBS_SharedData(flatBufferBuilder);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddVersion(flatBufferBuilder, versionOffset);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddFirstTimePlaying(flatBufferBuilder, this.firstTimePlaying);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddKeyCount(flatBufferBuilder, this.keyCount);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddUndoInfinite(flatBufferBuilder, this.undoInfinite);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddUndoCount(flatBufferBuilder, this.undoCount);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddUndoMax(flatBufferBuilder, this.undoMax);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddCurrentTheme(flatBufferBuilder, themeOffset);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddCurrentSkin(flatBufferBuilder, skinOffset);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddWinCounter(flatBufferBuilder, this.winCounter);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddWinCounterMax(flatBufferBuilder, this.winCounterMax);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddStars(flatBufferBuilder, starsVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddUnlockedSkins(flatBufferBuilder, skinsVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddLevelStatesIds(flatBufferBuilder, levelStatesIdsVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddLevelStates(flatBufferBuilder, levelStatesVector);
+		FBS_SharedData.StartFBS_SharedData(flatBufferBuilder);
+		FBS_SharedData.AddVersion(flatBufferBuilder, versionOffset);
+		FBS_SharedData.AddFirstTimePlaying(flatBufferBuilder, this.firstTimePlaying);
+		FBS_SharedData.AddKeyCount(flatBufferBuilder, this.keyCount);
+		FBS_SharedData.AddUndoInfinite(flatBufferBuilder, this.undoInfinite);
+		FBS_SharedData.AddUndoCount(flatBufferBuilder, this.undoCount);
+		FBS_SharedData.AddUndoMax(flatBufferBuilder, this.undoMax);
+		FBS_SharedData.AddCurrentTheme(flatBufferBuilder, themeOffset);
+		FBS_SharedData.AddCurrentSkin(flatBufferBuilder, skinOffset);
+		FBS_SharedData.AddWinCounter(flatBufferBuilder, this.winCounter);
+		FBS_SharedData.AddWinCounterMax(flatBufferBuilder, this.winCounterMax);
+		FBS_SharedData.AddStars(flatBufferBuilder, starsVector);
+		FBS_SharedData.AddUnlockedSkins(flatBufferBuilder, skinsVector);
+		FBS_SharedData.AddLevelStatesIds(flatBufferBuilder, levelStatesIdsVector);
+		FBS_SharedData.AddLevelStates(flatBufferBuilder, levelStatesVector);
 		if (savedCurrentLevel != null)
 		{
-			global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddLevelCurrent(flatBufferBuilder, currentLevelOffset);
+			FBS_SharedData.AddLevelCurrent(flatBufferBuilder, currentLevelOffset);
 		}
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddDoorsIds(flatBufferBuilder, doorsIdsVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddDoors(flatBufferBuilder, doorsVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddStartedDate(flatBufferBuilder, this.startedDate);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddLastPlayedDate(flatBufferBuilder, this.lastPlayedDate);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddTotalTimePlayed(flatBufferBuilder, this.totalTimePlayed);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddTotalResets(flatBufferBuilder, this.totalResets);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddTotalUndos(flatBufferBuilder, this.totalUndos);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddTotalMoves(flatBufferBuilder, this.totalMoves);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddTotalBlockMoves(flatBufferBuilder, this.totalBlockMoves);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddSettingMusic(flatBufferBuilder, this.settingMusic);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddSettingSoundFX(flatBufferBuilder, this.settingSoundFX);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddLevels(flatBufferBuilder, levelsVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddTimers(flatBufferBuilder, timersVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddBitsCount(flatBufferBuilder, this.bitsCount);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddRandomBitsTimer(flatBufferBuilder, this.randomBitsTimer);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddSavedRobots(flatBufferBuilder, robotsVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddFirstKeyDate(flatBufferBuilder, this.firstKeyDate);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddCurrentDoorHack(flatBufferBuilder, doorHackOffset);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddCurrentDoorHackTime(flatBufferBuilder, this.currentDoorHackTime);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddAnalytics(flatBufferBuilder, analyticsVector);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddExitWithBits(flatBufferBuilder, this.exitWithBits);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddAvailableTools(flatBufferBuilder, this.availableTools);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddReservedBits(flatBufferBuilder, this.reservedBits);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.AddTimeCoinsInfinite(flatBufferBuilder, (int)this.timeCoinsInfinite);
-		Offset<global::ixmeFen.AfterLoop.Saves.FBS_SharedData> sharedDataOffset = global::ixmeFen.AfterLoop.Saves.FBS_SharedData.EndFBS_SharedData(flatBufferBuilder);
-		global::ixmeFen.AfterLoop.Saves.FBS_SharedData.FinishFBS_SharedDataBuffer(flatBufferBuilder, sharedDataOffset);
-		MemoryStream memoryStream = new MemoryStream(flatBufferBuilder.DataBuffer.Data, flatBufferBuilder.DataBuffer.Position, flatBufferBuilder.Offset);
-		try
+		FBS_SharedData.AddDoorsIds(flatBufferBuilder, doorsIdsVector);
+		FBS_SharedData.AddDoors(flatBufferBuilder, doorsVector);
+		FBS_SharedData.AddStartedDate(flatBufferBuilder, this.startedDate);
+		FBS_SharedData.AddLastPlayedDate(flatBufferBuilder, this.lastPlayedDate);
+		FBS_SharedData.AddTotalTimePlayed(flatBufferBuilder, this.totalTimePlayed);
+		FBS_SharedData.AddTotalResets(flatBufferBuilder, this.totalResets);
+		FBS_SharedData.AddTotalUndos(flatBufferBuilder, this.totalUndos);
+		FBS_SharedData.AddTotalMoves(flatBufferBuilder, this.totalMoves);
+		FBS_SharedData.AddTotalBlockMoves(flatBufferBuilder, this.totalBlockMoves);
+		FBS_SharedData.AddSettingMusic(flatBufferBuilder, this.settingMusic);
+		FBS_SharedData.AddSettingSoundFX(flatBufferBuilder, this.settingSoundFX);
+		FBS_SharedData.AddLevels(flatBufferBuilder, levelsVector);
+		FBS_SharedData.AddTimers(flatBufferBuilder, timersVector);
+		FBS_SharedData.AddBitsCount(flatBufferBuilder, this.bitsCount);
+		FBS_SharedData.AddRandomBitsTimer(flatBufferBuilder, this.randomBitsTimer);
+		FBS_SharedData.AddSavedRobots(flatBufferBuilder, robotsVector);
+		FBS_SharedData.AddFirstKeyDate(flatBufferBuilder, this.firstKeyDate);
+		FBS_SharedData.AddCurrentDoorHack(flatBufferBuilder, doorHackOffset);
+		FBS_SharedData.AddCurrentDoorHackTime(flatBufferBuilder, this.currentDoorHackTime);
+		FBS_SharedData.AddAnalytics(flatBufferBuilder, analyticsVector);
+		FBS_SharedData.AddExitWithBits(flatBufferBuilder, this.exitWithBits);
+		FBS_SharedData.AddAvailableTools(flatBufferBuilder, this.availableTools);
+		FBS_SharedData.AddReservedBits(flatBufferBuilder, this.reservedBits);
+		FBS_SharedData.AddTimeCoinsInfinite(flatBufferBuilder, this.timeCoinsInfinite);
+		Offset<FBS_SharedData> sharedDataOffset = FBS_SharedData.EndFBS_SharedData(flatBufferBuilder);
+		FBS_SharedData.FinishFBS_SharedDataBuffer(flatBufferBuilder, sharedDataOffset);
+		using (MemoryStream memoryStream = new MemoryStream(flatBufferBuilder.DataBuffer.Data, flatBufferBuilder.DataBuffer.Position, flatBufferBuilder.Offset))
 		{
 			byte[] data = memoryStream.ToArray();
 			_SavedSharedData.Write(data);
 			if (cloudSave && cloudSaveEnabled)
 			{
 				GoogleCloud.Save(data);
-			}
-		}
-		finally
-		{
-			if (memoryStream != null)
-			{
-				((IDisposable)memoryStream).Dispose();
 			}
 		}
 		PlayerPrefs.Save();
