@@ -123,43 +123,43 @@ public class BlockData
 		}
 		switch ((int)type)
 		{
-			case 35:
-			case 165:
-			case 167:
-			case 8596:
+			case (int)BlockType.HORIZONTAL:
+			case (int)BlockType.HORIZONTAL_ALL_2:
+			case (int)BlockType.HORIZONTAL_ALL:
+			case (int)BlockType.ALONE_HORIZONTAL:
 				if (dy != 0)
 				{
 					return false;
 				}
 				break;
-			case 36:
-			case 162:
-			case 163:
-			case 8597:
+			case (int)BlockType.VERTICAL:
+			case (int)BlockType.VERTICAL_ALL_2:
+			case (int)BlockType.VERTICAL_ALL:
+			case (int)BlockType.ALONE_VERTICAL:
 				if (dx != 0)
 				{
 					return false;
 				}
 				break;
-			case 8592:
+			case (int)BlockType.ALONE_LEFT:
 				if (dx != -1)
 				{
 					return false;
 				}
 				break;
-			case 8593:
+			case (int)BlockType.ALONE_UP:
 				if (dy != 1)
 				{
 					return false;
 				}
 				break;
-			case 8594:
+			case (int)BlockType.ALONE_RIGHT:
 				if (dx != 1)
 				{
 					return false;
 				}
 				break;
-			case 8595:
+			case (int)BlockType.ALONE_DOWN:
 				if (dy != -1)
 				{
 					return false;
@@ -198,23 +198,23 @@ public class BlockData
 	{
 		switch ((int)c)
 		{
-			case 35:
-			case 36:
-			case 37:
-			case 43:
-			case 162:
-			case 163:
-			case 165:
-			case 167:
-			case 177:
-			case 358:
-			case 8592:
-			case 8593:
-			case 8594:
-			case 8595:
-			case 8596:
-			case 8597:
-			case 9674:
+			case (int)BlockType.HORIZONTAL:
+			case (int)BlockType.VERTICAL:
+			case (int)BlockType.OMNI_ALL:
+			case (int)BlockType.ALONE_OMNI:
+			case (int)BlockType.VERTICAL_ALL_2:
+			case (int)BlockType.VERTICAL_ALL:
+			case (int)BlockType.HORIZONTAL_ALL_2:
+			case (int)BlockType.HORIZONTAL_ALL:
+			case (int)BlockType.OMNI_ALL_2:
+			case (int)BlockType.OMNI_ALL_3:
+			case (int)BlockType.ALONE_LEFT:
+			case (int)BlockType.ALONE_UP:
+			case (int)BlockType.ALONE_RIGHT:
+			case (int)BlockType.ALONE_DOWN:
+			case (int)BlockType.ALONE_HORIZONTAL:
+			case (int)BlockType.ALONE_VERTICAL:
+			case (int)BlockType.RECEPTOR_ACTIVATOR:
 				return true;
 		}
 		return false;

@@ -13,7 +13,7 @@ public class MoveHistory //this is a new test class for undo
 	}
 	public MoveHistory(Vector2 pos, Directions dir, int[] blocks)
 	{
-		if ((int)dir > 3)
+		if (dir > Directions.UP)
 		{
 			dir = Directions.DOWN;
 		}

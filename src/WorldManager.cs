@@ -1053,7 +1053,7 @@ public class WorldManager : MonoBehaviour
 			}
 		}
 		levelExtras.Clear();
-		if (SharedData.savedSharedData != null && (SharedData.savedSharedData.availableTools & 1) == 1)
+		if (SharedData.savedSharedData != null && (SharedData.savedSharedData.availableTools & (uint)ObstacleTools.FireTool) == (uint)ObstacleTools.FireTool)
 		{
 			return;
 		}
@@ -1385,15 +1385,15 @@ public class WorldManager : MonoBehaviour
 	{
 		switch ((int)c)
 		{
-			case 35:
-			case 36:
-			case 167:
-			case 165:
-			case 163:
-			case 162:
-			case 37:
-			case 177:
-			case 358:
+			case (int)BlockType.HORIZONTAL:
+			case (int)BlockType.VERTICAL:
+			case (int)BlockType.HORIZONTAL_ALL:
+			case (int)BlockType.HORIZONTAL_ALL_2:
+			case (int)BlockType.VERTICAL_ALL:
+			case (int)BlockType.VERTICAL_ALL_2:
+			case (int)BlockType.OMNI_ALL:
+			case (int)BlockType.OMNI_ALL_2:
+			case (int)BlockType.OMNI_ALL_3:
 				return true;
 		}
 		return false;
@@ -1404,23 +1404,23 @@ public class WorldManager : MonoBehaviour
 	{
 		switch ((int)c)
 		{
-			case 61:
-			case 8776:
-			case 223:
-			case 230:
-			case 222:
-			case 126:
-			case 62:
-			case 8225:
-			case 9830:
-			case 8606:
-			case 8607:
-			case 8608:
-			case 8609:
-			case 402:
-			case 226:
-			case 238:
-			case 349:
+			case (int)Elements.door:
+			case (int)Elements.doorPremium:
+			case (int)Elements.UI_Shortcut_extend:
+			case (int)Elements.UI_Shortcut_skin:
+			case (int)Elements.UI_Shortcut_amo:
+			case (int)Elements.nextLevel:
+			case (int)Elements.exit:
+			case (int)Elements.levelSelector:
+			case (int)Elements.gotoLevel:
+			case (int)Elements.ArrowLeft:
+			case (int)Elements.ArrowUp:
+			case (int)Elements.ArrowRight:
+			case (int)Elements.ArrowDown:
+			case (int)Elements.ObstacleFire:
+			case (int)Elements.ObstacleAir:
+			case (int)Elements.ObstacleIce:
+			case (int)Elements.ObstacleStone:
 				return true;
 		}
 		return false;
