@@ -213,7 +213,7 @@ public class Gameplay : MonoBehaviour
                         {
                             uint levelState = 0u;
                             SharedData.savedSharedData.levels_states.TryGetValue(SharedData.worldManager.level.uid, out levelState);
-                            var alreadyCollected = (levelState & 8) == 8;
+                            var alreadyCollected = (levelState & (uint)LevelState.FinishedCollect) == (uint)LevelState.FinishedCollect;
                             if (!SharedData.finished_collect && !alreadyCollected)
                             {
                                 var collectible = new Collectible(0, SharedData.worldManager.level.uid, SharedData.worldManager.level.endPoint);
@@ -411,7 +411,7 @@ public class Gameplay : MonoBehaviour
                 newBlockWalkable = SharedData.worldManager.getTile(newPosition);
                 shouldPause = false;
             }
-            else if ((blockData.type == 9608) || ((blockData.type == 9679) && (!blockData.walkable)))
+            else if ((blockData.type == (char)Elements.wall) || ((blockData.type == (char)BlockType.RECEPTOR_WALL) && (!blockData.walkable)))
             {
                 shouldPause = true;
                 blockData = null;
@@ -444,10 +444,10 @@ public class Gameplay : MonoBehaviour
         SharedData.player.MoveCommand(dir, isPushing);
         if (newBlockWalkable != null)
         {
-            if (((((newBlockWalkable.type == 402) || (newBlockWalkable.type == 226)) || (newBlockWalkable.type == 238)) || (newBlockWalkable.type == 349)))
+            if (((((newBlockWalkable.type == (char)Elements.ObstacleFire) || (newBlockWalkable.type == (char)Elements.ObstacleAir)) || (newBlockWalkable.type == (char)Elements.ObstacleIce)) || (newBlockWalkable.type == (char)Elements.ObstacleStone)))
             {
                 var canBurn = false;
-                if ((((SharedData.savedSharedData.availableTools & 1) == 1) && (newBlockWalkable.type == 402)))
+                if ((((SharedData.savedSharedData.availableTools & (uint)ObstacleTools.FireTool) == (uint)ObstacleTools.FireTool) && (newBlockWalkable.type == (char)Elements.ObstacleFire)))
                     canBurn = true;
                 if (!newBlockWalkable.activated)
                 {
@@ -478,20 +478,20 @@ public class Gameplay : MonoBehaviour
         }
         if (blockData == null)
             Moved(SharedData.player.position, dir, null);
-        if (((SharedData.worldManager.level.type == LevelType.Level) && SharedData.savedCurrentLevel.freshStart) && ((currentBlock != null) && (currentBlock.type == 164)))
+        if (((SharedData.worldManager.level.type == LevelType.Level) && SharedData.savedCurrentLevel.freshStart) && ((currentBlock != null) && (currentBlock.type == (char)Elements.entry)))
         {
             SharedData.worldManager.CloseLevel();
             uint levelState;
             SharedData.savedSharedData.levels_states.TryGetValue(SharedData.savedLevelData.uid, out levelState);
-            if ((levelState & 128) != 128)
-                SharedData.savedSharedData.levels_states[SharedData.savedLevelData.uid] = levelState | 128;
+            if ((levelState & (uint)LevelState.Played) != (uint)LevelState.Played)
+                SharedData.savedSharedData.levels_states[SharedData.savedLevelData.uid] = levelState | (uint)LevelState.Played;
         }
         for (var i = SharedData.worldManager.levelExtras.Count - 1; i >= 0; i--)
         {
             var extra = SharedData.worldManager.levelExtras[i];
             if ((((newPosition.x != extra.x) || (newPosition.y != extra.y)) || (extra.gameObject.name != "FireTool")))
                 continue;
-            SharedData.savedSharedData.availableTools |= 1;
+            SharedData.savedSharedData.availableTools |= (uint)ObstacleTools.FireTool;
             SharedData.gameplay.camHandler.PlayerWinItemSequence(true);
             var list = winItemEffect.GetComponent<GameObjectList>();
             list.GetGameObject("Key").SetActive(false);
@@ -518,13 +518,10 @@ public class Gameplay : MonoBehaviour
                     var offset = UnityEngine.Random.Range(-2, 2);
                     pathPoints[0] = Vector3.Lerp(position, endPos, 0.5f) + new Vector3(offset, 4f, offset * 0.5f);
                     pathPoints[1] = endPos + new Vector3(0f, -1f, 0.15f);
-                    SharedData.savedSharedData.reservedBits += 2;
+                    SharedData.savedSharedData.reservedBits += bitsPerStars;
                     SharedData.savedSharedData.winCounter++;
                     SharedData.savedSharedData.stars.Add(SharedData.worldManager.level.uid + "c" + item.id);
-                    var analytics = SharedData.analytics;
-                    var analyticsData = AnalyticsData.StarsAmount;
-                    long count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.StarsAmount]++;
                     if (SharedData.analytics[AnalyticsData.StarsAmount] <= 180L)
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_STARS", Mathf.Clamp(SharedData.analytics[AnalyticsData.StarsAmount] / 180f * 100f, 0f, 100f));
                     CheckForCollectibleRewards();
@@ -536,7 +533,7 @@ public class Gameplay : MonoBehaviour
                         });
                     item.gameObject.transform.GetChild(1).gameObject.SetActive(false);
                     Destroy(item.gameObject, 1.2f);
-                    var fx = Instantiate(stargainFx, position, Quaternion.identity) as GameObject;
+                    var fx = Instantiate(stargainFx, position, Quaternion.identity);
                     Destroy(fx, 3);
                 }
                 else
@@ -554,10 +551,7 @@ public class Gameplay : MonoBehaviour
                     {
                         SharedData.savedSharedData.reservedBits--;
                         SharedData.tabMenu.AddBits(1);
-                        var analytics = SharedData.analytics;
-                        var analyticsData = AnalyticsData.BitsRandomlyCollected;
-                        long count = analytics[analyticsData];
-                        analytics[analyticsData] = count + 1L;
+                        SharedData.analytics[AnalyticsData.BitsRandomlyCollected]++;
                     }
                     else
                         strSound = "Stars";
@@ -568,10 +562,7 @@ public class Gameplay : MonoBehaviour
                     {
                         SharedData.finished_time = true;
                         SharedData.tabMenu.AddBits(bitsPerGameModes);
-                        var analytics = SharedData.analytics;
-                        var analyticsData = AnalyticsData.BitsGainedInGameModes;
-                        long count = analytics[analyticsData];
-                        analytics[analyticsData] = count + 15L;
+                        SharedData.analytics[AnalyticsData.BitsGainedInGameModes] += bitsPerGameModes;
                     }
                     else
                     {
@@ -579,10 +570,7 @@ public class Gameplay : MonoBehaviour
                         {
                             SharedData.finished_collect = true;
                             SharedData.tabMenu.AddBits(bitsPerGameModes);
-                            var analytics = SharedData.analytics;
-                            var analyticsData = AnalyticsData.BitsGainedInGameModes;
-                            long count = analytics[analyticsData];
-                            analytics[analyticsData] = count + 15L;
+                            SharedData.analytics[AnalyticsData.BitsGainedInGameModes] += bitsPerGameModes;
                         }
                         else
                         {
@@ -590,10 +578,7 @@ public class Gameplay : MonoBehaviour
                             {
                                 SharedData.finished_perfect = true;
                                 SharedData.tabMenu.AddBits(bitsPerGameModes);
-                                var analytics = SharedData.analytics;
-                                var analyticsData = AnalyticsData.BitsGainedInGameModes;
-                                long count = analytics[analyticsData];
-                                analytics[analyticsData] = count + 15L;
+                                SharedData.analytics[AnalyticsData.BitsGainedInGameModes] += bitsPerGameModes;
                             }
                         }
                     }
@@ -714,12 +699,12 @@ public class Gameplay : MonoBehaviour
                 if (currentBlock.group == item)
                 {
                     var newPos = new Vector2(currentBlock.x + vec.x, currentBlock.y - vec.y);
-                    if (((((newPos.x >= 0f) && (newPos.x <= ((float)(SharedData.worldManager.level.width - 1)))) && ((newPos.y >= 0f) && (newPos.y <= ((float)(SharedData.worldManager.level.height - 1))))) && CanMoveBlock(currentBlock, vec)))
+                    if (((((newPos.x >= 0f) && (newPos.x <= (SharedData.worldManager.level.width - 1))) && ((newPos.y >= 0f) && (newPos.y <= (SharedData.worldManager.level.height - 1)))) && CanMoveBlock(currentBlock, vec)))
                     {
                         for (var j = 0; j < SharedData.worldManager.level.blocks.Count; j++)
                         {
                             var b = SharedData.worldManager.level.blocks[j];
-                            if (((b.group != item) && (b.x == newPos.x)) && ((b.y == newPos.y) && (b.type != 169)))
+                            if (((b.group != item) && (b.x == newPos.x)) && ((b.y == newPos.y) && (b.type != (char)BlockType.RECEPTOR)))
                             {
                                 if (b.group != -1)
                                 {
@@ -753,32 +738,32 @@ public class Gameplay : MonoBehaviour
     public bool CanMoveBlock(BlockData b, Vector2 vec)
     {
         var canMove = true;
-        if (((b.type == 35) || (b.type == 167) || (b.type == 165) || (b.type == 8596)))
+        if (((b.type == (char)BlockType.HORIZONTAL) || (b.type == (char)BlockType.HORIZONTAL_ALL) || (b.type == (char)BlockType.HORIZONTAL_ALL_2) || (b.type == (char)BlockType.ALONE_HORIZONTAL)))
         {
             if (vec.y != 0f)
                 return canMove = false;
         }
-        if ((((b.type == 36) || (b.type == 163) || (b.type == 162)) || (b.type == 8597)))
+        if ((((b.type == (char)BlockType.VERTICAL) || (b.type == (char)BlockType.VERTICAL_ALL) || (b.type == (char)BlockType.VERTICAL_ALL_2)) || (b.type == (char)BlockType.ALONE_VERTICAL)))
         {
             if (vec.x != 0f)
                 return canMove = false;
         }
-        if ((b.type == 8592))
+        if ((b.type == (char)BlockType.ALONE_LEFT))
         {
             if (((vec.x != -1f) || (vec.y != 0f)))
                 return canMove = false;
         }
-        if ((b.type == 8594))
+        if ((b.type == (char)BlockType.ALONE_RIGHT))
         {
             if (((vec.x != 1f) || (vec.y != 0f)))
                 return canMove = false;
         }
-        if ((b.type == 8593))
+        if ((b.type == (char)BlockType.ALONE_UP))
         {
             if (((vec.x != 0f) || (vec.y != 1f)))
                 return canMove = false;
         }
-        if ((b.type == 8595))
+        if ((b.type == (char)BlockType.ALONE_DOWN))
         {
             if (((vec.x != 0f) || (vec.y != -1f)))
                 return canMove = false;
@@ -787,7 +772,7 @@ public class Gameplay : MonoBehaviour
             canMove = false;
         else
         {
-            if ((b.type == 9674))
+            if ((b.type == (char)BlockType.RECEPTOR_ACTIVATOR))
             {
                 receptorMoving = true;
                 canMove = true;
@@ -815,7 +800,7 @@ public class Gameplay : MonoBehaviour
         GroupsContact.Clear();
         if (!CanMoveBlock(block, vec))
         {
-            GroupsContact.Add(new Vector2(block.x - ((float)vec.x / 2f), block.y + ((float)vec.y / 2f)));
+            GroupsContact.Add(new Vector2(block.x - (vec.x / 2f), block.y + (vec.y / 2f)));
             block.gameObject.transform.DOMove(new Vector3(vec.x * 0.1f, 0f, vec.y * 0.1f), 0.15f, false).SetRelative(true).SetEase(shakeEffect)
                 .SetId("blockShake");
         }
@@ -832,18 +817,18 @@ public class Gameplay : MonoBehaviour
                     if (currentBlock.group == item)
                     {
                         var newPos = new Vector2(currentBlock.x + vec.x, currentBlock.y - vec.y);
-                        if (((((newPos.x < 0f) || (newPos.x > ((float)(SharedData.worldManager.level.width - 1)))) || (newPos.y < 0f)) || (newPos.y > ((float)(SharedData.worldManager.level.height - 1)))))
+                        if (((((newPos.x < 0f) || (newPos.x > (SharedData.worldManager.level.width - 1))) || (newPos.y < 0f)) || (newPos.y > (SharedData.worldManager.level.height - 1))))
                         {
-                            GroupsContact.Add(new Vector2(currentBlock.x - ((float)vec.x / 2f), currentBlock.y + ((float)vec.y / 2f)));
+                            GroupsContact.Add(new Vector2(currentBlock.x - (vec.x / 2f), currentBlock.y + (vec.y / 2f)));
                             break;
                         }
                         if (!CanMoveBlock(currentBlock, vec))
-                            GroupsContact.Add(new Vector2(currentBlock.x - ((float)vec.x / 2f), currentBlock.y + ((float)vec.y / 2f)));
+                            GroupsContact.Add(new Vector2(currentBlock.x - (vec.x / 2f), currentBlock.y + (vec.y / 2f)));
                         currentBlock.Shake(vec, shakeEffect);
                         for (var j = 0; j < SharedData.worldManager.level.blocks.Count; j++)
                         {
                             var b = SharedData.worldManager.level.blocks[j];
-                            if (((b.group != item) && (b.x == newPos.x)) && ((b.y == newPos.y) && (b.type != 169)))
+                            if (((b.group != item) && (b.x == newPos.x)) && ((b.y == newPos.y) && (b.type != (char)BlockType.RECEPTOR)))
                             {
                                 if ((b.group != -1))
                                 {
@@ -853,13 +838,13 @@ public class Gameplay : MonoBehaviour
                                         if (b.CanMove(inputDirFromVector))
                                             groupsOpen.Enqueue(b.group);
                                         else
-                                            GroupsContact.Add(new Vector2(b.x - ((float)vec.x / 2f), b.y + ((float)vec.y / 2f)));
+                                            GroupsContact.Add(new Vector2(b.x - (vec.x / 2f), b.y + (vec.y / 2f)));
                                     }
                                 }
                                 else
                                 {
                                     if (b.stopsBlocks)
-                                        GroupsContact.Add(new Vector2(b.x - ((float)vec.x / 2f), b.y + ((float)vec.y / 2f)));
+                                        GroupsContact.Add(new Vector2(b.x - (vec.x / 2f), b.y + (vec.y / 2f)));
                                 }
                             }
                         }
@@ -869,7 +854,7 @@ public class Gameplay : MonoBehaviour
         }
         foreach (var item in GroupsContact)
         {
-            var hit = (Instantiate(hitBox, Vector3.zero, Quaternion.identity) as GameObject);
+            var hit = Instantiate(hitBox, Vector3.zero, Quaternion.identity);
             hit.transform.SetParent(SharedData.worldManager.LevelObject.transform, false);
             hit.transform.localPosition = SharedData.origin.ToLocal(item.x + (vec.x * 0.01f), item.y + (vec.y * 0.01f), 1f);
             hit.transform.Rotate(0f, ((vec.x != 0f) ? 90 : 0), 0f);
@@ -956,7 +941,7 @@ public class Gameplay : MonoBehaviour
         while (index < blockCount)
         {
             var block = SharedData.worldManager.level.blocks[index];
-            if ((block.type == 9674))
+            if ((block.type == (char)BlockType.RECEPTOR_ACTIVATOR))
             {
                 var receptorActivated = false;
                 var r = 0;
@@ -1008,7 +993,7 @@ public class Gameplay : MonoBehaviour
         while (index2 < blockCount2)
         {
             var microBlock = SharedData.worldManager.level.blocks[index2];
-            if (microBlock.type == 9679)
+            if (microBlock.type == (char)BlockType.RECEPTOR_WALL)
             {
                 microBlock.walkable = activated == count;
                 microBlock.gameObject.GetComponent<MicroBlockAnim>().Toggle(microBlock.walkable);
@@ -1043,7 +1028,7 @@ public class Gameplay : MonoBehaviour
                         foreach (var block in SharedData.worldManager.level.blocksWithMask)
                         {
                             var index = block.x + (block.y * SharedData.worldManager.level.width);
-                            if ((index >= 0) && (index <= SharedData.worldManager.level.mask.Length) && SharedData.worldManager.level.mask[index] == 9608)
+                            if ((index >= 0) && (index <= SharedData.worldManager.level.mask.Length) && SharedData.worldManager.level.mask[index] == (char)Elements.wall)
                             {
                                 blocked = true;
                                 break;
@@ -1067,10 +1052,7 @@ public class Gameplay : MonoBehaviour
                 }
                 if ((SharedData.savedCurrentLevel.isBlocked && !prevBlocked))
                 {
-                    var analytics = SharedData.analytics;
-                    var analyticsData = AnalyticsData.PlayerBlockedState;
-                    var count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.PlayerBlockedState]++;
                     if ((SharedData.analytics[AnalyticsData.PlayerBlockedState] <= 30L))
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_BLOCKED", Mathf.Clamp((SharedData.analytics[AnalyticsData.PlayerBlockedState] / 30f) * 100f, 0f, 100f));
                     var levelID = 0;
@@ -1162,7 +1144,7 @@ public class Gameplay : MonoBehaviour
                 {
                     var transform = item.gameObject.transform;
                     transform.GetChild(2).gameObject.Enabled(false);
-                    if ((item.type != 9674))
+                    if ((item.type != (char)BlockType.RECEPTOR_ACTIVATOR))
                     {
                         transform.GetChild(0).gameObject.Enabled(true);
                         transform.GetChild(3).gameObject.Enabled(false);
@@ -1203,7 +1185,7 @@ public class Gameplay : MonoBehaviour
                             {
                                 var blockData = tile;
                                 blockData.gameObject.transform.GetChild(2).gameObject.Enabled(true);
-                                if ((tile.x == x) && (tile.y == y) && (tile.type != 9674))
+                                if ((tile.x == x) && (tile.y == y) && (tile.type != (char)BlockType.RECEPTOR_ACTIVATOR))
                                 {
                                     blockData.gameObject.transform.GetChild(0).gameObject.Enabled(false);
                                     blockData.gameObject.transform.GetChild(3).gameObject.Enabled(true);
@@ -1225,7 +1207,7 @@ public class Gameplay : MonoBehaviour
         var tile = SharedData.worldManager.getTile(pos);
         if (tile != null)
         {
-            if ((tile.type == 166))
+            if ((tile.type == (char)Elements.advanceWall))
                 return false;
             if (((tile.type == 61) || (tile.type == 8776)))
             {
@@ -1242,7 +1224,7 @@ public class Gameplay : MonoBehaviour
                 SharedData.tabMenu.ShowPopup((tile.type == 8776 && !SharedData.gameplay.isPremium()) ? PopupName.PremiumDoorAlert : PopupName.DoorAlert, string.Empty);
                 return true;
             }
-            if ((tile.type == 223))
+            if ((tile.type == (char)Elements.UI_Shortcut_extend))
             {
                 if (firstLoad)
                     return true;
@@ -1253,7 +1235,7 @@ public class Gameplay : MonoBehaviour
             }
             else
             {
-                if ((tile.type == 230))
+                if ((tile.type == (char)Elements.UI_Shortcut_skin))
                 {
                     if (firstLoad)
                         return true;
@@ -1261,7 +1243,7 @@ public class Gameplay : MonoBehaviour
                 }
                 else
                 {
-                    if ((tile.type == 222))
+                    if ((tile.type == (char)Elements.UI_Shortcut_amo))
                     {
                         if (firstLoad)
                             return true;
@@ -1272,7 +1254,7 @@ public class Gameplay : MonoBehaviour
                     }
                     else
                     {
-                        if ((tile.type == 126))
+                        if ((tile.type == (char)Elements.nextLevel))
                         {
                             if (firstLoad)
                                 return true;
@@ -1280,7 +1262,7 @@ public class Gameplay : MonoBehaviour
                             SetLevel(LevelType.NextLevel, '¤', dir, signMove, pos);
                             return true;
                         }
-                        if ((tile.type == 62))
+                        if ((tile.type == (char)Elements.exit))
                         {
                             if (firstLoad)
                                 return true;
@@ -1288,7 +1270,7 @@ public class Gameplay : MonoBehaviour
                             SetLevel(LevelType.Exit, '¤', dir, signMove, pos);
                             return true;
                         }
-                        if ((tile.type == 8225))
+                        if ((tile.type == (char)Elements.levelSelector))
                         {
                             if (firstLoad)
                                 return true;
@@ -1304,7 +1286,7 @@ public class Gameplay : MonoBehaviour
                             SetLevel(LevelType.Link, tile.type, dir, signMove, pos);
                             return true;
                         }
-                        if ((tile.type == 9830))
+                        if ((tile.type == (char)Elements.gotoLevel))
                         {
                             if (firstLoad)
                                 return true;
@@ -1319,7 +1301,7 @@ public class Gameplay : MonoBehaviour
                                 SharedData.tabMenu.ShowLevel(SharedData.worldManager.level.nextLevel);
                             return true;
                         }
-                        if (((tile.type == 8607) && (dir == Directions.UP)) || ((tile.type == 8609) && (dir == Directions.DOWN)) || ((tile.type == 8606) && (dir == Directions.LEFT)) || ((tile.type == 8608) && (dir == Directions.RIGHT)))
+                        if (((tile.type == (char)Elements.ArrowUp) && (dir == Directions.UP)) || ((tile.type == (char)Elements.ArrowDown) && (dir == Directions.DOWN)) || ((tile.type == (char)Elements.ArrowLeft) && (dir == Directions.LEFT)) || ((tile.type == (char)Elements.ArrowRight) && (dir == Directions.RIGHT)))
                         {
                             switch (dir)
                             {
@@ -1327,10 +1309,10 @@ public class Gameplay : MonoBehaviour
                                     inputs.PathFind(new Vector2(SharedData.player.position.x, 0f));
                                     break;
                                 case Directions.RIGHT:
-                                    inputs.PathFind(new Vector2((float)SharedData.worldManager.level.width, SharedData.player.position.y));
+                                    inputs.PathFind(new Vector2(SharedData.worldManager.level.width, SharedData.player.position.y));
                                     break;
                                 case Directions.DOWN:
-                                    inputs.PathFind(new Vector2(SharedData.player.position.x, (float)SharedData.worldManager.level.height));
+                                    inputs.PathFind(new Vector2(SharedData.player.position.x, SharedData.worldManager.level.height));
                                     break;
                                 case Directions.LEFT:
                                     inputs.PathFind(new Vector2(0f, SharedData.player.position.y));
@@ -1339,10 +1321,10 @@ public class Gameplay : MonoBehaviour
                         }
                         else
                         {
-                            if ((tile.type == 9824))
+                            if ((tile.type == (char)Elements.infoLevel))
                             {
                                 var levelInfoName = SharedData.worldManager.level.GetLevelInfoName(pos);
-                                var row = SharedData.worldManager.levelDatas.GetRow(levelInfoName);
+                                SharedData.worldManager.levelDatas.GetRow(levelInfoName);
                                 SharedData.tabMenu.data["SelectedLevel"] = levelInfoName;
                                 return false;
                             }
@@ -1379,26 +1361,17 @@ public class Gameplay : MonoBehaviour
         {
             if (isDLC)
             {
-                var analytics = SharedData.analytics;
-                var analyticsData = AnalyticsData.DoorOpenedWithDLC;
-                long count = analytics[analyticsData];
-                analytics[analyticsData] = count + 1L;
+                SharedData.analytics[AnalyticsData.DoorOpenedWithDLC]++;
             }
             else
             {
                 if (isHacking)
                 {
-                    var analytics = SharedData.analytics;
-                    var analyticsData = AnalyticsData.DoorOpenedAfterHacking;
-                    long count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.DoorOpenedAfterHacking]++;
                 }
                 else
                 {
-                    var analytics = SharedData.analytics;
-                    var analyticsData = AnalyticsData.DoorOpenedWithAKey;
-                    long count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.DoorOpenedWithAKey]++;
                 }
             }
         }
@@ -1551,7 +1524,7 @@ public class Gameplay : MonoBehaviour
                     MasterAudio.PlaySoundAndForget("Rewind_Start", 1f, null, 0f, null);
                     MasterAudio.PausePlaylist();
                     undoLoopSound = MasterAudio.PlaySound("Rewind_Loop", 1f, null, 0f, null, false, false);
-                    var seq2 = DOTween.Sequence().SetId("undo");
+                    DOTween.Sequence().SetId("undo");
                     StartCoroutine(CoroutineUndoLoop());
                     EventRewind();
                 }
@@ -1651,10 +1624,7 @@ public class Gameplay : MonoBehaviour
             SharedData.savedCurrentLevel.undoCount++;
             SharedData.savedSharedData.totalUndos++;
             SharedData.analytics.LogEvent("Undo", "Use", SharedData.savedCurrentLevel.undoCount);
-            var analytics = SharedData.analytics;
-            var analyticsData = AnalyticsData.UseUndo;
-            var count = analytics[analyticsData];
-            analytics[analyticsData] = count + 1L;
+            SharedData.analytics[AnalyticsData.UseUndo]++;
             if ((SharedData.analytics[AnalyticsData.UseUndo] <= 100L))
                 SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_UNDO", Mathf.Clamp(SharedData.analytics[AnalyticsData.UseUndo], 0f, 100f));
             if ((SharedData.savedSharedData.undoCount == 0))
@@ -1817,7 +1787,7 @@ public class Gameplay : MonoBehaviour
                 SharedData.savedLevelData.finished = true;
                 levelState = 0u;
                 SharedData.savedSharedData.levels_states.TryGetValue(SharedData.savedLevelData.uid, out levelState);
-                if ((levelState & 1) != 1)
+                if ((levelState & (uint)LevelState.Finished) != (uint)LevelState.Finished)
                 {
                     if ((SharedData.savedLevelData.uid == "LID1"))
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_LEVEL_1", 100f);
@@ -1825,10 +1795,7 @@ public class Gameplay : MonoBehaviour
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_LEVEL_5", 100f);
                     if ((SharedData.savedLevelData.uid == "LID30"))
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_LEVEL_30", 100f);
-                    var analytics = SharedData.analytics;
-                    var analyticsData = AnalyticsData.LevelsAdventurePlayed;
-                    var count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.LevelsAdventurePlayed]++;
                     var levelsAdventurePlayed = SharedData.analytics[AnalyticsData.LevelsAdventurePlayed];
                     if (levelsAdventurePlayed <= 15f)
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_ADVENTURE_15", Mathf.Clamp((levelsAdventurePlayed / 15f) * 100f, 0f, 100f));
@@ -1851,12 +1818,9 @@ public class Gameplay : MonoBehaviour
                     }
                     SharedData.finishedLastLevelFirstTime = true;
                 }
-                if ((SharedData.finished_perfect && ((levelState & 4) != 4)))
+                if ((SharedData.finished_perfect && ((levelState & (uint)LevelState.FinishedPerfect) != (uint)LevelState.FinishedPerfect)))
                 {
-                    var analytics = SharedData.analytics;
-                    var analyticsData = AnalyticsData.LevelsPerfectPlayed;
-                    var count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.LevelsPerfectPlayed]++;
                     var levelsPerfectPlayed = SharedData.analytics[AnalyticsData.LevelsPerfectPlayed];
                     if (levelsPerfectPlayed <= 80f)
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_PERFECT_80", Mathf.Clamp((levelsPerfectPlayed / 80f) * 100f, 0f, 100f));
@@ -1865,18 +1829,12 @@ public class Gameplay : MonoBehaviour
                         if (levelsPerfectPlayed <= 160f)
                             SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_PERFECT_160", Mathf.Clamp((levelsPerfectPlayed / 160f) * 100f, 0f, 100f));
                     }
-                    analytics = SharedData.analytics;
-                    analyticsData = AnalyticsData.GameModesCompleted;
-                    count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.GameModesCompleted]++;
                     SharedData.finishedLastLevelFirstTime = true;
                 }
-                if ((SharedData.finished_collect && ((levelState & 8) != 8)))
+                if ((SharedData.finished_collect && ((levelState & (uint)LevelState.FinishedCollect) != (uint)LevelState.FinishedCollect)))
                 {
-                    var analytics = SharedData.analytics;
-                    var analyticsData = AnalyticsData.LevelsCollectPlayed;
-                    var count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.LevelsCollectPlayed]++;
                     var levelsCollectPlayed = SharedData.analytics[AnalyticsData.LevelsCollectPlayed];
                     if (levelsCollectPlayed <= 20f)
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_COLLECT_20", Mathf.Clamp((levelsCollectPlayed / 20f) * 100f, 0f, 100f));
@@ -1885,18 +1843,12 @@ public class Gameplay : MonoBehaviour
                         if (levelsCollectPlayed <= 40f)
                             SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_COLLECT_40", Mathf.Clamp((levelsCollectPlayed / 40f) * 100f, 0f, 100f));
                     }
-                    analytics = SharedData.analytics;
-                    analyticsData = AnalyticsData.GameModesCompleted;
-                    count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.GameModesCompleted]++;
                     SharedData.finishedLastLevelFirstTime = true;
                 }
-                if ((SharedData.finished_time && ((levelState & 2) != 2)))
+                if ((SharedData.finished_time && ((levelState & (uint)LevelState.FinishedTime) != (uint)LevelState.FinishedTime)))
                 {
-                    var analytics = SharedData.analytics;
-                    var analyticsData = AnalyticsData.LevelsTimePlayed;
-                    var count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.LevelsTimePlayed]++;
                     var levelsTimePlayed = SharedData.analytics[AnalyticsData.LevelsTimePlayed];
                     if (levelsTimePlayed <= 30f)
                         SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_TIME_30", Mathf.Clamp((levelsTimePlayed / 30f) * 100f, 0f, 100f));
@@ -1905,21 +1857,18 @@ public class Gameplay : MonoBehaviour
                         if (levelsTimePlayed <= 80f)
                             SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_TIME_80", Mathf.Clamp((levelsTimePlayed / 80f) * 100f, 0f, 100f));
                     }
-                    analytics = SharedData.analytics;
-                    analyticsData = AnalyticsData.GameModesCompleted;
-                    count = analytics[analyticsData];
-                    analytics[analyticsData] = count + 1L;
+                    SharedData.analytics[AnalyticsData.GameModesCompleted]++;
                     SharedData.finishedLastLevelFirstTime = true;
                 }
                 if ((SharedData.savedSharedData.totalMoves <= 100000))
                     SharedData.tabMenu.Achievement("ACHIEVEMENT_ID_MOVES", Mathf.Clamp(SharedData.savedSharedData.totalMoves / 1000f, 0f, 100f));
-                levelState |= 1;
+                levelState |= (uint)LevelState.Finished;
                 if ((SharedData.finished_perfect))
-                    levelState |= 4;
+                    levelState |= (uint)LevelState.FinishedPerfect;
                 if ((SharedData.finished_collect))
-                    levelState |= 8;
+                    levelState |= (uint)LevelState.FinishedCollect;
                 if ((SharedData.finished_time))
-                    levelState |= 2;
+                    levelState |= (uint)LevelState.FinishedTime;
                 SharedData.savedSharedData.levels_states[SharedData.savedLevelData.uid] = levelState;
                 if ((SharedData.savedLevelData.fastestTime > SharedData.savedCurrentLevel.timer))
                     SharedData.savedLevelData.fastestTime = SharedData.savedCurrentLevel.timer;
@@ -1981,13 +1930,13 @@ public class Gameplay : MonoBehaviour
                     var gameModesFinished = 0;
                     var _stars = SharedData.tabMenu.GetStars(item.Key);
                     SharedData.savedSharedData.levels_states.TryGetValue(item.Key, out itemLevelState);
-                    if ((itemLevelState & 1) == 1)
+                    if ((itemLevelState & (uint)LevelState.Finished) == (uint)LevelState.Finished)
                         gameModesFinished++;
-                    if ((itemLevelState & 8) == 8)
+                    if ((itemLevelState & (uint)LevelState.FinishedCollect) == (uint)LevelState.FinishedCollect)
                         gameModesFinished++;
-                    if ((itemLevelState & 2) == 2)
+                    if ((itemLevelState & (uint)LevelState.FinishedTime) == (uint)LevelState.FinishedTime)
                         gameModesFinished++;
-                    if ((itemLevelState & 4) == 4)
+                    if ((itemLevelState & (uint)LevelState.FinishedPerfect) == (uint)LevelState.FinishedPerfect)
                         gameModesFinished++;
                     var time = Mathf.Clamp(maxTimePerLevel - item.Value.fastestTime, 0f, maxTimePerLevel);
                     totalScore += time * (gameModesFinished + (_stars / 3));
@@ -2028,7 +1977,7 @@ public class Gameplay : MonoBehaviour
             }
             levelState = 0u;
             SharedData.savedSharedData.levels_states.TryGetValue(SharedData.savedLevelData.uid, out levelState);
-            SharedData.savedSharedData.levels_states[SharedData.savedLevelData.uid] = levelState | 16;
+            SharedData.savedSharedData.levels_states[SharedData.savedLevelData.uid] = levelState | (uint)LevelState.Seen;
             if ((type == LevelType.LevelSelector))
                 SharedData.savedSharedData.firstTimePlaying = false;
             if ((hasFinished))
@@ -2051,10 +2000,9 @@ public class Gameplay : MonoBehaviour
         else
             newLevel.link = link;
         yield return null;
-        var finished = false;
-        SharedData.finished_collect = finished;
-        SharedData.finished_perfect = finished;
-        SharedData.finished_time = finished;
+        SharedData.finished_collect = false;
+        SharedData.finished_perfect = false;
+        SharedData.finished_time = false;
         coords = SharedData.worldManager.LoadNewLevel(newLevel, coords, absolutePosition, link, dir, signMove);
         if ((SharedData.worldManager.level.type != LevelType.Corner))
             SharedData.analytics.ProgressEvent(GAProgressionStatus.Start, SharedData.gameMode, newLevel.uid, 0);
@@ -2161,10 +2109,7 @@ public class Gameplay : MonoBehaviour
                                 Tools.Delay(2f, delegate
                                 {
                                     SharedData.tabMenu.ShowPopup(PopupName.Share, string.Empty);
-                                    var analytics = SharedData.analytics;
-                                    var analyticsData = AnalyticsData.CountOpenPopupShare;
-                                    var count = analytics[analyticsData];
-                                    analytics[analyticsData] = count + 1L;
+                                    SharedData.analytics[AnalyticsData.CountOpenPopupShare]++;
                                     waitNext++;
                                     popupPerSessions = DateTime.Now.AddMinutes(waitNext);
                                 });
@@ -2174,10 +2119,7 @@ public class Gameplay : MonoBehaviour
                             {
                                 Tools.Delay(2f, delegate
                                 {
-                                    var analytics = SharedData.analytics;
-                                    var analyticsData = AnalyticsData.CountOpenInviteShare;
-                                    var count = analytics[analyticsData];
-                                    analytics[analyticsData] = count + 1L;
+                                    SharedData.analytics[AnalyticsData.CountOpenInviteShare]++;
                                     SharedData.tabMenu.PromptInviteFirendsFacebook();
                                     waitNext++;
                                     popupPerSessions = DateTime.Now.AddMinutes(waitNext);
@@ -2201,7 +2143,7 @@ public class Gameplay : MonoBehaviour
                         }
                     }
                 }
-                if (((bool)SharedData.gameplayMenu))
+                if ((SharedData.gameplayMenu))
                     SharedData.gameplayMenu.ToggleUndoButtonUi();
             });
         }
