@@ -74,8 +74,8 @@ public class CameraHandler : MonoBehaviour
 		{
 			t.rotation = Quaternion.Euler(60f, 0f, 0f);
 		}
-		float w = Mathf.Max(1f, (float)SharedData.width);
-		float h = Mathf.Max(1f, (float)SharedData.height);
+		float w = Mathf.Max(1f, SharedData.width);
+		float h = Mathf.Max(1f, SharedData.height);
 		Vector3 centre = SharedData.origin.ToWorld((w - 1f) * 0.5f, (h - 1f) * 0.5f);
 		bool hasFocus = focus != default(Vector3);
 		if (!hasFocus && this.follow && SharedData.player != null)

@@ -58,7 +58,7 @@ public class DefaultBot : MonoBehaviour, SkinInterface
   /// Counts taps since the last reset. Starting from 0, taps one to five only increment it, and the
   /// sixth tap, seen with a count of 5, triggers tickle type 2.
   /// </summary>
-  int ticleAmount;
+  int tickleAmount;
   public void Start () {
     if (player != null)
     {
@@ -77,7 +77,7 @@ public class DefaultBot : MonoBehaviour, SkinInterface
         {
             Ixmefen.Utils.Tools.RemoveChildren(extinguisherCannon);
 
-            var particles = (GameObject)Instantiate(SharedData.worldManager.extinguisherParticles, Vector3.zero, Quaternion.identity);
+            var particles = Instantiate(SharedData.worldManager.extinguisherParticles, Vector3.zero, Quaternion.identity);
             // With worldPositionStays false the copy keeps local values, and the next line then
             // centres it on the cannon.
             particles.transform.SetParent(extinguisherCannon.transform, false);
@@ -321,14 +321,14 @@ public class DefaultBot : MonoBehaviour, SkinInterface
   {
     if (IsAnimInitalized())
     {
-      if(ticleAmount > 4)
+      if(tickleAmount > 4)
       {
         anim.SetInteger("tickleType", 2);
         // This moves SharedData.player, which may not be the owner of this skin.
         SharedData.player.MoveCommand(Directions.DOWN);
-        ticleAmount = 0;
+        tickleAmount = 0;
       }else{
-                ticleAmount++;
+                tickleAmount++;
                 // Range(0, 100) on ints returns 0 to 99, so types 0 and 1 are each chosen half the
                 // time.
                 anim.SetInteger("tickleType", UnityEngine.Random.Range(0, 100) >= 50 ? 1 : 0);

@@ -9,28 +9,26 @@ public class ExitLevel : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject[] toNextLevel = ToNextLevel;
-		foreach (GameObject gameObject in toNextLevel)
+		foreach (GameObject nextLevelSign in ToNextLevel)
 		{
 			if (SharedData.worldManager.level.nextLevel == string.Empty)
 			{
-				Tools.Enabled(gameObject, false);
+				Tools.Enabled(nextLevelSign, false);
 			}
 			else
 			{
-				Tools.Enabled(gameObject, true);
+				Tools.Enabled(nextLevelSign, true);
 			}
 		}
-		toNextLevel = ToLevelSelector;
-		foreach (GameObject gameObject2 in toNextLevel)
+		foreach (GameObject levelSelectorSign in ToLevelSelector)
 		{
 			if (!SharedData.worldManager.level.levelSel)
 			{
-				Tools.Enabled(gameObject2, false);
+				Tools.Enabled(levelSelectorSign, false);
 			}
 			else
 			{
-				Tools.Enabled(gameObject2, true);
+				Tools.Enabled(levelSelectorSign, true);
 			}
 		}
 	}

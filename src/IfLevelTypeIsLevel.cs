@@ -32,8 +32,7 @@ public class IfLevelTypeIsLevel : MonoBehaviour
 		List<Button> list = new List<Button>();
 		if (Tools.IsTvOS)
 		{
-			Button[] array = whenTVOS;
-			foreach (Button button in array)
+			foreach (Button button in whenTVOS)
 			{
 				Tools.Enabled(button.gameObject, true);
 				list.Add(button);
@@ -41,58 +40,49 @@ public class IfLevelTypeIsLevel : MonoBehaviour
 		}
 		else
 		{
-			Button[] array = whenTVOS;
-			foreach (Button button2 in array)
+			foreach (Button button in whenTVOS)
 			{
-				Tools.Enabled(button2.gameObject, false);
+				Tools.Enabled(button.gameObject, false);
 			}
 		}
-		if (SharedData.currentLevelType == 0)
+		if (SharedData.currentLevelType == LevelType.Level)
 		{
-			Button[] array = whenNotLevel;
-			foreach (Button button3 in array)
+			foreach (Button button in whenNotLevel)
 			{
-				Tools.Enabled(button3.gameObject, false);
+				Tools.Enabled(button.gameObject, false);
 			}
-			array = whenIsLevel;
-			foreach (Button button4 in array)
+			foreach (Button button in whenIsLevel)
 			{
-				Tools.Enabled(button4.gameObject, true);
-				list.Add(button4);
+				Tools.Enabled(button.gameObject, true);
+				list.Add(button);
 			}
-			GameObject[] array2 = goWhenNotLevel;
-			foreach (GameObject go in array2)
+			foreach (GameObject go in goWhenNotLevel)
 			{
 				Tools.Enabled(go, false);
 			}
-			array2 = goWhenIsLevel;
-			foreach (GameObject go2 in array2)
+			foreach (GameObject go in goWhenIsLevel)
 			{
-				Tools.Enabled(go2, true);
+				Tools.Enabled(go, true);
 			}
 		}
 		else
 		{
-			Button[] array = whenIsLevel;
-			foreach (Button button5 in array)
+			foreach (Button button in whenIsLevel)
 			{
-				Tools.Enabled(button5.gameObject, false);
+				Tools.Enabled(button.gameObject, false);
 			}
-			array = whenNotLevel;
-			foreach (Button button6 in array)
+			foreach (Button button in whenNotLevel)
 			{
-				Tools.Enabled(button6.gameObject, true);
-				list.Add(button6);
+				Tools.Enabled(button.gameObject, true);
+				list.Add(button);
 			}
-			GameObject[] array2 = goWhenIsLevel;
-			foreach (GameObject go3 in array2)
+			foreach (GameObject go in goWhenIsLevel)
 			{
-				Tools.Enabled(go3, false);
+				Tools.Enabled(go, false);
 			}
-			array2 = goWhenNotLevel;
-			foreach (GameObject go4 in array2)
+			foreach (GameObject go in goWhenNotLevel)
 			{
-				Tools.Enabled(go4, true);
+				Tools.Enabled(go, true);
 			}
 		}
 		int count = list.Count;

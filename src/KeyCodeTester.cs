@@ -14,25 +14,23 @@ public class KeyCodeTester : MonoBehaviour
 
 	private void Update()
 	{
-		string text = string.Empty;
+		string pressedKeys = string.Empty;
 		for (int i = 0; i < values.Length; i++)
 		{
 			if (Input.GetKey((KeyCode)values[i]))
 			{
-				text = text + ((KeyCode)values[i]).ToString() + "\n";
+				pressedKeys = pressedKeys + ((KeyCode)values[i]).ToString() + "\n";
 			}
 		}
-		if (text != string.Empty)
+		if (pressedKeys != string.Empty)
 		{
 			this.text.text = "OS = " + SystemInfo.operatingSystem + "\nDevice Model = " + SystemInfo.deviceModel + "\n";
 			string[] joystickNames = Input.GetJoystickNames();
-			foreach (string text2 in joystickNames)
+			foreach (string joystickName in joystickNames)
 			{
-				Text text3 = this.text;
-				text3.text = text3.text + "JoystickNames: " + text2 + "\n";
+				this.text.text += "JoystickNames: " + joystickName + "\n";
 			}
-			Text text4 = this.text;
-			text4.text = text4.text + "KeyCode Tester:\n" + text;
+			this.text.text += "KeyCode Tester:\n" + pressedKeys;
 		}
 	}
 }

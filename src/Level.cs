@@ -229,23 +229,23 @@ public class Level
 
     public void LevelLinks()
     {
-        int num = 0;
-        int num2 = 0;
+        int infoIndex = 0;
+        int gotoIndex = 0;
 
         for ( int y = 0; y < height; y++ )
         {
             for (int x = 0; x < width; x++)
             {
-                if (map[y][x] == '\u2660' && levelList.Length > num )
+                if (map[y][x] == '\u2660' && levelList.Length > infoIndex )
                 {
-                    infoLevel.Add(x + ":" + y, new Links(num, levelList[num], new Vector2(x, y)));
-                    num += 1;
+                    infoLevel.Add(x + ":" + y, new Links(infoIndex, levelList[infoIndex], new Vector2(x, y)));
+                    infoIndex += 1;
                 }
 
-                if (map[y][x] == '\u2666' && levelList.Length > num2)
+                if (map[y][x] == '\u2666' && levelList.Length > gotoIndex)
                 {
-                    gotoLevel.Add(x + ":" + y, new Links(num2, levelList[num2], new Vector2(x, y)));
-                    num2 += 1;
+                    gotoLevel.Add(x + ":" + y, new Links(gotoIndex, levelList[gotoIndex], new Vector2(x, y)));
+                    gotoIndex += 1;
                 }
 
             }

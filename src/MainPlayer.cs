@@ -70,7 +70,7 @@ public class MainPlayer : MonoBehaviour
 
 	public void Setup(GameObject newSkin)
 	{
-		if ((bool)skinGameObject)
+		if (skinGameObject)
 		{
 			UnityEngine.Object.Destroy(skinGameObject);
 		}
@@ -103,7 +103,7 @@ public class MainPlayer : MonoBehaviour
 		}
 		velocity = -lastPos + base.transform.position;
 		magnitude = 0f;
-		if ((double)velocity.sqrMagnitude > 0.0)
+		if (velocity.sqrMagnitude > 0.0)
 		{
 			magnitude = velocity.magnitude;
 		}
@@ -295,14 +295,14 @@ public class MainPlayer : MonoBehaviour
 
 	public int GetDirection(float x, float y)
 	{
-		float num = 1.57079637f;
-		float num2 = Mathf.Atan2(y, x);
-		float num3 = (0f - num) - num / 2f;
+		float step = 1.57079637f;
+		float angle = Mathf.Atan2(y, x);
+		float stepCount = (0f - step) - step / 2f;
 		for (int i = 0; i < 4; i++)
 		{
-			if (num2 > num3)
+			if (angle > stepCount)
 			{
-				num3 += num;
+				stepCount += step;
 				continue;
 			}
 			return i;

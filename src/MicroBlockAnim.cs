@@ -43,9 +43,9 @@ public class MicroBlockAnim : MonoBehaviour
 			DOTween.Kill(base.transform);
 		}
 		fullBlock.SetActive(true);
-		Vector3 vector = SharedData.player.transform.localPosition - base.transform.position;
-		float num = Mathf.Min(3f, Mathf.Max(Mathf.Abs(vector.x), Mathf.Abs(vector.z)));
-		fullBlock.transform.DOScaleZ(10f, num * 0.4f + Random.value * 0.5f).SetEase(Ease.OutBack).SetId(base.transform);
+		Vector3 toPlayer = SharedData.player.transform.localPosition - base.transform.position;
+		float distance = Mathf.Min(3f, Mathf.Max(Mathf.Abs(toPlayer.x), Mathf.Abs(toPlayer.z)));
+		fullBlock.transform.DOScaleZ(10f, distance * 0.4f + Random.value * 0.5f).SetEase(Ease.OutBack).SetId(base.transform);
 	}
 
 	public void Close()

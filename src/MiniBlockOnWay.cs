@@ -28,16 +28,16 @@ public class MiniBlockOnWay : MonoBehaviour
 			anim.SetBool("closed", true);
 			return;
 		}
-		float num = Vector3.Distance(base.transform.position, SharedData.player.gameObject.transform.position);
-		bool flag = false;
+		float distance = Vector3.Distance(base.transform.position, SharedData.player.gameObject.transform.position);
+		bool inLine = false;
 		if ((Mathf.RoundToInt(base.transform.position.x) == Mathf.RoundToInt(SharedData.player.gameObject.transform.position.x) && proximitySensorY) || (Mathf.RoundToInt(base.transform.position.z) == Mathf.RoundToInt(SharedData.player.gameObject.transform.position.z) && proximitySensorX))
 		{
-			flag = true;
+			inLine = true;
 		}
 		currentBaseState = anim.GetCurrentAnimatorStateInfo(0);
 		anim.speed = 1f;
 		anim.enabled = true;
-		if ((num <= 4f && flag) || proximityDefault < 1f)
+		if ((distance <= 4f && inLine) || proximityDefault < 1f)
 		{
 			if (anim.GetBool("closed"))
 			{
@@ -45,22 +45,22 @@ public class MiniBlockOnWay : MonoBehaviour
 			}
 			if (currentBaseState.IsTag("out"))
 			{
-				float num2 = 1f - (num - 1f) / 4f;
-				if (num2 < 1f - proximityDefault)
+				float targetTime = 1f - (distance - 1f) / 4f;
+				if (targetTime < 1f - proximityDefault)
 				{
-					num2 = 1f - proximityDefault;
+					targetTime = 1f - proximityDefault;
 				}
-				if (num2 < 0f)
+				if (targetTime < 0f)
 				{
-					num2 = 0f;
+					targetTime = 0f;
 				}
-				if (num2 > 0.9f)
+				if (targetTime > 0.9f)
 				{
-					num2 = 0.9f;
+					targetTime = 0.9f;
 				}
-				animTimeLine = Mathf.Lerp(currentBaseState.normalizedTime, num2, Time.deltaTime * 4f);
+				animTimeLine = Mathf.Lerp(currentBaseState.normalizedTime, targetTime, Time.deltaTime * 4f);
 				anim.Play(currentBaseState.shortNameHash, -1, animTimeLine);
-				if (currentBaseState.normalizedTime < num2 - 0.1f || currentBaseState.normalizedTime > num2 + 0.1f)
+				if (currentBaseState.normalizedTime < targetTime - 0.1f || currentBaseState.normalizedTime > targetTime + 0.1f)
 				{
 					anim.speed = 0f;
 				}
@@ -69,10 +69,10 @@ public class MiniBlockOnWay : MonoBehaviour
 			{
 				anim.Play(currentBaseState.shortNameHash);
 			}
-			if (num <= 2f)
+			if (distance <= 2f)
 			{
-				float num3 = num / 2f;
-				base.transform.localScale = Vector3.Lerp(base.transform.localScale, new Vector3(1f, num3, 1f), Time.deltaTime * 20f);
+				float scaleY = distance / 2f;
+				base.transform.localScale = Vector3.Lerp(base.transform.localScale, new Vector3(1f, scaleY, 1f), Time.deltaTime * 20f);
 			}
 			else
 			{

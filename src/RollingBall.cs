@@ -61,8 +61,8 @@ public class RollingBall : MonoBehaviour, SkinInterface
       // player.lastPos turns it 90 degrees: z offset about X, and x offset negated about Z. For
       // example, 0.5 units in +x gives -45 about Z, applied on top of the child's current
       // rotation.
-      Transform body = transform.GetChild(0).transform;
-      body.localRotation = Quaternion.Euler(new Vector3 ((-player.lastPos.z + transform.position.z) * 90, 0 ,-(-player.lastPos.x + transform.position.x) * 90)) * transform.GetChild(0).transform.localRotation;
+      Transform body = transform.GetChild(0);
+      body.localRotation = Quaternion.Euler(new Vector3 ((-player.lastPos.z + transform.position.z) * 90, 0 ,-(-player.lastPos.x + transform.position.x) * 90)) * transform.GetChild(0).localRotation;
     }
   }
 

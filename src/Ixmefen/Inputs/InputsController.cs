@@ -501,11 +501,11 @@ namespace Ixmefen.Inputs
             Vector3 lastPoint = Vector3.zero;
             for (int i = 0; i < path.Count; i++)
             {
-                this.directions.Enqueue((Directions)(byte)path[i]);
+                this.directions.Enqueue((Directions)path[i]);
 
                 if (this.pathfindShowVisualTrail == true)
                 {
-                    Vector2 dirVector = GetDirectionVector((Directions)(byte)path[i]);
+                    Vector2 dirVector = GetDirectionVector((Directions)path[i]);
                     dirVector.y = -dirVector.y;
                     lastPos += dirVector;
 
@@ -567,9 +567,9 @@ namespace Ixmefen.Inputs
 
                     for (int i = 0; i < Gameplay.Dirs.Length; i++)
                     {
-                        int _x = (int)check.x + (int)Gameplay.Dirs[i].x;
+                        int _x = check.x + (int)Gameplay.Dirs[i].x;
 
-                        int _y = (int)check.y - (int)Gameplay.Dirs[i].y;
+                        int _y = check.y - (int)Gameplay.Dirs[i].y;
 
                         int posNew = _x + _y * 1000;
 
