@@ -8,7 +8,7 @@ public class ButtonFocus : MonoBehaviour
 		if (SharedData.usePad)
 		{
 			Button component = base.gameObject.GetComponent<Button>();
-			if ((bool)component)
+			if (component)
 			{
 				component.Select();
 			}

@@ -77,7 +77,7 @@ public class CircleButtonUI : MonoBehaviour
 			rect.anchoredPosition = new Vector2(-180f, 0f);
 		}
 		cGroup.alpha = 1f;
-		if ((bool)circleQuantity)
+		if (circleQuantity)
 		{
 			if (intro || _fillStart == _fill)
 			{
@@ -85,7 +85,7 @@ public class CircleButtonUI : MonoBehaviour
 			}
 			circleQuantity.color = ((!circleQuantity.fillClockwise) ? colorNegative : colorPositive);
 		}
-		if ((bool)circleQuantity && _oldValue != string.Empty)
+		if (circleQuantity && _oldValue != string.Empty)
 		{
 			value.text = _oldValue;
 			addedValue.text = _addedValue;
@@ -103,7 +103,7 @@ public class CircleButtonUI : MonoBehaviour
 			seq.Join(rect.DOSizeDelta(Vector2.zero, 0.3f).SetEase(Ease.Linear));
 		}
 		seq.Append(gValueText.DOFade(1f, 0.2f));
-		if ((bool)circleQuantity && _oldValue != string.Empty)
+		if (circleQuantity && _oldValue != string.Empty)
 		{
 			seq.Join(addedValue.DOColor(new Color(colorNeutral.r, colorNeutral.g, colorNeutral.b, 1f), 0.1f));
 			seq.Append(circleQuantity.DOFillAmount(_fill, 1f).SetEase(Ease.OutQuad));
@@ -119,7 +119,7 @@ public class CircleButtonUI : MonoBehaviour
 			});
 			seq.AppendInterval(2f);
 		}
-		else if ((bool)circleQuantity)
+		else if (circleQuantity)
 		{
 			seq.Append(circleQuantity.DOFillAmount(_fill, 1f).SetEase(Ease.OutQuad));
 			seq.AppendCallback(delegate
@@ -225,7 +225,7 @@ public class CircleButtonUI : MonoBehaviour
 		{
 			isHiding = true;
 		});
-		if ((bool)circleQuantity)
+		if (circleQuantity)
 		{
 			seq.Append(circleQuantity.DOColor(colorNeutral, 0.2f));
 		}
@@ -244,7 +244,7 @@ public class CircleButtonUI : MonoBehaviour
 
 	public void ClearCircle()
 	{
-		if ((bool)circleQuantity)
+		if (circleQuantity)
 		{
 			seq.Append(circleQuantity.DOColor(colorNeutral, 0.2f));
 		}

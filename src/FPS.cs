@@ -94,11 +94,11 @@ public class FPS : MonoBehaviour
 		// at timeScale 0 the shown FPS becomes 0.
 		this._accum += Time.timeScale / Time.deltaTime;
 		this._frames++;
-		if ((double)this._timeleft <= 0.0)
+		if (this._timeleft <= 0.0)
 		{
 			// Example: 25 frames of 0.02 s fill a 0.5 s window, _accum is 1250 and FPS is 50.
-			this._fps = this._accum / (float)this._frames;
-			this._cpu = this.totalCPU / (double)this._frames;
+			this._fps = this._accum / this._frames;
+			this._cpu = this.totalCPU / this._frames;
 			this._timeleft = this.updateDelay;
 			this._accum = 0f;
 			this._frames = 0;
@@ -120,7 +120,7 @@ public class FPS : MonoBehaviour
 		// A changed gen-0 collection count means a collection ran since the last GUI pass; delta
 		// is the time between detected collections and collectAlloc keeps the heap size from the
 		// sample before it.
-		if ((float)collectionCount != this.lastCollectNum)
+		if (collectionCount != this.lastCollectNum)
 		{
 			this.lastCollectNum = collectionCount;
 			this.delta = Time.realtimeSinceStartup - this.lastCollect;
@@ -133,12 +133,12 @@ public class FPS : MonoBehaviour
 		{
 			// Heap growth over the last ~0.3 s, not per second; a negative change after a
 			// collection keeps the previous rate.
-			int num = this.allocMem - this.lastAllocMemory;
+			int allocGrowth = this.allocMem - this.lastAllocMemory;
 			this.lastAllocMemory = this.allocMem;
 			this.lastAllocSet = Time.realtimeSinceStartup;
-			if (num >= 0)
+			if (allocGrowth >= 0)
 			{
-				this.allocRate = num;
+				this.allocRate = allocGrowth;
 			}
 		}
 		StringBuilder stringBuilder = new StringBuilder();
@@ -150,24 +150,24 @@ public class FPS : MonoBehaviour
 		stringBuilder.Append("Memory\n");
 		stringBuilder.Append("RAM: ".PadRight(6));
 		// systemMemorySize is in megabytes, so dividing by 1000 shows a rough gigabyte figure.
-		stringBuilder.Append(((float)SystemInfo.systemMemorySize / 1000f).ToString("f1"));
+		stringBuilder.Append((SystemInfo.systemMemorySize / 1000f).ToString("f1"));
 		stringBuilder.Append("gb\n");
 		stringBuilder.Append("VRAM: ".PadRight(6));
-		stringBuilder.Append(((float)SystemInfo.graphicsMemorySize / 1000f).ToString("f1"));
+		stringBuilder.Append((SystemInfo.graphicsMemorySize / 1000f).ToString("f1"));
 		stringBuilder.Append("gb\n");
 		stringBuilder.Append("GC\n");
 		stringBuilder.Append("Allc: ".PadRight(6));
 		// Bytes divided by 1,000,000, rounded to whole megabytes.
-		stringBuilder.Append(((float)this.allocMem / 1000000f).ToString("0"));
+		stringBuilder.Append((this.allocMem / 1000000f).ToString("0"));
 		stringBuilder.Append("mb\n");
 		stringBuilder.Append("Peak: ".PadRight(6));
-		stringBuilder.Append(((float)this.peakAlloc / 1000000f).ToString("0"));
+		stringBuilder.Append((this.peakAlloc / 1000000f).ToString("0"));
 		stringBuilder.Append("mb\n");
 		stringBuilder.Append("Last: ".PadRight(6));
-		stringBuilder.Append(((float)this.collectAlloc / 1000000f).ToString("0"));
+		stringBuilder.Append((this.collectAlloc / 1000000f).ToString("0"));
 		stringBuilder.Append("mb\n");
 		stringBuilder.Append("Rate: ".PadRight(6));
-		stringBuilder.Append(((float)this.allocRate / 1000000f).ToString("0.0"));
+		stringBuilder.Append((this.allocRate / 1000000f).ToString("0.0"));
 		stringBuilder.Append("mb\n");
 		stringBuilder.Append("Freq: ".PadRight(6));
 		stringBuilder.Append(this.delta.ToString("0.00"));
@@ -180,10 +180,10 @@ public class FPS : MonoBehaviour
 			GUI.Label(new Rect(4f, 4f, 120f, 180f), stringBuilder.ToString(), this._fpsStyle);
 			break;
 		case TextAlignment.Center:
-			GUI.Label(new Rect((float)Screen.width * 0.5f - 60f, 4f, 120f, 180f), stringBuilder.ToString(), this._fpsStyle);
+			GUI.Label(new Rect(Screen.width * 0.5f - 60f, 4f, 120f, 180f), stringBuilder.ToString(), this._fpsStyle);
 			break;
 		default:
-			GUI.Label(new Rect((float)(Screen.width - 120), 4f, 120f, 180f), stringBuilder.ToString(), this._fpsStyle);
+			GUI.Label(new Rect(Screen.width - 120, 4f, 120f, 180f), stringBuilder.ToString(), this._fpsStyle);
 			break;
 		}
 	}

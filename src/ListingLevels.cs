@@ -80,7 +80,7 @@ public class ListingLevels : MonoBehaviour
 		RectTransform rect = parent as RectTransform;
 		if (rect != null)
 		{
-			rect.sizeDelta = new Vector2(rect.sizeDelta.x, (this.cellHeight + this.space) * (float)count);
+			rect.sizeDelta = new Vector2(rect.sizeDelta.x, (this.cellHeight + this.space) * count);
 		}
 		for (int i = 0; i < count; i++)
 		{

@@ -10,6 +10,6 @@ public class RandomObject : MonoBehaviour
 
 	void Start()
 	{
-		randomGameObject.SetActive (Random.Range (0, 10) <= 1 && _SavedSharedData.Exists() != false);
+		randomGameObject.SetActive (Random.Range (0, 10) <= 1 && _SavedSharedData.Exists());
 	}
 }

@@ -123,7 +123,7 @@ public class ShopSkin : MonoBehaviour {
 		this.screenHeight = Vector3.Distance (v[0], v[1]);
 		this.screenWidth = Vector3.Distance (v[0], v[3]);
 
-		this.cellWidth = (screenWidth - this.gridLayoutGroup.spacing.x * (float)(this.gridLayoutGroup.constraintCount + 1)) / (float)this.gridLayoutGroup.constraintCount;
+		this.cellWidth = (screenWidth - this.gridLayoutGroup.spacing.x * (this.gridLayoutGroup.constraintCount + 1)) / this.gridLayoutGroup.constraintCount;
 		this.cellHeight = this.cellWidth;
 
 		this.gridLayoutGroup.cellSize = new Vector2(cellWidth, cellHeight);

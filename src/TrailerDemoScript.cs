@@ -22,9 +22,8 @@ public class TrailerDemoScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		float fixedPassed = 1.0f * Time.deltaTime;
-		move += fixedPassed;
-		player.transform.GetChild (0).transform.eulerAngles = new Vector3 (0f, 0f, -move * 360);
+		move += Time.deltaTime;
+		player.transform.GetChild (0).eulerAngles = new Vector3 (0f, 0f, -move * 360);
 		floor.GetComponent<Renderer> ().material.SetTextureOffset ("_MainTex", new Vector2 (move, 0));
 	}
 }

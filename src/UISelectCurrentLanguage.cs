@@ -8,8 +8,7 @@ public class UISelectCurrentLanguage : MonoBehaviour
 
 	private void OnEnable()
 	{
-		UiLanguageValue[] componentsInChildren = this.findInThis.GetComponentsInChildren<UiLanguageValue>();
-		UiLanguageValue[] array = componentsInChildren;
+		UiLanguageValue[] array = this.findInThis.GetComponentsInChildren<UiLanguageValue>();
 		for (int i = 0; i < array.Length; i++)
 		{
 			UiLanguageValue uiLanguageValue = array[i];

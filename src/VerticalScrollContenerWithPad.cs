@@ -50,8 +50,8 @@ public class VerticalScrollContenerWithPad : MonoBehaviour
 	
 	public void ScrollValue (bool forceScroll = false)
 	{
-		float inter = (float)num;
-		float max = (float)amount;
+		float inter = num;
+		float max = amount;
 
 		float correction = 1f / max;
 
