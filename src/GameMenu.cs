@@ -57,11 +57,11 @@ public class GameMenu : MonoBehaviour {
         var sequence = DOTween.Sequence().SetId("GameMenuDisplay");
         if (SharedData.gameMode == GameMode.Adventure)
         {
-            int startCount = SharedData.tabMenu.GetStars (SharedData.worldManager.level.uid);
+            int starCount = SharedData.tabMenu.GetStars (SharedData.worldManager.level.uid);
 
             for (int i = 0; i < 3; i++) {
                 stars [i].gameObject.SetActive (true);
-                if (startCount < i + 1) {
+                if (starCount < i + 1) {
                     // Unearned stars are cleared, and earned ones too until they fade in after the
                     // stats. The glow child is hidden for all three until UpdateStar turns it on.
                     stars [i].color = new UnityEngine.Color (stars [i].color.r, stars [i].color.g, stars [i].color.b, 0);
@@ -87,10 +87,10 @@ public class GameMenu : MonoBehaviour {
 
         if (SharedData.gameMode == GameMode.Adventure)
         {
-            int startCount = SharedData.tabMenu.GetStars (SharedData.worldManager.level.uid);
+            int starCount = SharedData.tabMenu.GetStars (SharedData.worldManager.level.uid);
 
             // Earned stars fade in one after another, 0.5 s each, after the stats.
-            for (int i = 0; i < startCount; i++) {            
+            for (int i = 0; i < starCount; i++) {            
                 sequence.Append (stars [i].DOFade (1, .5f));
             }
         }

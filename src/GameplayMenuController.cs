@@ -277,12 +277,12 @@ public class GameplayMenuController : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         // Only hours, minutes and seconds are counted; e.g. 1 h 3 min gives 63.
-        int timePlayerMin = tmpTimePlayed.Hour * 60 + tmpTimePlayed.Minute;
+        int timePlayedMin = tmpTimePlayed.Hour * 60 + tmpTimePlayed.Minute;
         string timeText = string.Empty;
         // Under a minute only seconds are shown; otherwise the text shows minutes and seconds.
-        if (timePlayerMin > 0)
+        if (timePlayedMin > 0)
         {
-            timeText = string.Format(LocalizationManager.GetTermTranslation("dynamic/Share X Min"), timePlayerMin, tmpTimePlayed.Second);
+            timeText = string.Format(LocalizationManager.GetTermTranslation("dynamic/Share X Min"), timePlayedMin, tmpTimePlayed.Second);
         }
         else
         {

@@ -12,18 +12,18 @@ public class HowToGetMoreBits : MonoBehaviour
 
 	private void Start()
 	{
-		long value = SharedData.analytics[AnalyticsData.ShareFacebook];
-		long value2 = SharedData.analytics[AnalyticsData.InviteFriends];
+		long shareSocialCount = SharedData.analytics[AnalyticsData.ShareFacebook];
+		long inviteSocialCount = SharedData.analytics[AnalyticsData.InviteFriends];
 		if (ObscuredPrefs.GetBool("social_rewards"))
 		{
-			Tools.Enabled(elements[1], value2 == 0L && !Tools.IsTVDevice);
+			Tools.Enabled(elements[1], inviteSocialCount == 0L && !Tools.IsTVDevice);
 		}
 		else
 		{
 			Tools.Enabled(elements[1], false);
 		}
 		bitPrices[0].text = string.Format(LocalizationManager.GetTermTranslation("dynamic/Get X bits per level"), 45);
-		bitPrices[1].text = string.Format(LocalizationManager.GetTermTranslation("dynamic/Get X bits"), 300);
+		bitPrices[1].text = string.Format(LocalizationManager.GetTermTranslation("dynamic/Get X bits"), InitalizeSocial.inviteBitsGain);
 		bitPrices[2].text = string.Format(LocalizationManager.GetTermTranslation("dynamic/Up to X bits"), 16500);
 	}
 }

@@ -13,15 +13,15 @@ public class SelectRandomGameObject : MonoBehaviour {
 	{
 		if (PickOneGameObject.Length > 0)
 		{
-			ShuffleBag<GameObject> ramdomBag = new ShuffleBag<GameObject>(PickOneGameObject);
+			ShuffleBag<GameObject> randomBag = new ShuffleBag<GameObject>(PickOneGameObject);
 			
-			foreach(GameObject pickeableGameObject in PickOneGameObject)
+			foreach(GameObject pickableGameObject in PickOneGameObject)
 			{
-				if (pickeableGameObject)
-					Ixmefen.Utils.Tools.Enabled(pickeableGameObject, false);
+				if (pickableGameObject)
+					Ixmefen.Utils.Tools.Enabled(pickableGameObject, false);
 			}
 			
-			Ixmefen.Utils.Tools.Enabled(ramdomBag.Next(), true);
+			Ixmefen.Utils.Tools.Enabled(randomBag.Next(), true);
 		}
 	}
 }

@@ -35,11 +35,11 @@ public class TextDataUpdater : MonoBehaviour
 	{
 		this.textComponent.text = string.Format(LocalizationManager.GetTermTranslation("dynamic/locked door text"), this.NumKey());
 		this.keyButtonText.text = string.Format(LocalizationManager.GetTermTranslation("dynamic/use X keys"), this.NumKey());
-		int num = (int)SharedData.tabMenu.data["DoorKey"] * 600;
-		if (num <= 0)
+		int bitsCost = (int)SharedData.tabMenu.data["DoorKey"] * 600;
+		if (bitsCost <= 0)
 		{
-			num = 600;
+			bitsCost = 600;
 		}
-		this.bitsButtonText.text = "-" + num;
+		this.bitsButtonText.text = "-" + bitsCost;
 	}
 }

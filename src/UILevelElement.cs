@@ -77,9 +77,9 @@ public class UILevelElement : MonoBehaviour, ISelectHandler
 			this.uid = _uid;
 			_SavedLevelData leveldata;
 			SharedData.savedLevels.TryGetValue("LID" + this.data._uid, out leveldata);
-			uint num = 0u;
-			SharedData.savedSharedData.levels_states.TryGetValue("LID" + this.data._uid, out num);
-			bool hasSeen = (num & 16u) == 16u;
+			uint levelState = 0u;
+			SharedData.savedSharedData.levels_states.TryGetValue("LID" + this.data._uid, out levelState);
+			bool hasSeen = (levelState & (uint)LevelState.Seen) == (uint)LevelState.Seen;
 			Google2u.ThemeDataRow themeRow = SharedData.worldManager.GetThemeRow(this.data._theme);
 			if (themeRow != null)
 			{
@@ -93,7 +93,7 @@ public class UILevelElement : MonoBehaviour, ISelectHandler
 			}
 			int stars = SharedData.tabMenu.GetStars("LID" + this.data._uid);
 			levelInfos.uid = _uid;
-			levelInfos.levelState = num;
+			levelInfos.levelState = levelState;
 			levelInfos.leveldata = leveldata;
 			levelInfos.hasSeen = hasSeen;
 			levelInfos.theme = themeRow;
@@ -159,9 +159,9 @@ public class UILevelElement : MonoBehaviour, ISelectHandler
 				this.stars[2].color = this.starWhite;
 			}
 		}
-		Ixmefen.Utils.Tools.Enabled(this.CollectMania01.gameObject, (levelInfos.levelState & 8u) == 8u);
-		Ixmefen.Utils.Tools.Enabled(this.TimeAttack01.gameObject, (levelInfos.levelState & 2u) == 2u);
-		Ixmefen.Utils.Tools.Enabled(this.PrefectMove01.gameObject, (levelInfos.levelState & 4u) == 4u);
+		Ixmefen.Utils.Tools.Enabled(this.CollectMania01.gameObject, (levelInfos.levelState & (uint)LevelState.FinishedCollect) == (uint)LevelState.FinishedCollect);
+		Ixmefen.Utils.Tools.Enabled(this.TimeAttack01.gameObject, (levelInfos.levelState & (uint)LevelState.FinishedTime) == (uint)LevelState.FinishedTime);
+		Ixmefen.Utils.Tools.Enabled(this.PrefectMove01.gameObject, (levelInfos.levelState & (uint)LevelState.FinishedPerfect) == (uint)LevelState.FinishedPerfect);
 		this.button.interactable = true;
 		if (levelInfos.leveldata != null)
 		{

@@ -32,14 +32,13 @@ public class UILevelLines : MonoBehaviour
 		this.listingLevel = _listingLevel;
 		Ixmefen.Utils.Tools.Enabled(this.elements, true);
 		this.rectTransform.sizeDelta = new Vector2(this.listingLevel.cellWidth, this.listingLevel.cellHeight);
-		this.rectTransform.anchoredPosition = new Vector2(0f, -(this.listingLevel.cellHeight + this.listingLevel.space) * (float)this.lineID);
+		this.rectTransform.anchoredPosition = new Vector2(0f, -(this.listingLevel.cellHeight + this.listingLevel.space) * this.lineID);
 		if (this.coroutineLoadElement != null)
 		{
 			base.StopCoroutine(this.coroutineLoadElement);
 		}
 		this.coroutineLoadElement = base.StartCoroutine(this.CoroutineLoadElement());
-		UILevelElement[] array = this.elementsInLine;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.elementsInLine.Length; i++)
 		{
 			Button selectOnUp;
 			if (prevLine != null && prevLine.elementsInLine[i].button.interactable)
@@ -59,26 +58,23 @@ public class UILevelLines : MonoBehaviour
 			{
 				selectOnDown = this.bottomBumber;
 			}
-			array[i].ChangeNavigation(selectOnUp, selectOnDown);
+			this.elementsInLine[i].ChangeNavigation(selectOnUp, selectOnDown);
 		}
 	}
 
 	private IEnumerator CoroutineLoadElement()
 	{
-		int num = 0;
-		UILevelElement[] array = this.elementsInLine;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.elementsInLine.Length; i++)
 		{
-			UILevelElement uILevelElement = array[i];
-			if (this.listingLevel.numCell > this.lineID * 8 + num)
+			UILevelElement element = this.elementsInLine[i];
+			if (this.listingLevel.numCell > this.lineID * ListingLevels.CellsPerLine + i)
 			{
-				uILevelElement.ShowElement(this.lineID * 8 + num, this.listingLevel);
+				element.ShowElement(this.lineID * ListingLevels.CellsPerLine + i, this.listingLevel);
 			}
 			else
 			{
-				uILevelElement.DisableElement();
+				element.DisableElement();
 			}
-			num++;
 		}
 		yield return null;
 	}

@@ -15,7 +15,7 @@ public class UiBumpers : MonoBehaviour, ISelectHandler
 
 	public UiBumpers.Bumper bumper;
 
-	private UnityEngine.UI.Button toggle;
+	private UnityEngine.UI.Button tabButton;
 
 	public void OnSelect(BaseEventData eventData)
 	{
@@ -36,39 +36,38 @@ public class UiBumpers : MonoBehaviour, ISelectHandler
 				}
 			}
 			int prevTabId = SharedData.tabMenu.prevTabId;
-			int num = SharedData.tabMenu.tabs.Length;
-			this.toggle = SharedData.tabMenu.tabs[prevTabId].GetComponent<UnityEngine.UI.Button>();
-			UiBumpers.Bumper bumper = this.bumper;
-			if (bumper != UiBumpers.Bumper.RIGHT)
+			int tabCount = SharedData.tabMenu.tabs.Length;
+			this.tabButton = SharedData.tabMenu.tabs[prevTabId].GetComponent<UnityEngine.UI.Button>();
+			if (this.bumper != UiBumpers.Bumper.RIGHT)
 			{
-				if (bumper == UiBumpers.Bumper.LEFT)
+				if (this.bumper == UiBumpers.Bumper.LEFT)
 				{
 					if (prevTabId - 1 < 0 || (prevTabId - 1 < 1 && SharedData.currentLevelType != LevelType.Level && !Ixmefen.Utils.Tools.IsTvOS))
 					{
-						this.toggle = SharedData.tabMenu.tabs[num - 1].GetComponent<UnityEngine.UI.Button>();
+						this.tabButton = SharedData.tabMenu.tabs[tabCount - 1].GetComponent<UnityEngine.UI.Button>();
 					}
 					else
 					{
-						this.toggle = SharedData.tabMenu.tabs[prevTabId - 1].GetComponent<UnityEngine.UI.Button>();
+						this.tabButton = SharedData.tabMenu.tabs[prevTabId - 1].GetComponent<UnityEngine.UI.Button>();
 					}
 				}
 			}
-			else if (prevTabId + 1 >= num)
+			else if (prevTabId + 1 >= tabCount)
 			{
 				if (SharedData.currentLevelType == LevelType.Level || Ixmefen.Utils.Tools.IsTvOS)
 				{
-					this.toggle = SharedData.tabMenu.tabs[0].GetComponent<UnityEngine.UI.Button>();
+					this.tabButton = SharedData.tabMenu.tabs[0].GetComponent<UnityEngine.UI.Button>();
 				}
 				else
 				{
-					this.toggle = SharedData.tabMenu.tabs[1].GetComponent<UnityEngine.UI.Button>();
+					this.tabButton = SharedData.tabMenu.tabs[1].GetComponent<UnityEngine.UI.Button>();
 				}
 			}
 			else
 			{
-				this.toggle = SharedData.tabMenu.tabs[prevTabId + 1].GetComponent<UnityEngine.UI.Button>();
+				this.tabButton = SharedData.tabMenu.tabs[prevTabId + 1].GetComponent<UnityEngine.UI.Button>();
 			}
-			this.toggle.Select();
+			this.tabButton.Select();
 			base.StartCoroutine(this.CoroutineSelectIt());
 		}
 	}
@@ -76,7 +75,7 @@ public class UiBumpers : MonoBehaviour, ISelectHandler
 	private IEnumerator CoroutineSelectIt()
 	{
 		yield return null;
-		this.toggle.Select();
+		this.tabButton.Select();
 		yield break;
 	}
 }

@@ -31,12 +31,12 @@ public class UiRotation : MonoBehaviour
 		{
 			this.transforming = base.transform;
 		}
-		float num = -60f;
+		float angle = -60f;
 		if (this.inv)
 		{
-			num = 60f;
+			angle = 60f;
 		}
-		this.transforming.localRotation = Quaternion.Euler(0f, num, 0f);
+		this.transforming.localRotation = Quaternion.Euler(0f, angle, 0f);
 		sequence.Append(this.transforming.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.7f).SetEase(Ease.OutCubic));
 		if (this.zoom)
 		{
@@ -62,12 +62,12 @@ public class UiRotation : MonoBehaviour
 		{
 			this.transforming = base.transform;
 		}
-		float num = -60f;
+		float angle = -60f;
 		if (this.inv)
 		{
-			num = 60f;
+			angle = 60f;
 		}
-		sequence.Append(this.transforming.DOLocalRotate(new Vector3(0f, num, 0f), 0.3f).SetEase(Ease.OutCubic));
+		sequence.Append(this.transforming.DOLocalRotate(new Vector3(0f, angle, 0f), 0.3f).SetEase(Ease.OutCubic));
 		if (this.zoom)
 		{
 			sequence.Join(this.transforming.DOScale(0.5f, 0.2f).SetEase(Ease.OutCubic));

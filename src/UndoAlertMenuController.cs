@@ -29,6 +29,6 @@ public class UndoAlertMenuController : MonoBehaviour {
 	public void HideAll(){
 		Tools.Enabled (message1, false);
 		Tools.Enabled (message2, false);
-		SharedData.tabMenu.RemovePages ("Reload Undos");
+		SharedData.tabMenu.RemovePages (TabUIController.ReloadUndosPageName);
 	}
 }
