@@ -54,8 +54,8 @@ public static class GoogleCloud
             // A closed slot is opened first, resolving conflicts toward the longest playtime, and
             // the save then uses the metadata handed back.
             savedGameClient.OpenWithAutomaticConflictResolution(Data.gameSlot.Filename, DataSource.ReadCacheOrNetwork,
-                ConflictResolutionStrategy.UseLongestPlaytime, (SavedGameRequestStatus arg1, ISavedGameMetadata arg2) => {
-                    Data.SaveGame(arg2, data);
+                ConflictResolutionStrategy.UseLongestPlaytime, (SavedGameRequestStatus status, ISavedGameMetadata slot) => {
+                    Data.SaveGame(slot, data);
                 });
         }
         else

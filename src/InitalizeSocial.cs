@@ -36,7 +36,7 @@ public class InitalizeSocial : MonoBehaviour
         if(inviteSocialCount == 0 && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("social_rewards")) //reward
         {
             SharedData.tabMenu.AddBits(inviteBitsGain);
-            SharedData.tabMenu.ShowRecivedBits(300);
+            SharedData.tabMenu.ShowRecivedBits(inviteBitsGain);
         }
 
         if (network == SocialManager.SocialNetwork.FACEBOOK)
@@ -47,9 +47,6 @@ public class InitalizeSocial : MonoBehaviour
 
 	void onSocialActionFinished(SocialManager.SocialNetwork network, string message)
 	{
-         long shareSocialCount = SharedData.analytics[AnalyticsData.ShareFacebook];
-         long inviteSocialCount = SharedData.analytics[AnalyticsData.InviteFriends];
-
         if (network == SocialManager.SocialNetwork.FACEBOOK)
         {
             SharedData.analytics[AnalyticsData.ShareFacebook]++;

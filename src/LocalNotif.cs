@@ -22,8 +22,8 @@ public class LocalNotif : MonoBehaviour
 		{
 			fireDate = fireDate.AddHours(24 - fireDate.Hour + 9);
 		}
-		long num = Tools.ConvertToUnixTimestampSeconds(fireDate) - Tools.GetCurrentUnixTimestampSeconds();
-		if (num <= 10)
+		long delaySeconds = Tools.ConvertToUnixTimestampSeconds(fireDate) - Tools.GetCurrentUnixTimestampSeconds();
+		if (delaySeconds <= 10)
 		{
 			return;
 		}
@@ -31,7 +31,7 @@ public class LocalNotif : MonoBehaviour
 		flags |= 2;
 		flags |= 1;
 		NotificationBuilder notificationBuilder = new NotificationBuilder(keyValue, title, message);
-		notificationBuilder.setTicker(message).setDefaults(flags).setDelay(num * 1000)
+		notificationBuilder.setTicker(message).setDefaults(flags).setDelay(delaySeconds * 1000)
 			.setRepeating(false)
 			.setLargeIcon("icon_512")
 			.setColor(colorToHex(color));

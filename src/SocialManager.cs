@@ -129,8 +129,7 @@ public class SocialManager : Singleton<SocialManager> {
   }
 
   public void FBAppInvite(string uri){
-    FacebookDelegate<IAppInviteResult> ir = FB_InviteCallback;
-    FB.Mobile.AppInvite(new System.Uri(uri), null, ir);
+    FB.Mobile.AppInvite(new System.Uri(uri), null, FB_InviteCallback);
   }
   private void FB_InviteCallback(IAppInviteResult result) {
     // A null result, an error, a cancel or an empty raw result all report an invite error. Only a

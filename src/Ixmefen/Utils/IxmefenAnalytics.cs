@@ -107,14 +107,14 @@ namespace Ixmefen.Utils
         LogEvent(eventName, levelGroup);
     }
 
-    public void LogError(string v)
+    public void LogError(string message)
     {
-        GameAnalyticsSDK.GameAnalytics.NewErrorEvent(GameAnalyticsSDK.GAErrorSeverity.Error, v);
+        GameAnalyticsSDK.GameAnalytics.NewErrorEvent(GameAnalyticsSDK.GAErrorSeverity.Error, message);
     }
 
-    public void LogErrorCritical(string v)
+    public void LogErrorCritical(string message)
     {
-        GameAnalyticsSDK.GameAnalytics.NewErrorEvent(GameAnalyticsSDK.GAErrorSeverity.Critical, v);
+        GameAnalyticsSDK.GameAnalytics.NewErrorEvent(GameAnalyticsSDK.GAErrorSeverity.Critical, message);
     }
 
     /// <summary>
