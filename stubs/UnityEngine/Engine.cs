@@ -15,7 +15,7 @@ namespace UnityEngine
 		internal static event Action TweenPhase;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		// The texts drawn by GUI.Label/Box in the last frame's OnGUI pass.
+		// The texts drawn by GUI.Label in the last frame's OnGUI pass.
 		public static readonly List<string> guiTexts = new List<string>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
